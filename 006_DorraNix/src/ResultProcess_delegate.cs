@@ -1,0 +1,5 @@
+namespace DorraNix
+{
+    delegate bool ResultProcess_delegate(byte[] buffer, int buflen);
+
+}
