@@ -1,5 +1,4 @@
 using aldenor.GEO;
-using aldenor.UTILS;
 using System;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.Constants;
