@@ -14,7 +14,7 @@ namespace VectorDraw.Professional.vdCollections
         public T this[int nIndex] { get { return m_liItems[nIndex]; } }
 
         public virtual void AddItem(T item) { m_liItems.Add(item); }
-        public bool RemoveItem(T item) { return m_liItems.Remove(item); }
+        public virtual bool RemoveItem(T item) { return m_liItems.Remove(item); }
         public void RemoveAll() { m_liItems.Clear(); }
 
         public IEnumerator<T> GetEnumerator() { return m_liItems.GetEnumerator(); }

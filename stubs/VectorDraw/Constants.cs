@@ -21,6 +21,15 @@ namespace VectorDraw.Professional.Constants
         VdFillModeSolid = 1,
     }
 
+    public enum VdConstLineWeight
+    {
+        LW_BYLAYER = -1,
+        LW_0 = 0,
+        LW_25 = 25,
+        LW_50 = 50,
+        LW_100 = 100,
+    }
+
     public enum VdConstInters
     {
         VdIntExtendThis = 1,

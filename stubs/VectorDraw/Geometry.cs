@@ -74,39 +74,48 @@ namespace VectorDraw.Geometry
         public gPoint LowerRight = new gPoint();
     }
 
-    /// <summary>Affine 4x4 matrix, points as columns: p' = M * p.</summary>
+    /// <summary>Affine 4x4 matrix, points as columns: p' = M * p. Offset is the live translation column.</summary>
     public class Matrix
     {
-        internal double[,] m = new double[4, 4];
+        private double[,] m_d = new double[4, 4];
+        private readonly gPoint m_clOffset = new gPoint();
+
+        // the cells, with the translation column taken from Offset (callers may change Offset in place)
+        internal double[,] m
+        {
+            get { m_d[0, 3] = m_clOffset.x; m_d[1, 3] = m_clOffset.y; m_d[2, 3] = m_clOffset.z; return m_d; }
+            set { m_d = value; m_clOffset.SetValue(value[0, 3], value[1, 3], value[2, 3]); }
+        }
 
         public Matrix() { IdentityMatrix(); }
-        public Matrix(Matrix mat) { Array.Copy(mat.m, m, 16); }
+        public Matrix(Matrix mat) { m = (double[,])mat.m.Clone(); }
 
-        public double this[int i, int j] { get { return m[i, j]; } set { m[i, j] = value; } }
+        public double this[int i, int j] { get { return m[i, j]; } set { double[,] d = m; d[i, j] = value; m = d; } }
 
         public void IdentityMatrix()
         {
-            m = new double[4, 4];
-            for (int i = 0; i < 4; i++) m[i, i] = 1.0;
+            double[,] d = new double[4, 4];
+            for (int i = 0; i < 4; i++) d[i, i] = 1.0;
+            m = d;
         }
 
         /// <summary>Translation part.</summary>
         public gPoint Offset
         {
-            get { return new gPoint(m[0, 3], m[1, 3], m[2, 3]); }
-            set { m[0, 3] = value.x; m[1, 3] = value.y; m[2, 3] = value.z; }
+            get { return m_clOffset; }
+            set { m_clOffset.CopyFrom(value); }
         }
 
         /// <summary>First and second column (image of the X and Y axis).</summary>
         public Vector Xdir
         {
             get { return new Vector(m[0, 0], m[1, 0], m[2, 0]); }
-            set { m[0, 0] = value.x; m[1, 0] = value.y; m[2, 0] = value.z; }
+            set { m_d[0, 0] = value.x; m_d[1, 0] = value.y; m_d[2, 0] = value.z; }
         }
         public Vector Ydir
         {
             get { return new Vector(m[0, 1], m[1, 1], m[2, 1]); }
-            set { m[0, 1] = value.x; m[1, 1] = value.y; m[2, 1] = value.z; }
+            set { m_d[0, 1] = value.x; m_d[1, 1] = value.y; m_d[2, 1] = value.z; }
         }
 
         public gPoint Transform(double dx, double dy, double dz)
@@ -117,28 +126,21 @@ namespace VectorDraw.Geometry
         }
         public gPoint Transform(gPoint p) { return Transform(p.x, p.y, p.z); }
         public void TransformPt(gPoint pIn, gPoint pOut) { pOut.CopyFrom(Transform(pIn)); }
-        public Vector TransformVector(Vector v)
-        {
-            return new Vector(m[0, 0] * v.x + m[0, 1] * v.y + m[0, 2] * v.z,
-                              m[1, 0] * v.x + m[1, 1] * v.y + m[1, 2] * v.z,
-                              m[2, 0] * v.x + m[2, 1] * v.y + m[2, 2] * v.z);
-        }
-
         /// <summary>this = mat * this (mat is applied after this).</summary>
         public void Multiply(Matrix mat)
         {
-            double[,] r = new double[4, 4];
+            double[,] r = new double[4, 4], a = mat.m, b = m;
             for (int i = 0; i < 4; i++)
                 for (int j = 0; j < 4; j++)
                     for (int k = 0; k < 4; k++)
-                        r[i, j] += mat.m[i, k] * m[k, j];
+                        r[i, j] += a[i, k] * b[k, j];
             m = r;
         }
 
         public void TranslateMatrix(double dx, double dy, double dz)
         {
             Matrix t = new Matrix();
-            t.m[0, 3] = dx; t.m[1, 3] = dy; t.m[2, 3] = dz;
+            t.Offset = new gPoint(dx, dy, dz);
             Multiply(t);
         }
 
@@ -151,8 +153,8 @@ namespace VectorDraw.Geometry
         {
             Matrix r = new Matrix();
             double c = Math.Cos(dRad), s = Math.Sin(dRad);
-            r.m[a, a] = c; r.m[a, b] = -s;
-            r.m[b, a] = s; r.m[b, b] = c;
+            r.m_d[a, a] = c; r.m_d[a, b] = -s;
+            r.m_d[b, a] = s; r.m_d[b, b] = c;
             return r;
         }
 
@@ -164,7 +166,7 @@ namespace VectorDraw.Geometry
             Vector vz = Unit(new Vector(vx.y * yDir.z - vx.z * yDir.y, vx.z * yDir.x - vx.x * yDir.z, vx.x * yDir.y - vx.y * yDir.x));
             Vector vy = new Vector(vz.y * vx.z - vz.z * vx.y, vz.z * vx.x - vz.x * vx.z, vz.x * vx.y - vz.y * vx.x);
             Xdir = vx; Ydir = vy;
-            m[0, 2] = vz.x; m[1, 2] = vz.y; m[2, 2] = vz.z;
+            m_d[0, 2] = vz.x; m_d[1, 2] = vz.y; m_d[2, 2] = vz.z;
             Offset = origin;
         }
 
@@ -178,8 +180,7 @@ namespace VectorDraw.Geometry
         public Matrix GetInvertion()
         {
             double[,] a = (double[,])m.Clone();
-            Matrix inv = new Matrix();
-            double[,] b = inv.m;
+            double[,] b = new Matrix().m;
             for (int c = 0; c < 4; c++)
             {
                 int p = c;
@@ -199,6 +200,8 @@ namespace VectorDraw.Geometry
                     for (int k = 0; k < 4; k++) { a[r, k] -= f * a[c, k]; b[r, k] -= f * b[c, k]; }
                 }
             }
+            Matrix inv = new Matrix();
+            inv.m = b;
             return inv;
         }
     }

@@ -36,8 +36,19 @@ namespace VectorDraw.Professional.vdObjects
         public vdLineTypes LineTypes { get; } = new vdLineTypes();
         public vdLayout Model { get; private set; }
         public vdLayout ActiveLayOut { get; set; }
+        public vdLayouts LayOuts { get; } = new vdLayouts();
+        public VectorDraw.Professional.ActionCollection.vdRenderGlobalProperties GlobalRenderProperties { get; } = new VectorDraw.Professional.ActionCollection.vdRenderGlobalProperties();
+        public VectorDraw.Render.vdRender.Mode RenderMode { get; set; }
+
+        // view of the active layout
+        public gPoint ViewCenter { get { return ActiveLayOut.ViewCenter; } set { ActiveLayOut.ViewCenter = value; } }
+        public double ViewSize { get { return ActiveLayOut.ViewSize; } set { ActiveLayOut.ViewSize = value; } }
+        public Matrix World2ViewMatrix { get { return ActiveLayOut.World2ViewMatrix; } }
+        public Matrix View2WorldMatrix { get { return ActiveLayOut.World2ViewMatrix.GetInvertion(); } }
         public vdLayer ActiveLayer { get; set; }
         public vdColor ActivePenColor { get; set; } = new vdColor();
+        public vdLineType ActiveLineType { get; set; }
+        public VectorDraw.Professional.Constants.VdConstLineWeight ActiveLineWeight { get; set; }
         public vdPalette Palette { get; } = new vdPalette();
         public vdCommandAction CommandAction { get; private set; }
 
@@ -80,6 +91,20 @@ namespace VectorDraw.Professional.vdObjects
             return false;
         }
 
+        /// <summary>Removes the deleted figures from the layouts and blocks and forgets their handles.</summary>
+        public void ClearEraseItems()
+        {
+            List<vdEntities> liEntities = new List<vdEntities> { Model.Entities };
+            foreach (vdLayout clLayout in LayOuts) liEntities.Add(clLayout.Entities);
+            foreach (vdBlock clBlock in Blocks) liEntities.Add(clBlock.Entities);
+            foreach (vdEntities clEntities in liEntities) clEntities.m_liItems.RemoveAll(clFigure => clFigure.Deleted);
+            foreach (vdPrimary clObject in new List<vdPrimary>(m_dictHandles.Values))
+                if (clObject.Deleted && !(clObject is vdLayer)) m_dictHandles.Remove(clObject.Handle.Value);
+        }
+
+        /// <summary>Frees what nothing refers to any more (nothing to free in the stand-in).</summary>
+        public void GarbageCollector() { }
+
         /// <summary>Draws the selection on the screen only (nothing to draw on in the stand-in).</summary>
         public void DrawScreenTemporary(vdSelection clSelection) { }
         public void Redraw(bool bRegen) { }
@@ -110,6 +135,10 @@ namespace VectorDraw.Professional.vdObjects
         }
 
         public void FromSystemColor(Color clColor) { SystemColor = clColor; AlphaBlending = clColor.A; }
+
+        public int Red { get { return m_clColor.R; } }
+        public int Green { get { return m_clColor.G; } }
+        public int Blue { get { return m_clColor.B; } }
     }
 
     public class vdHatchProperties
@@ -124,6 +153,8 @@ namespace VectorDraw.Professional.vdObjects
         public bool Frozen { get; set; }
         public bool Lock { get; set; }
         public vdColor PenColor { get; set; } = new vdColor();
+        public vdLineType LineType { get; set; }
+        public VectorDraw.Professional.Constants.VdConstLineWeight LineWeight { get; set; }
 
         public vdLayer() { }
         public vdLayer(vdDocument clDocument, string csName) { m_vdDocument = clDocument; Name = csName; }
@@ -222,6 +253,13 @@ namespace VectorDraw.Professional.vdObjects
         }
         public void RemoveAll() { m_liItems.Clear(); }
 
+        /// <summary>Adds the figures of the document's active layout that pass the filter.</summary>
+        public void FilterSelect(VectorDraw.Professional.ActionUtilities.vdFilterObject clFilter)
+        {
+            foreach (vdFigure clFigure in m_vdDocument.ActiveLayOut.Entities)
+                if (!clFigure.Deleted && clFilter.Matches(clFigure)) AddItem(clFigure, true);
+        }
+
         public IEnumerator<vdFigure> GetEnumerator() { return m_liItems.GetEnumerator(); }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return m_liItems.GetEnumerator(); }
     }
@@ -259,8 +297,32 @@ namespace VectorDraw.Professional.vdObjects
 
         public gPoint ViewCenter { get; set; } = new gPoint();
         public double ViewSize { get; set; } = 100.0;
+        public int DisplayWidth { get; set; } = 800;
+        public int DisplayHeight { get; set; } = 600;
         public Matrix World2ViewMatrix { get; set; } = new Matrix();
+        public Matrix World2UserMatrix { get; set; } = new Matrix();
+
+        /// <summary>Pixels to view: the display centre is the view centre, ViewSize spans the display height.</summary>
+        public Matrix Pixel2ViewMatrix
+        {
+            get
+            {
+                Matrix clMatrix = new Matrix();
+                double dScale = ViewSize / DisplayHeight;
+                clMatrix[0, 0] = dScale; clMatrix[1, 1] = -dScale;
+                clMatrix.Offset = new gPoint(ViewCenter.x - dScale * DisplayWidth / 2, ViewCenter.y + dScale * DisplayHeight / 2, 0);
+                return clMatrix;
+            }
+        }
+
+        public VectorDraw.Professional.Actions.vdSectionClips Sections { get; } = new VectorDraw.Professional.Actions.vdSectionClips();
+        public virtual VectorDraw.Professional.vdFigures.vdViewport ActiveViewPort { get; set; }
+
+        /// <summary>Fits the view to the extents of the figures (the stand-in has no screen to fit).</summary>
+        public void ZoomExtents() { }
     }
+
+    public class vdLayouts : vdArray<vdLayout> { }
 
     public class vdLineType : vdPrimary
     {

@@ -12,7 +12,7 @@ namespace VectorDraw.Professional.vdPrimaries
         internal vdDocument m_vdDocument;
         private bool m_bDeleted;
 
-        public vdHandle Handle { get; internal set; }
+        public vdHandle Handle { get; set; }
         public vdDocument Document { get { return m_vdDocument; } }
 
         public virtual bool Deleted
@@ -42,6 +42,7 @@ namespace VectorDraw.Professional.vdPrimaries
         public vdColor PenColor { get; set; } = new vdColor();
         public double PenWidth { get; set; }
         public vdLineType LineType { get; set; }
+        public VectorDraw.Professional.Constants.VdConstLineWeight LineWeight { get; set; }
         public double LineTypeScale { get; set; } = 1.0;
         public vdHatchProperties HatchProperties { get; set; }
         public VisibilityEnum visibility { get; set; }
@@ -58,5 +59,18 @@ namespace VectorDraw.Professional.vdPrimaries
 
         /// <summary>Moves every point of the figure through the matrix.</summary>
         public virtual void Transformby(Matrix clMatrix) { }
+
+        /// <summary>Copy with its own geometry, not registered (no handle).</summary>
+        public virtual vdFigure Clone()
+        {
+            vdFigure clCopy = (vdFigure)MemberwiseClone();
+            clCopy.Handle = null;
+            clCopy.PenColor = new vdColor(PenColor);
+            clCopy.Transformby(new Matrix());
+            return clCopy;
+        }
+
+        /// <summary>Corner points of the figure's straight edges in order (for intersections).</summary>
+        internal virtual List<gPoint> EdgePoints() { return new List<gPoint>(); }
     }
 }
