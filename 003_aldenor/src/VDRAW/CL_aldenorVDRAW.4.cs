@@ -252,39 +252,18 @@ namespace aldenor.VDRAW
             return liPunkte;
         }
 
+        // die Polylinie der Liste (jeder Punkt mit seiner Hoehe), dazu der Linientyp
         private static vdHandle NewPolyline3D(vdDocument clVdDocument, IEnumerable<Point3D> Pkt, Boolean bClosed, VdConstFill vdFillMode, double dBreite, String csLayer, Color clSysColor, String csLineType, double dLineTypeScale, CL_aldenorXData clXData)
         {
-            if (!String.IsNullOrEmpty(csLayer)) AddNewLayer(csLayer, clVdDocument);
+            List<Point3D> liPkt = new List<Point3D>(Pkt);
+            vdHandle clHandle = CreatePolyline2D(clVdDocument, liPkt, 0, liPkt.Count, 0.0, VdConstSplineFlag.SFlagSTANDARD, bClosed, vdFillMode, dBreite, csLayer, clSysColor, clXData);
 
-            vdPolyline vdPline = new vdPolyline();
-            vdPline.SetUnRegisterDocument(clVdDocument);
-            vdPline.setDocumentDefaults();
-
-            foreach (Point3D clPkt in Pkt)
-                vdPline.AppendVertex(new Vertex(clPkt.X, clPkt.Y, clPkt.Z));
-
-            if (!String.IsNullOrEmpty(csLayer))
-                vdPline.Layer = clVdDocument.Layers.FindName(csLayer);
-            vdPline.PenWidth = dBreite;
-            vdPline.PenColor.SystemColor = clSysColor;
+            vdPolyline vdPline = (vdPolyline)clVdDocument.FindFromHandle(clHandle, typeof(vdPolyline));
             if (!String.IsNullOrEmpty(csLineType))
                 vdPline.LineType = clVdDocument.LineTypes.FindName(csLineType);
             vdPline.LineTypeScale = dLineTypeScale;
-            vdPline.Flag = bClosed ? VdConstPlineFlag.PlFlagCLOSE : VdConstPlineFlag.PlFlagOPEN;
 
-            if (vdFillMode != VdConstFill.VdFillModeNone)
-            {
-                vdPline.HatchProperties = new vdHatchProperties();
-                vdPline.HatchProperties.FillMode = vdFillMode;
-                vdPline.HatchProperties.FillColor.SystemColor = clSysColor;
-                if (clSysColor.A != m_nMaxLengthName) vdPline.HatchProperties.FillColor.AlphaBlending = clSysColor.A;
-            }
-
-            if (clXData != null) clXData.Add_Standard(vdPline);
-
-            AddToActiveLayoutEntities(clVdDocument, vdPline);
-
-            return vdPline.Handle;
+            return clHandle;
         }
     }
 }
