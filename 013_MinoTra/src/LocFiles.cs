@@ -104,6 +104,8 @@ namespace MinoTra
                     Global.TransformationTable.MassstabProjektion = psiC;
                     Global.TransformationTable.MeridianKonvergenz = thetac;
                 }
+                // the reverse transformation works from the new table without loading the file again
+                ReverseTransformation.Init(Global.TransformationTable);
                 try
                 {
 

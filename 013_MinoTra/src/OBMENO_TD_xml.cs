@@ -75,34 +75,4 @@ namespace MinoTra
             }
         }
     }
-
-    public static class LocSerializeTD
-    {
-        /// <summary>
-        /// Overwrites an existing file at the path.
-        /// </summary>
-        public static void SerializeToXML(OBMENO_TD_xml table, string path)
-        {
-
-            XmlSerializer xs = new XmlSerializer(typeof(OBMENO_TD_xml));
-            TextWriter tr = new StreamWriter(path);
-            xs.Serialize(tr, table);
-            tr.Close();
-        }
-
-        /// <summary>
-        /// Throws if the file is missing or its root element does not match OBMENO_TD_xml.
-        /// </summary>
-        public static OBMENO_TD_xml DeSerializeFromXML(string path)
-        {
-            OBMENO_TD_xml m_locAll;
-
-            XmlSerializer xs = new XmlSerializer(typeof(OBMENO_TD_xml));
-            TextReader tr = new StreamReader(path);
-            m_locAll = (OBMENO_TD_xml)xs.Deserialize(tr);
-            tr.Close();
-
-            return m_locAll;
-        }
-    }
 }

@@ -358,37 +358,4 @@ namespace MinoTra
             }
         }
     }
-
-    public static class LocSerialize
-    {
-        /// <summary>
-        /// The file is overwritten if it exists; if Serialize throws, the writer is not closed.
-        /// </summary>
-        public static void SerializeToXML(OBMENO_xml table, string path)
-        {
-
-            XmlSerializer xs = new XmlSerializer(typeof(OBMENO_xml));
-            TextWriter tr = new StreamWriter(path);
-            xs.Serialize(tr, table);
-            tr.Close();
-        }
-
-        /// <summary>
-        /// Throws if the file is missing or its root element is not OBMENO_xml; the reader stays
-        /// open if deserialization throws.
-        /// </summary>
-        public static OBMENO_xml DeSerializeFromXML(string path)
-        {
-            OBMENO_xml m_locAll;
-
-            XmlSerializer xs = new XmlSerializer(typeof(OBMENO_xml));
-            TextReader tr = new StreamReader(path);
-            m_locAll = (OBMENO_xml)xs.Deserialize(tr);
-            tr.Close();
-
-            return m_locAll;
-        }
-        
-
-    }
 }

@@ -31,7 +31,7 @@ namespace MinoTra
             sWGS84 p = new sWGS84 { Latitude = point.X, Longitude = point.Y, Altitude = point.Z };
             // Height zero is treated as no height and is left unchanged.
             if (point.Z != 0)
-                p.Altitude -= Global.TransformationTableTD.Vtranslation;
+                p.Altitude += Global.TransformationTableTD.Vtranslation;
 
             return p;
         }
