@@ -199,7 +199,7 @@ namespace MinoTra {
                 return new Utm(utmzone, hd, x, y, Datum, o_conv, o_scale);
             }
         }
-        public Utm UTM { get; set; }
+        public Utm UTM { get; set; } = new Utm(0, eHemisphere.north, 0, 0, eDatum.WGS84, 0, 1);
 
         internal LatLon LATLON { get; set; }
 

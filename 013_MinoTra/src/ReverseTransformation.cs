@@ -140,9 +140,6 @@ namespace MinoTra
         /// </summary>
         public static Global.PointDoubleBL GetWgs84KV(double x, double y)
         {
-            // new KarneyVeness() holds no UTM record yet; its values are all set below
-            if (Global.KV.UTM == null)
-                Global.KV.UTM = new KarneyVeness.Utm(0, eHemisphere.north, 0, 0, eDatum.WGS84, 0, 1);
             Global.KV.UTM.Easting = y;
             Global.KV.UTM.Northing = x;
             Global.KV.UTM.Zone = Global.TransformationTable.Zone;
