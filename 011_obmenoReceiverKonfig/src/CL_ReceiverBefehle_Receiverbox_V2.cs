@@ -1,4 +1,3 @@
-using GlobaleFunktionen;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using obmeno.TCP.Pro_Altus;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -99,9 +99,9 @@ namespace obmeno.Receiver.Konfig
         private static CL_Receiver_Data.Receiver_Data Parser_Funkmodem(string[] _arr, CL_Receiver_Data.Receiver_Data _Data)
         {
             // The active channel is field 6 and the protocol is field 8, cast directly to
-            // eRadioProtocol.
+            // eRadioProtocol. As the last field it carries the checksum "*hh", which is cut off.
             _Data.Einstellungen_Funkmodem.AktiverKanal = int.Parse(_arr[6]);
-            _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)int.Parse(_arr[8]);
+            _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)int.Parse(_arr[8].Split('*')[0]);
 
             return _Data;
         }

@@ -376,8 +376,8 @@ namespace obmeno.Receiver.GNSS.Parser
         {
             Timer.Stop();
             System.Globalization.CultureInfo cultInfo = System.Globalization.CultureInfo.InvariantCulture;
-            //parse message
-            string[] sItems = str.Split(',');
+            //parse message, without the checksum "*hh" behind the last SNR
+            string[] sItems = str.Split('*')[0].Split(',');
             try
             {
                 GSV_Data resp = new GSV_Data();

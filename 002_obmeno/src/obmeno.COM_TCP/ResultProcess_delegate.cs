@@ -1,0 +1,5 @@
+namespace obmeno.COM_TCP
+{
+    public delegate bool ResultProcess_delegate(byte[] buffer, int buflen);
+
+}

@@ -1,5 +1,0 @@
-namespace DorraNix
-{
-    delegate bool ResultProcess_delegate(byte[] buffer, int buflen);
-
-}
