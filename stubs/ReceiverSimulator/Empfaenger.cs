@@ -29,7 +29,7 @@ namespace ReceiverSimulator
         public string PvtModus = "Rover", PvtReferenz = "auto";
         public double[] BasisPosition = null;
         public int Funkkanal = 2;       // Septentrio: channel number 1..4; SP80: the same
-        public int Protokoll = 2;       // Septentrio modem: digit (protocol enum - 10); SP80: 0..8
+        public int Protokoll = 2;       // Septentrio modem: digit (protocol enum - 10); SP80: 0..8 (starts at 1)
         // Spectra: correction port C/D/P, mode ROV/BAS
         public string Korrekturport = "D", SpModus = "ROV";
         public int Neustarts = 0;
@@ -49,6 +49,8 @@ namespace ReceiverSimulator
             m_dBreite = dBreite;
             m_dLaenge = dLaenge;
             m_dHoehe = dHoehe;
+            if (!Septentrio)
+                Protokoll = 1;
         }
 
         bool Septentrio { get { return Modell == "MiraQLX_3G"; } }
