@@ -17,8 +17,16 @@ namespace obmeno.Receiver.Konfig
         Unknown = 1,
         SIM = 2,
         Verbindung = 3,
-        Funkmodem = 4 //Bei Septentrio Modem bzw. bei Spectra Port Setup RS485 oder ANALOG OUT
-       
+        Funkmodem = 4, //Bei Septentrio Modem bzw. bei Spectra Port Setup RS485 oder ANALOG OUT
+
+        // Namen der Empfänger-Controls (012) für dieselben Quellen
+        Undefined = NichtAbgerufen,
+        Undef = NichtAbgerufen,
+        Empfaenger = Unknown,
+        Sim = SIM,
+        Display = Verbindung,
+        FreieQuelle = Verbindung,
+        Modem = Funkmodem
     }
 
 
@@ -97,7 +105,10 @@ namespace obmeno.Receiver.Konfig
     {
         Unkown = 0,
         Rover = 1,
-        Basis = 2
+        Basis = 2,
+        // Startwerte der Empfänger-Controls (012)
+        Direction = Unkown,
+        typ_binary = Unkown
     }
 
     /// <summary>
@@ -109,6 +120,8 @@ namespace obmeno.Receiver.Konfig
         Unkown = 0,
         Spectra = 1,
         Septentrio = 2,
+        Leica = 3,
+        Trimble = 4,
     }
 
     public enum eReceiverType
@@ -122,7 +135,14 @@ namespace obmeno.Receiver.Konfig
         APS_3L = 6,
         MiraQLX_3G = 7,
         OBMENO_ReceiverBox_V1 = 8, // Antennen Anschluss M-10 ...
-        OBMENO_ReceiverBox_V2 = 9
+        OBMENO_ReceiverBox_V2 = 9,
+        Rover_GR25 = 10,
+        Rover_GS18T = 11,
+        Rover_GS15 = 12,
+        Rover_GS14 = 13,
+        // Namen der Empfänger-Controls (012) für "unbekannt"
+        Undefined = Unkown,
+        Undef = Unkown
     }
     
     public enum eSensitivity

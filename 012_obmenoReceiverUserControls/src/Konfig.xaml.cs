@@ -88,7 +88,7 @@ namespace obmeno.Receiver.UserControls
         m_clConnection.OnReceiving += new EventHandler<obmeno.COM_TCP.DataStreamEventArgs>(m_clReceiver.Connection_OnReceiving_Data);
         m_clConnection.OnStatusChange += new EventHandler<obmeno.COM_TCP.StatusEventArgs>(this.Connection_OnStatusChange);
         m_clReceiver.OnTransmitting += new EventHandler<obmeno.COM_TCP.DataStreamEventArgs>(m_clConnection.Send);
-        m_clReceiver.OnReceiverDatenChange += new EventHandler<Konfig_Receiver_EventArgs.Receiver_Daten>(this.OnReceiverDatenChange);
+        m_clReceiver.OnReceiverDatenChange += new EventHandler<global::obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs.Receiver_Daten>(this.OnReceiverDatenChange);
         //Connection prüfen
         m_clConnection.CheckConnection();
       }
@@ -98,7 +98,7 @@ namespace obmeno.Receiver.UserControls
         m_clConnection.OnReceiving -= new EventHandler<obmeno.COM_TCP.DataStreamEventArgs>(m_clReceiver.Connection_OnReceiving_Data);
         m_clConnection.OnStatusChange -= new EventHandler<obmeno.COM_TCP.StatusEventArgs>(this.Connection_OnStatusChange);
         m_clReceiver.OnTransmitting -= new EventHandler<obmeno.COM_TCP.DataStreamEventArgs>(m_clConnection.Send);
-        m_clReceiver.OnReceiverDatenChange -= new EventHandler<Konfig_Receiver_EventArgs.Receiver_Daten>(this.OnReceiverDatenChange);
+        m_clReceiver.OnReceiverDatenChange -= new EventHandler<global::obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs.Receiver_Daten>(this.OnReceiverDatenChange);
       }
     }
 
@@ -362,7 +362,7 @@ namespace obmeno.Receiver.UserControls
     {
     }
 
-    private void OnReceiverDatenChange(object sender, Konfig_Receiver_EventArgs.Receiver_Daten e)
+    private void OnReceiverDatenChange(object sender, global::obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs.Receiver_Daten e)
     {
       // This runs on the connection's thread; the data is stored here and the controls are updated
       // through the Dispatcher. Exceptions from the UI update are swallowed.

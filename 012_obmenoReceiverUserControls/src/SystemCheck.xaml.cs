@@ -33,10 +33,10 @@ namespace obmeno.Receiver.UserControls
         #region Members
         public static CL_aldenorLanguageSettings m_cl_aldenorLanguageSettings = new CL_aldenorLanguageSettings();
         public static eAldenorLanguage m_eAldenorLanguage = default(eAldenorLanguage);
-        private Konfig.ePositionMode m_ePositionMode = Konfig.ePositionMode.typ_binary;
+        private global::obmeno.Receiver.Konfig.ePositionMode m_ePositionMode = global::obmeno.Receiver.Konfig.ePositionMode.typ_binary;
 
         internal COM_TCP.Connection m_clConnection = null;
-        internal Konfig.CL_Receiver m_clReceiver = null;
+        internal global::obmeno.Receiver.Konfig.CL_Receiver m_clReceiver = null;
         internal DorraNix.Kommunikation m_clKorrekturdaten = null;
         internal GNSS.CL_GNSS m_clGNSS = new GNSS.CL_GNSS();
 
@@ -57,11 +57,11 @@ namespace obmeno.Receiver.UserControls
         /// <summary>
         /// The UserControl itself!
         /// </summary>
-        public SystemCheck(COM_TCP.Connection clConnection, Konfig.CL_Receiver_Data.Receiver_Data m_clReceiverdata, bool bKorrekturdaten, eAldenorLanguage Language, Konfig.ePositionMode ePosMode)
+        public SystemCheck(COM_TCP.Connection clConnection, global::obmeno.Receiver.Konfig.CL_Receiver_Data.Receiver_Data m_clReceiverdata, bool bKorrekturdaten, eAldenorLanguage Language, global::obmeno.Receiver.Konfig.ePositionMode ePosMode)
         {
             InitializeComponent();
 
-            m_clReceiver = new Konfig.CL_Receiver();
+            m_clReceiver = new global::obmeno.Receiver.Konfig.CL_Receiver();
             m_clConnection = clConnection;
             m_bKorrekturdaten = bKorrekturdaten;
             m_clReceiver.clReceiver = m_clReceiverdata;
@@ -80,7 +80,7 @@ namespace obmeno.Receiver.UserControls
                 m_bFunkkanalliste = true;
                 // The sender is passed as null. OnReceiverDatenChange uses only the event data, so
                 // the labels show the receiver data handed to the constructor.
-                OnReceiverDatenChange(null, new Konfig.Konfig_Receiver_EventArgs.Receiver_Daten(m_clReceiverdata));
+                OnReceiverDatenChange(null, new global::obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs.Receiver_Daten(m_clReceiverdata));
 
                 //wenn Funkmodem vorhanden und ausgelesen und Korrekturdateneinstellung ist Modem
                 //dann sofort Verbinden
@@ -99,7 +99,7 @@ namespace obmeno.Receiver.UserControls
 
 
 
-        public Konfig.CL_Receiver_Data.Receiver_Data GetReceiverData
+        public global::obmeno.Receiver.Konfig.CL_Receiver_Data.Receiver_Data GetReceiverData
         {
             get { return this.m_clReceiver.clReceiver; }
         }
@@ -219,8 +219,8 @@ namespace obmeno.Receiver.UserControls
             if (e.Message)
             {
                 //abfragen ob Receivertyp vorhanden ist und Korrekturdatenstatus vom Receiver
-                if (m_clReceiver.clReceiver.Receivertyp == Konfig.eReceiverType.Undef ||
-                    m_clReceiver.clReceiver.Empfang_Korrekturdaten == Konfig.eKorrekturdaten.Undef)
+                if (m_clReceiver.clReceiver.Receivertyp == global::obmeno.Receiver.Konfig.eReceiverType.Undef ||
+                    m_clReceiver.clReceiver.Empfang_Korrekturdaten == global::obmeno.Receiver.Konfig.eKorrekturdaten.Undef)
                 {
                     // If the receiver type or correction source is unknown, they are read first.
                     // Later status changes then take the else branch once OnReceiverDatenChange
@@ -235,8 +235,8 @@ namespace obmeno.Receiver.UserControls
                         // When the receiver is not yet set to the free source, the setting is sent
                         // first. The stream is started only on a later status change that finds
                         // FreieQuelle already set.
-                        if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != Konfig.eKorrekturdaten.FreieQuelle)
-                            m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(Konfig.eKorrekturdaten.FreieQuelle);
+                        if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != global::obmeno.Receiver.Konfig.eKorrekturdaten.FreieQuelle)
+                            m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(global::obmeno.Receiver.Konfig.eKorrekturdaten.FreieQuelle);
                         else
                         {
                             Korrekturdaten_SetAndConnection(true);
@@ -246,8 +246,8 @@ namespace obmeno.Receiver.UserControls
                     }
                     else
                     {
-                        if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != Konfig.eKorrekturdaten.Modem)
-                            m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(Konfig.eKorrekturdaten.Modem);
+                        if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != global::obmeno.Receiver.Konfig.eKorrekturdaten.Modem)
+                            m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(global::obmeno.Receiver.Konfig.eKorrekturdaten.Modem);
 
                         // The radio modem is read out only once. After m_bFunkkanalliste is set,
                         // the splash screen is simply ended.
@@ -259,7 +259,7 @@ namespace obmeno.Receiver.UserControls
                     }
 
                     //wenn den Receiver nicht antwortet
-                    if (m_clReceiver.clReceiver.Equals(Konfig.CL_Receiver_Data.nullReceiver_Daten))
+                    if (m_clReceiver.clReceiver.Equals(global::obmeno.Receiver.Konfig.CL_Receiver_Data.nullReceiver_Daten))
                     {
                         // The counter counts status changes while the receiver data still equal
                         // the empty receiver data. It is cleared as soon as they differ.
@@ -566,7 +566,7 @@ namespace obmeno.Receiver.UserControls
 
         #endregion
 
-        private void OnReceiverDatenChange(Object Sender, Konfig.Konfig_Receiver_EventArgs.Receiver_Daten e)
+        private void OnReceiverDatenChange(Object Sender, global::obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs.Receiver_Daten e)
         {
             base.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal,
                 new System.Windows.Forms.MethodInvoker(
@@ -591,7 +591,7 @@ namespace obmeno.Receiver.UserControls
                             {
                                 m_bFunkkanalliste = true;
 
-                                foreach (Konfig.CL_Receiver_Data.Receiver_Funkmodemkanal clKanal in e.Response.Einstellungen_Funkmodem.Kanalliste)
+                                foreach (global::obmeno.Receiver.Konfig.CL_Receiver_Data.Receiver_Funkmodemkanal clKanal in e.Response.Einstellungen_Funkmodem.Kanalliste)
                                 {
                                     // Only the entry matching the active channel is shown. If no
                                     // entry matches, the labels keep their previous content.
@@ -658,8 +658,8 @@ namespace obmeno.Receiver.UserControls
             {
                 // The receiver is switched to the free source before any connect or disconnect,
                 // but only when it is not set already.
-                if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != Konfig.eKorrekturdaten.FreieQuelle)
-                    m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(Konfig.eKorrekturdaten.FreieQuelle);
+                if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != global::obmeno.Receiver.Konfig.eKorrekturdaten.FreieQuelle)
+                    m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(global::obmeno.Receiver.Konfig.eKorrekturdaten.FreieQuelle);
 
                 if (Verbinden)
                 {
@@ -699,8 +699,8 @@ namespace obmeno.Receiver.UserControls
             }
             else
             {
-                if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != Konfig.eKorrekturdaten.Modem)
-                    m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(Konfig.eKorrekturdaten.Modem);
+                if (m_clReceiver.clReceiver.Empfang_Korrekturdaten != global::obmeno.Receiver.Konfig.eKorrekturdaten.Modem)
+                    m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(global::obmeno.Receiver.Konfig.eKorrekturdaten.Modem);
             }
         }
 

@@ -39,6 +39,15 @@ namespace obmeno.Receiver.GNSS.Parser {
 		/// <summary>
 		/// Simulated position
 		/// </summary>
-		Simulation = 8
+		Simulation = 8,
+		// names used by the receiver controls (012) for the same position types
+		Invalid = No_Position,
+		Stand_Alone = Autonomous_Position,
+		SBAS = DGPS,
+		Error = Not_used,
+		Integer = RTK_Fixed,
+		Float = RTK_Float,
+		FreeInertial = Estimated,
+		ManualInputMode = Manual
 	};
 }
