@@ -10,6 +10,7 @@ using OBMENOMessageBoxen;
 using System.IO;
 using System.Globalization;
 using System.Dynamic; 
+using obmeno.COM_TCP;
 
 namespace DorraNix
 {
