@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using DorraNix;
+using OBMENOMessageBoxen;
+using OBMENOTastatur;
+using Xunit;
+using static Tests.Formulare;
+
+namespace Tests.Korrekturdaten
+{
+    [CollectionDefinition("DorraNix", DisableParallelization = true)]
+    public class DorraNixSammlung { }
+
+    /// <summary>
+    /// Each test works in a fresh working directory (the C:\... paths of the part are relative names
+    /// under Mono) with a fresh Connector, and with an NTRIP caster stand-in (stubs/NtripCaster) on
+    /// 127.0.0.1 that serves TEST and OTHER to user/geheim.
+    /// </summary>
+    [Collection("DorraNix")]
+    public class DorraNixTests : IDisposable
+    {
+        static readonly byte[] Korrekturdaten = { 0xD3, 0x00, 0x04, 0x3E, 0xD0, 0x00, 0x01, 0x11, 0x22, 0x33 };
+        readonly string m_csVorher = Environment.CurrentDirectory;
+        readonly StringWriter m_CasterProtokoll = new StringWriter();
+        readonly NtripCaster.NtripCaster m_Caster;
+        readonly int m_nCasterPort;
+
+        public DorraNixTests()
+        {
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DorraNix-" + Guid.NewGuid())).FullName;
+            File.WriteAllBytes("korrektur.bin", Korrekturdaten);
+            m_Caster = new NtripCaster.NtripCaster("user", "geheim", "korrektur.bin", new[] { "TEST", "OTHER" }) { Protokoll = m_CasterProtokoll };
+            m_nCasterPort = m_Caster.Starten(0);
+            Zuruecksetzen();
+        }
+
+        public void Dispose()
+        {
+            m_Caster.Beenden();
+            string csOrdner = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = m_csVorher;
+            Directory.Delete(csOrdner, true);
+        }
+
+        string CasterProtokoll
+        {
+            get { lock (m_CasterProtokoll) return m_CasterProtokoll.ToString(); }
+        }
+
+        /// <summary>
+        /// A new process as far as the part's static state goes.
+        /// </summary>
+        static void Zuruecksetzen()
+        {
+            typeof(Connector).GetField("Instanz", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            foreach (string csFeld in new[] { "lastGGAvonRover", "strEmpfang" })
+                typeof(Kommunikation).GetField(csFeld, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, string.Empty);
+            typeof(Kommunikation).GetField("isNavi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+            Daten.DatenGeprueft = false;
+            Daten.Ok = false;
+        }
+
+        /// <summary>
+        /// Writes the settings file with one profile as its last choice, as the dialog's OK does.
+        /// </summary>
+        void ProfilSpeichern(string csPasswort, string csMountpoint)
+        {
+            Daten.DatenPruefen();
+            Connector.Daten.ParameterListe.Liste["Basis"] = new Daten { Adresse = "127.0.0.1", Port = m_nCasterPort, User = "user", Passwort = global::DorraNix.Util.pwdKodieren(csPasswort), Mountpoint = csMountpoint, Aktiv = true, Flatrate = true };
+            Connector.Daten.ParameterListe.LetzteAuswahl = "Basis";
+            DatenListe.Schreiben();
+            Zuruecksetzen();
+        }
+
+        static void DialogZeigen(Func<Form, bool> antwort)
+        {
+            Beantworten(antwort, () => { NTRIP.Parameter("", Point.Empty, "de-DE"); return 0; });
+        }
+
+        [Fact]
+        public void EinstellungenErsterStartProfileUndAltesFormat()
+        {
+            Assert.False(Daten.DatenPruefen());
+            Assert.Contains("<DatenListe", File.ReadAllText(Konstante.ParameterDatei));
+            Assert.Empty(Connector.Daten.ListeNamen);
+
+            ProfilSpeichern("geheim", "TEST");
+            Assert.Equal(new[] { "Basis" }, new Kommunikation().ListeDienste);
+            Assert.True(Daten.Ok);
+            Assert.Equal("TEST", Connector.Daten.Parameter.Mountpoint);
+            Assert.Contains("<Passwort>Z2VoZWlt</Passwort>", File.ReadAllText(Konstante.ParameterDatei));
+
+            File.Delete(Konstante.ParameterDatei);
+            using (FileStream alt = File.Create("C:\\obmeno-pilot-data\\KorrekturdatenParameter.xml"))
+                new XmlSerializer(typeof(Daten)).Serialize(alt, new Daten { Mountpoint = "ALT", Adresse = "h", Port = 1, User = "u", Passwort = "cA==" });
+            Zuruecksetzen();
+            Assert.True(Daten.DatenPruefen());
+            Assert.Equal("ALT", Connector.Daten.ParameterListe.Liste["automatisch angelegt"].Mountpoint);
+            Assert.False(File.Exists("C:\\obmeno-pilot-data\\KorrekturdatenParameter.xml"));
+            Assert.Contains("<DatenListe", File.ReadAllText(Konstante.ParameterDatei));
+        }
+
+        [Fact]
+        public void DialogLegtProfilAnSuchtSpeichertUndBrichtAb()
+        {
+            Queue<string> eingaben = new Queue<string>(new[] { "Basis", "127.0.0.1", m_nCasterPort.ToString(), "user", "geheim", "TEST" });
+            List<string> streams = null;
+            bool bAusgewaehlt = false;
+            DialogZeigen(f =>
+            {
+                if (f is neueTastatur)
+                {
+                    Control<TextBox>(f, "TXT_Anzeige").Text = eingaben.Dequeue();
+                    Klick(f, "BTN_OK");
+                }
+                else if (f is ObmenoMessageBox)
+                    Klick(f, "BTN_OK");
+                else
+                {
+                    ComboBox namen = Control<ComboBox>(f, "CBO_Namen");
+                    namen.SelectedIndex = namen.Items.Count - 1;
+                    Control<CheckBox>(f, "CHK_Aktiv").Checked = true;
+                    foreach (string csFeld in new[] { "TXT_Adresse", "TXT_Port", "TXT_User", "TXT_Passwort", "TXT_Mountpoint" })
+                        Tippen(Control<TextBox>(f, csFeld));
+                    Klick(f, "BTN_Mountpoint_Suchen");
+                    DataGridView grid = Control<DataGridView>(f, "GRID_Mountpoint");
+                    streams = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+                    bAusgewaehlt = grid.Rows[0].Selected;
+                    Klick(f, "BTN_Ende");
+                }
+                return true;
+            });
+            Assert.Equal(new[] { "TEST", "OTHER" }, streams);
+            Assert.True(bAusgewaehlt);
+            string csDatei = File.ReadAllText(Konstante.ParameterDatei);
+            Assert.Contains("<Passwort>Z2VoZWlt</Passwort>", csDatei);
+            Assert.Contains("<Port>" + m_nCasterPort + "</Port>", csDatei);
+            Assert.Contains("<LetzteAuswahl>Basis</LetzteAuswahl>", csDatei);
+
+            Zuruecksetzen();
+            string csPasswort = null;
+            DialogZeigen(f =>
+            {
+                csPasswort = Control<TextBox>(f, "TXT_Passwort").Text;
+                Control<TextBox>(f, "TXT_User").Text = "anders";
+                Klick(f, "BTN_Abbruch");
+                return true;
+            });
+            Assert.Equal("geheim", csPasswort);
+            Assert.Equal(csDatei, File.ReadAllText(Konstante.ParameterDatei));
+        }
+
+        [Fact]
+        public void VerbindungstestSeriellZeigtFarbenUndFehlertext()
+        {
+            Func<string, string, string[]> Test = (csPasswort, csMountpoint) =>
+            {
+                ProfilSpeichern(csPasswort, csMountpoint);
+                string[] ergebnis = null;
+                DialogZeigen(f =>
+                {
+                    // The first serial port of this machine stands for the receiver's (/dev/ttyS0 here).
+                    Control<ComboBox>(f, "CBO_Ports").SelectedIndex = 0;
+                    Klick(f, "BTN_Test");
+                    Label rover = Control<Label>(f, "LBL_Rover_Test"), dienst = Control<Label>(f, "LBL_Dienst_Test");
+                    Warten(() => rover.BackColor == Color.LimeGreen && (dienst.BackColor == Color.LimeGreen || dienst.Text != ""), 20);
+                    ergebnis = new[] { rover.BackColor.Name, dienst.BackColor.Name, dienst.Text };
+                    Klick(f, "BTN_Test");
+                    Warten(() => Control<Button>(f, "BTN_Test").BackColor == Color.WhiteSmoke, 20);
+                    f.Close();
+                    return true;
+                });
+                return ergebnis;
+            };
+            string csRot = Color.FromArgb(255, 128, 128).Name;
+            Assert.Equal(new[] { "LimeGreen", "LimeGreen", "" }, Test("geheim", "TEST"));
+            Assert.Equal(new[] { "LimeGreen", csRot, "falsches Login/Passwort" }, Test("falsch", "TEST"));
+            Assert.Equal(new[] { "LimeGreen", csRot, "falscher Mountpoint" }, Test("geheim", "NIX"));
+        }
+
+        [Fact]
+        public void StartenNAVIGibtKorrekturdatenFuerGGA()
+        {
+            ProfilSpeichern("geheim", "TEST");
+            Kommunikation kommunikation = new Kommunikation();
+            List<byte> empfangen = new List<byte>();
+            kommunikation.ReceivedCorrData = (daten, nLaenge) => { lock (empfangen) empfangen.AddRange(daten.Take(nLaenge)); };
+            Assert.True(kommunikation.StartenNAVI());
+            for (int i = 0; i < 4 && empfangen.Count < 2 * Korrekturdaten.Length; i++)
+            {
+                Thread.Sleep(1000);
+                kommunikation.GGA = "$GPGGA,12351" + i + ".00,4807.038,N,01131.000,E,1,08,0.9,545.4,M,46.9,M,,*47";
+            }
+            Thread.Sleep(1500);
+            Kommunikation.UebertragungBeenden();
+            lock (empfangen)
+                Assert.Equal(Korrekturdaten.Concat(Korrekturdaten), empfangen.Take(2 * Korrekturdaten.Length));
+            Assert.Contains("< GET /TEST HTTP/1.0 | User-Agent: DorraNix/1.0 | Accept: */* | Connection: close | Authorization: Basic dXNlcjpnZWhlaW0=", CasterProtokoll);
+            Assert.Contains("< $GPGGA,123511.00,", CasterProtokoll);
+        }
+
+        [Fact]
+        public void TestTcpConnectionNurWennJemandHoert()
+        {
+            TcpListener hoerer = new TcpListener(IPAddress.Loopback, 0);
+            hoerer.Start();
+            int nPort = ((IPEndPoint)hoerer.LocalEndpoint).Port;
+            Assert.True(TestConnection.TestTcpConnection("127.0.0.1", nPort, 2000));
+            hoerer.Stop();
+            // A refused connection shows a message box before it answers false.
+            Assert.False(Beantworten(f => { f.Close(); return true; }, () => TestConnection.TestTcpConnection("127.0.0.1", nPort, 2000)));
+        }
+    }
+}
