@@ -28,7 +28,8 @@ namespace Tests.Korrekturdaten
     [Collection("DorraNix")]
     public class DorraNixTests : IDisposable
     {
-        static readonly byte[] Korrekturdaten = { 0xD3, 0x00, 0x04, 0x3E, 0xD0, 0x00, 0x01, 0x11, 0x22, 0x33 };
+        // An RTCM-like block that ends in CR LF, so that the receiver stand-in logs it as a line.
+        static readonly byte[] Korrekturdaten = { 0xD3, 0x00, 0x05, (byte)'R', (byte)'T', (byte)'C', (byte)'M', (byte)'3', 0x0D, 0x0A };
         readonly string m_csVorher = Environment.CurrentDirectory;
         readonly StringWriter m_CasterProtokoll = new StringWriter();
         readonly NtripCaster.NtripCaster m_Caster;
@@ -206,6 +207,42 @@ namespace Tests.Korrekturdaten
                 Assert.Equal(Korrekturdaten.Concat(Korrekturdaten), empfangen.Take(2 * Korrekturdaten.Length));
             Assert.Contains("< GET /TEST HTTP/1.0 | User-Agent: DorraNix/1.0 | Accept: */* | Connection: close | Authorization: Basic dXNlcjpnZWhlaW0=", CasterProtokoll);
             Assert.Contains("< $GPGGA,123511.00,", CasterProtokoll);
+        }
+
+        [Fact]
+        public void StartenLeitetZwischenEmpfaengerCasterUndPort2707Weiter()
+        {
+            ProfilSpeichern("geheim", "TEST");
+            ReceiverSimulator.Empfaenger empfaenger = new ReceiverSimulator.Empfaenger("SP80", 48.1173, 11.5167, 545.4);
+            int nPort = empfaenger.Starten(0);
+            Func<string, bool> Erhalten = csText => { lock (empfaenger.Befehle) return empfaenger.Befehle.Any(b => b.EndsWith(csText)); };
+            string csVomEmpfaenger = string.Empty;
+            try
+            {
+                Kommunikation kommunikation = new Kommunikation();
+                Assert.True(kommunikation.Starten("127.0.0.1", nPort, Kommunikation.Verbindungsart.TcpIp, "Basis"));
+                using (TcpClient telefon = new TcpClient())
+                {
+                    Assert.True(Warten(() => { try { telefon.Connect(IPAddress.Loopback, Konstante.SendePort); return true; } catch (SocketException) { return false; } }, 10));
+                    NetworkStream strom = telefon.GetStream();
+                    strom.ReadTimeout = 10000;
+                    byte[] puffer = new byte[4096];
+                    while (!csVomEmpfaenger.Contains("$GPGGA"))
+                        csVomEmpfaenger += System.Text.Encoding.ASCII.GetString(puffer, 0, strom.Read(puffer, 0, puffer.Length));
+                    strom.Write(new byte[] { (byte)'H', (byte)'A', (byte)'L', (byte)'L', (byte)'O', 13, 10 }, 0, 7);
+                    Assert.True(Warten(() => Erhalten("HALLO") && Erhalten("RTCM3"), 20));
+                    Assert.Equal(2, kommunikation.RoverStatus);
+                    Assert.Equal(2, kommunikation.NTRIPStatus);
+                    Assert.Equal(2, kommunikation.GGAStatus);
+                }
+                Kommunikation.UebertragungBeenden();
+                Assert.True(Warten(() => kommunikation.RoverStatus == 0 && kommunikation.NTRIPStatus == 0, 10));
+            }
+            finally
+            {
+                empfaenger.Beenden();
+            }
+            Assert.Contains("< $GPGGA,", CasterProtokoll);
         }
 
         [Fact]

@@ -54,12 +54,13 @@ namespace Tests
         public static bool Warten(Func<bool> bedingung, double sekunden)
         {
             DateTime ende = DateTime.Now.AddSeconds(sekunden);
-            while (!bedingung() && DateTime.Now < ende)
+            bool erfuellt;
+            while (!(erfuellt = bedingung()) && DateTime.Now < ende)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
-            return bedingung();
+            return erfuellt;
         }
     }
 }
