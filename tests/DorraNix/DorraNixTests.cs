@@ -17,15 +17,12 @@ using static Tests.Formulare;
 
 namespace Tests.Korrekturdaten
 {
-    [CollectionDefinition("DorraNix", DisableParallelization = true)]
-    public class DorraNixSammlung { }
-
     /// <summary>
     /// Each test works in a fresh working directory (the C:\... paths of the part are relative names
     /// under Mono) with a fresh Connector, and with an NTRIP caster stand-in (stubs/NtripCaster) on
     /// 127.0.0.1 that serves TEST and OTHER to user/geheim.
     /// </summary>
-    [Collection("DorraNix")]
+    [Collection(Formulare.Sammlung)]
     public class DorraNixTests : IDisposable
     {
         // An RTCM-like block that ends in CR LF, so that the receiver stand-in logs it as a line.

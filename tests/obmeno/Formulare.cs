@@ -3,15 +3,25 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// Tests of screens and of the part's process-wide state (working directory, port 2707) run alone,
+    /// after the others: a Windows Forms start-up beside them slows their timed network waits.
+    /// </summary>
+    [CollectionDefinition(Formulare.Sammlung, DisableParallelization = true)]
+    public class FormulareSammlung { }
+
     /// <summary>
     /// Drives modal Windows Forms screens: while zeigen runs, every open form is offered to antwort
     /// (once, until antwort takes it), which clicks or types in it like a user.
     /// </summary>
     static class Formulare
     {
+        public const string Sammlung = "Windows Forms";
+
         public static T Beantworten<T>(Func<Form, bool> antwort, Func<T> zeigen)
         {
             HashSet<Form> erledigt = new HashSet<Form>();

@@ -8,6 +8,7 @@ using static Tests.Formulare;
 
 namespace Tests.OBMENOFormulare
 {
+    [Collection(Formulare.Sammlung)]
     public class ObmenoFormulareTests
     {
         static DialogResult Antwort(ButLayout layout, string button, string code)
