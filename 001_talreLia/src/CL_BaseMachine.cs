@@ -1,7 +1,6 @@
 #region aldenor-Code
 using aldenor.GEO;
 using aldenor.VDRAW;
-using aldenor.VDConvert;
 using aldenor.DGM;
 using aldenor.DGM_VD;
 using VectorDraw.Geometry;
@@ -9,7 +8,6 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Render;
 using System.Drawing;
-using OBMENO.PaL;
 #endregion
 using System.Xml.Serialization;
 

@@ -3,7 +3,6 @@ using System;
 using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
-using aldenor.GEO.aldenorTools;
 using aldenor.VDRAW;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
@@ -13,7 +12,6 @@ using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
-using Common_Utl;
 
 namespace talreLia
 {

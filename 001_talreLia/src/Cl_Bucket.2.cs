@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using aldenor.GEO;
 using aldenor.Matrix;
-using aldenor.Structure;
 
 namespace talreLia
 {

@@ -133,6 +133,10 @@ namespace talreLia
         internal Point3D m_clLastPoint_G_Position               = null;
         internal vdHandle m_vdHDL_Point_GS_Position             = null;
         internal Point3D m_clLastPoint_GS_Position              = null;
+        /// <summary>
+        /// Block inserted by Insert; Delete_DrawingItems erases it.
+        /// </summary>
+        internal VectorDraw.Professional.vdCollections.vdEntities m_vdEnts_QuickHitch = null;
         #endregion members
         #region constructor / destructor
         public Cl_QuickHitch()
@@ -230,6 +234,45 @@ namespace talreLia
                 vdHandle.Invalidate();
             }//else from of if (m_vdHandle_Point_GS_Position == null)
         }//internal void DrawPoint_GS_Position(vdDocument clVdDocument, double  dRadius, Color clColor)
+        /// <summary>
+        /// Inserts the hitch block at the insert point plus the drawing offset G. It is scaled to
+        /// length and width and reaches up by the height from GS to G. A block that cannot be
+        /// inserted is skipped.
+        /// </summary>
+        internal void Insert(vdDocument clVdDocument, Cl_QuickHitchDimensions clDimensions, string csBlock, string csLayer, int nTransparency)
+        {
+            Point3D clInsertPoint = new Point3D(m_clInsertPoint);
+            clInsertPoint.Add(clDimensions.m_clDrawingOffset_G);
+            vdInsert vdInsert = InsertBlock(clVdDocument, csBlock, clInsertPoint, clDimensions.m_dLength, clDimensions.m_dWidth, -clDimensions.m_clOffset_G_GS.Z, csLayer, nTransparency);
+            if (vdInsert == null) return;
+            if (m_vdEnts_QuickHitch == null)
+                m_vdEnts_QuickHitch = new VectorDraw.Professional.vdCollections.vdEntities();
+            m_vdEnts_QuickHitch.AddItem(vdInsert);
+        }//internal void Insert(vdDocument clVdDocument, Cl_QuickHitchDimensions clDimensions, string csBlock, string csLayer, int nTransparency)
+        /// <summary>
+        /// Erases the inserted block; the collection is kept for the next Insert.
+        /// </summary>
+        internal void Delete_DrawingItems()
+        {
+            if (m_vdEnts_QuickHitch == null) return;
+            m_vdEnts_QuickHitch.EraseAll();
+            m_vdEnts_QuickHitch.RemoveAll();
+        }//internal void Delete_DrawingItems()
+        /// <summary>
+        /// Block insert with transparency, as the free equipment inserts its own blocks. Returns
+        /// null when the block is missing.
+        /// </summary>
+        static internal vdInsert InsertBlock(vdDocument clVdDocument, string csBlock, Point3D clInsertPoint, double dScaleX, double dScaleY, double dScaleZ, string csLayer, int nTransparency)
+        {
+            vdHandle vdHDL_Insert = CL_aldenorVDRAW.BlockInsert_HDL(clVdDocument, csBlock, clInsertPoint, dScaleX, dScaleY, dScaleZ, 0, csLayer, null);
+            if (vdHDL_Insert == null) return(null);
+            vdInsert vdInsert = (vdInsert)clVdDocument.FindFromHandle(vdHDL_Insert, typeof(vdInsert));
+            vdInsert.PenColor.AlphaBlending = (byte)nTransparency;
+            vdInsert.TransparencyMethod = vdFigure.TransparencyMethodEnum.vdAlpha;
+            vdInsert.Update();
+            vdInsert.Invalidate();
+            return(vdInsert);
+        }//static internal vdInsert InsertBlock(...)
         #endregion public methods
 
     }
@@ -345,8 +388,8 @@ namespace talreLia
         internal Point3D m_clPoint_GS_0                         = null;
         internal Point3D m_clPoint_GTR_0                        = null;
         /// <summary>
-        /// These start points and insert points are only created here and are not used by any
-        /// member of this class.
+        /// m_clPoint_GTR2_0 is only created here; GRP_0 and GTR_0 give the insert points that
+        /// Insert sets.
         /// </summary>
         internal Point3D m_clPoint_GTR2_0                       = null;
         internal Point3D m_clPoint_GRP_0                        = null;
@@ -358,6 +401,10 @@ namespace talreLia
         internal Point3D m_clLastPoint_GRP_Position             = null;
         internal vdHandle m_vdHDL_Point_GTR_Position            = null;
         internal Point3D m_clLastPoint_GTR_Position             = null;
+        /// <summary>
+        /// Blocks inserted by Insert; Delete_DrawingItems erases them.
+        /// </summary>
+        internal VectorDraw.Professional.vdCollections.vdEntities m_vdEnts_TiltRotator = null;
         #endregion members
         #region constructor / destructor
         public Cl_TiltRotator()
@@ -473,6 +520,36 @@ namespace talreLia
                 vdHandle.Invalidate();
             }//else from of if (m_vdHandle_Point_GTR_Position == null)
         }//internal void DrawPoint_GTR_Position(vdDocument clVdDocument, double  dRadius, Color clColor)
+        /// <summary>
+        /// Inserts the two tiltrotator blocks, each reaching up from its insert point: block 1 (the
+        /// rotator) from GRP to GS, block 2 (the tilt part) from GTR to GRP. Both insert points are
+        /// the start points shifted by the drawing offset GS. Missing blocks are skipped.
+        /// </summary>
+        internal void Insert(vdDocument clVdDocument, Cl_TiltRotatorDimensions clDimensions, string csBlock1, string csBlock2, string csLayer, int nTransparency)
+        {
+            m_clInsertPoint_TiltRotator1.Set(m_clPoint_GRP_0);
+            m_clInsertPoint_TiltRotator1.Add(clDimensions.m_clDrawingOffset_GS);
+            m_clInsertPoint_TiltRotator2.Set(m_clPoint_GTR_0);
+            m_clInsertPoint_TiltRotator2.Add(clDimensions.m_clDrawingOffset_GS);
+
+            if (m_vdEnts_TiltRotator == null)
+                m_vdEnts_TiltRotator = new VectorDraw.Professional.vdCollections.vdEntities();
+            vdInsert vdInsert = Cl_QuickHitch.InsertBlock(clVdDocument, csBlock1, m_clInsertPoint_TiltRotator1, clDimensions.m_dLength, clDimensions.m_dWidth, -clDimensions.m_clOffset_GS_GRP.Z, csLayer, nTransparency);
+            if (vdInsert != null)
+                m_vdEnts_TiltRotator.AddItem(vdInsert);
+            vdInsert = Cl_QuickHitch.InsertBlock(clVdDocument, csBlock2, m_clInsertPoint_TiltRotator2, clDimensions.m_dLength, clDimensions.m_dWidth, clDimensions.m_clOffset_GS_GRP.Z - clDimensions.m_clOffset_GS_GTR.Z, csLayer, nTransparency);
+            if (vdInsert != null)
+                m_vdEnts_TiltRotator.AddItem(vdInsert);
+        }//internal void Insert(vdDocument clVdDocument, Cl_TiltRotatorDimensions clDimensions, string csBlock1, string csBlock2, string csLayer, int nTransparency)
+        /// <summary>
+        /// Erases the inserted blocks; the collection is kept for the next Insert.
+        /// </summary>
+        internal void Delete_DrawingItems()
+        {
+            if (m_vdEnts_TiltRotator == null) return;
+            m_vdEnts_TiltRotator.EraseAll();
+            m_vdEnts_TiltRotator.RemoveAll();
+        }//internal void Delete_DrawingItems()
         #endregion public methods
 
     }//  public class Cl_TiltRotator

@@ -970,10 +970,10 @@ namespace talreLia
 					// past the blade and m_dClipDistShieldBack behind it.
 					aldenorGeo.Rotate(clPointMov, AktBasisPkt, -dAngleRad);
 					double dDist = clPointMov.X - AktBasisPkt.X;
-					ClipView(AktBasisPkt, dAngleRad, dDist + m_dClipDistShieldFront, -(dDist - m_dClipDistShieldBack));
+					ClipView(AktBasisPkt, dAngleRad, dDist + m_dClipDistShieldFront, -(dDist - m_dClipDistShieldBack), -1);
 				}
 				else
-					ClipView(AktBasisPkt, dAngleRad, m_dClipDistLeft, m_dClipDistRight);
+					ClipView(AktBasisPkt, dAngleRad, m_dClipDistLeft, m_dClipDistRight, -1);
 
 				m_vdDocument.Redraw(true);
 			}

@@ -10,11 +10,9 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 
-using aldenor.MyCOGO;
 using aldenor.GEO;
 using aldenor.Matrix;
 using aldenor.VDRAW;
-using aldenor.TRACE;
 
 namespace talreLia
 {
@@ -108,6 +106,7 @@ namespace talreLia
         /// <summary>
         /// Pixelgröße bei PickBlocks
         /// </summary>
+        [XmlIgnore]
         public int PickSize
         {
             get { return m_vdDocument.GlobalRenderProperties.PickSize; }

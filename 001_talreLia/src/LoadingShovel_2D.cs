@@ -427,6 +427,7 @@ namespace talreLia {
 
             clNew.m_clSelectedPolyLine = null;
             clNew.m_clSelectedPolyLine = CL_aldenorVDRAW.GetPolyVekFromEntity(vdSelectedFig, true);
+            clNew.m_clOffsetParameter.m_clPoly = clNew.m_clSelectedPolyLine;
 
             clNew.m_vdHndlSelectedFigure = CL_obmenoVDRAW.CopyPoly3D(clNew.m_vdDocument, clNew.m_clSelectedPolyLine, clSelFigParameter.m_csLayer,
                                                                                     clSelFigParameter.m_dPenWidth, clSelFigParameter.m_csLineStyle, clSelFigParameter.m_dLineScale,
