@@ -294,10 +294,11 @@ namespace aldenor.DGM
                 }
                 for (int k = 0; k < liSchnitte.Count; k++)
                 {
-                    clSpur.Insert(i + 1 + k, liSchnitte[k]);
-                    clSpur[i + 1 + k].m_bOrgPkt = false;
+                    CL_aldenorProfilePoint clNeu = new CL_aldenorProfilePoint(liSchnitte[k]);
+                    clNeu.m_bOrgPkt = false;
                     if (bMitHoehe)
-                        clSpur[i + 1 + k].m_dZinterpoliert = liSchnitte[k].Z;
+                        clNeu.m_dZinterpoliert = liSchnitte[k].Z;
+                    clSpur.Insert(i + 1 + k, clNeu);
                 }
             }
         }
