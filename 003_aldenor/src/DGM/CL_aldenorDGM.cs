@@ -110,7 +110,64 @@ namespace aldenor.DGM
                     continue;
                 m_liDreiecke.Add(dFlaeche > 0.0 ? nDr : new int[] { nDr[0], nDr[2], nDr[1] });
             }
+            RandFuellen(dX, dY, 1e-12 * dWeite * dWeite);
             return m_liDreiecke.Count > 0;
+        }
+
+        /// <summary>
+        /// Ohne die Dreiecke am Startdreieck kann der Rand nach innen geknickt sein: jede
+        /// Einbuchtung (Rechtsknick auf dem Rand gegen den Uhrzeigersinn) wird mit einem Dreieck
+        /// geschlossen, das keinen anderen Randpunkt enthält, bis der Rand konvex ist.
+        /// </summary>
+        private void RandFuellen(double[] dX, double[] dY, double dToleranz)
+        {
+            HashSet<long> hsKanten = new HashSet<long>();
+            foreach (int[] nDr in m_liDreiecke)
+                for (int k = 0; k < 3; k++)
+                    hsKanten.Add(((long)nDr[k] << 32) | (uint)nDr[(k + 1) % 3]);
+            Dictionary<int, int> dictNaechster = new Dictionary<int, int>();
+            Dictionary<int, int> dictVorheriger = new Dictionary<int, int>();
+            foreach (int[] nDr in m_liDreiecke)
+            {
+                for (int k = 0; k < 3; k++)
+                {
+                    int nA = nDr[k], nB = nDr[(k + 1) % 3];
+                    if (hsKanten.Contains(((long)nB << 32) | (uint)nA))
+                        continue;
+                    if (dictNaechster.ContainsKey(nA) || dictVorheriger.ContainsKey(nB))
+                        return;     // Rand berührt sich selbst: so lassen
+                    dictNaechster[nA] = nB;
+                    dictVorheriger[nB] = nA;
+                }
+            }
+
+            bool bGefuellt = true;
+            while (bGefuellt && dictNaechster.Count > 3)
+            {
+                bGefuellt = false;
+                foreach (int nB in dictNaechster.Keys)
+                {
+                    int nA = dictVorheriger[nB], nC = dictNaechster[nB];
+                    if (Flaeche2(dX, dY, nA, nB, nC) >= -dToleranz)
+                        continue;
+                    int[] nNeu = { nA, nC, nB };
+                    bool bFrei = true;
+                    foreach (int nP in dictNaechster.Keys)
+                    {
+                        if (nP != nA && nP != nB && nP != nC && Flaeche2(dX, dY, nA, nC, nP) >= 0.0 && Flaeche2(dX, dY, nC, nB, nP) >= 0.0 && Flaeche2(dX, dY, nB, nA, nP) >= 0.0)
+                            bFrei = false;
+                    }
+                    if (!bFrei)
+                        continue;
+                    m_liDreiecke.Add(nNeu);
+                    dictNaechster[nA] = nC;
+                    dictVorheriger[nC] = nA;
+                    dictNaechster.Remove(nB);
+                    dictVorheriger.Remove(nB);
+                    bGefuellt = true;
+                    break;
+                }
+            }
         }
 
         /// <summary>
