@@ -33,17 +33,20 @@ namespace obmeno.COM_TCP
         public void Connect()
         {
             m_clClient = new TcpClient();
-            m_clClient.BeginConnect(m_IPAdresse, m_nPort, Verbunden, m_clClient);
+            new Thread(Verbinden) { IsBackground = true }.Start(m_clClient);
         }
 
-        private void Verbunden(IAsyncResult ar)
+        /// <summary>
+        /// Eigener Thread statt des Thread-Pools: ein ausgelasteter Pool verzögert sonst den Aufbau.
+        /// </summary>
+        private void Verbinden(object Client)
         {
-            TcpClient clClient = (TcpClient)ar.AsyncState;
+            TcpClient clClient = (TcpClient)Client;
             try
             {
-                clClient.EndConnect(ar);
+                clClient.Connect(m_IPAdresse, m_nPort);
                 m_clStream = clClient.GetStream();
-                new Thread(Lesen) { IsBackground = true }.Start(m_clStream);
+                Lesen(m_clStream);
             }
             catch
             {

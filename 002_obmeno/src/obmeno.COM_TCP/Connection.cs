@@ -62,11 +62,11 @@ namespace obmeno.COM_TCP
         public void CheckConnection()
         {
             bool bOffen = Offen;
-            ThreadPool.QueueUserWorkItem(delegate
+            new Thread(delegate ()
             {
                 if (OnStatusChange != null)
                     OnStatusChange(this, new StatusEventArgs(bOffen));
-            });
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>
