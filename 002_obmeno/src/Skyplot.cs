@@ -455,6 +455,12 @@ namespace obmeno
         GPS      = 1,
         GLONASS  = 2,
         SBAS     = 3,
-        GALILEO  = 4
+        GALILEO  = 4,
+        Beidou   = 5,
+        QZSS     = 6,
+        // names used by the GNSS parser (010) for the same systems
+        unknown  = None,
+        Glonass  = GLONASS,
+        Galileo  = GALILEO
     }
 }
