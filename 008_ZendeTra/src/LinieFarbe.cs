@@ -66,24 +66,22 @@ namespace ZendeTra
             UC_Vorschau = new UC_Linie(null, VdConstLineWeight.LW_0);
             UC_Vorschau.Location = new Point(10, 290);
 
-            Button BTN_Abbruch = new Button();
-            BTN_Abbruch.Name = "BTN_Abbruch";
-            BTN_Abbruch.Text = "Abbruch";
-            BTN_Abbruch.Size = new Size(140, 55);
-            BTN_Abbruch.Location = new Point(10, 355);
-            BTN_Abbruch.DialogResult = DialogResult.Cancel;
-
-            Button BTN_OK = new Button();
-            BTN_OK.Name = "BTN_OK";
-            BTN_OK.Text = "OK";
-            BTN_OK.Size = new Size(140, 55);
-            BTN_OK.Location = new Point(470, 355);
-            BTN_OK.DialogResult = DialogResult.OK;
-
-            Controls.AddRange(new Control[] { PNL_Farben, LST_LinienTyp, LST_LinienStaerke, UC_Vorschau, BTN_Abbruch, BTN_OK });
-            CancelButton = BTN_Abbruch;
-            AcceptButton = BTN_OK;
+            Controls.AddRange(new Control[] { PNL_Farben, LST_LinienTyp, LST_LinienStaerke, UC_Vorschau });
+            CancelButton = Knopf("BTN_Abbruch", "Abbruch", 10, DialogResult.Cancel);
+            AcceptButton = Knopf("BTN_OK", "OK", 470, DialogResult.OK);
             ActiveControl = FarbeZuerst ? (Control)PNL_Farben : LST_LinienTyp;
+        }
+
+        private Button Knopf(string Name, string Text, int x, DialogResult Ergebnis)
+        {
+            Button BTN = new Button();
+            BTN.Name = Name;
+            BTN.Text = Text;
+            BTN.Size = new Size(140, 55);
+            BTN.Location = new Point(x, 355);
+            BTN.DialogResult = Ergebnis;
+            Controls.Add(BTN);
+            return BTN;
         }
 
         public vdColor AktuelleFarbe
