@@ -152,8 +152,8 @@ namespace Tests.ZendeTra
                     Klick(dlg, "BTN_Abbruch");
                     Assert.Equal(DialogResult.Cancel, dlg.DialogResult);
                     Assert.True(L("Boeschung").Frozen);
-                    Assert.False(new[] { "Achse", "Kanal", "OBMENO_Pilot_DGM1" }.Any(n => L(n).Frozen));
-                    Assert.False(doc.Layers.Any(l => l.Lock));
+                    Assert.True(new[] { "Achse", "Kanal", "OBMENO_Pilot_DGM1" }.All(n => !L(n).Frozen));
+                    Assert.True(doc.Layers.All(l => !l.Lock));
                 }
             });
         }
