@@ -8,7 +8,7 @@ namespace obmeno.PaL.VDTools
     /// VectorDraw-Hilfen des Piloten: Kopie und Parallele einer ausgewählten 3D-Polylinie und ihr
     /// Schnittpunkt mit einer Geraden.
     /// </summary>
-    public class CL_obmenoVDRAW
+    public partial class CL_obmenoVDRAW
     {
         /// <summary>
         /// Layer der Parallelen
