@@ -7,6 +7,8 @@ using Xunit;
 namespace Tests.QuanoRio
 {
     // The plain classes of the timed height measurement: its statistics, its progress bar and its texts.
+    // With the other Windows Forms tests, alone (Formulare.Sammlung).
+    [Collection(Formulare.Sammlung)]
     public class QuanoRioTests
     {
         [Fact]
