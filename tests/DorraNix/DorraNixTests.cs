@@ -170,7 +170,8 @@ namespace Tests.Korrekturdaten
                     Control<ComboBox>(f, "CBO_Ports").SelectedIndex = 0;
                     Klick(f, "BTN_Test");
                     Label rover = Control<Label>(f, "LBL_Rover_Test"), dienst = Control<Label>(f, "LBL_Dienst_Test");
-                    Warten(() => rover.BackColor == Color.LimeGreen && (dienst.BackColor == Color.LimeGreen || dienst.Text != ""), 20);
+                    // Gold means the caster link is still being set up; a failed login shows its text a tick before it turns red.
+                    Warten(() => rover.BackColor == Color.LimeGreen && dienst.BackColor != Color.Gold && (dienst.BackColor == Color.LimeGreen || dienst.Text != ""), 20);
                     ergebnis = new[] { rover.BackColor.Name, dienst.BackColor.Name, dienst.Text };
                     Klick(f, "BTN_Test");
                     Warten(() => Control<Button>(f, "BTN_Test").BackColor == Color.WhiteSmoke, 20);
