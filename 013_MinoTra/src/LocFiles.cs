@@ -70,15 +70,13 @@ namespace MinoTra
                 var correctZone = zone;
 
                 var pd = new PointDouble { X = point.Latitude, Y = point.Longitude };
-                // A zone of -1 means detect it from the point; only then is a degree-minute input
-                // converted to decimal degrees.
+                if (format == eAngleFormat.degreeMinutes)
+                {
+                    pd = Global.DegMin2Decimal(pd); //Grad,Minuten->Grad,Dezimal
+                }
+                // A zone of -1 means detect it from the point.
                 if (zone == -1)
                 {
-
-                    if (format == eAngleFormat.degreeMinutes)
-                    {
-                        pd = Global.DegMin2Decimal(pd); //Grad,Minuten->Grad,Dezimal
-                    }
 
                     // Latitude travels in X and longitude in Y, so the swapped order here matters.
                     correctZone = Global.GetZone(new sWGS84 { Latitude = pd.X, Longitude = pd.Y, Altitude = point.Altitude });

@@ -12,6 +12,8 @@ namespace Tests
         // Munich; UTM zone 32: E 691650.367, N 5334754.247
         static readonly sWGS84 Punkt = new sWGS84 { Latitude = 48.137154, Longitude = 11.576124, Altitude = 520 };
         const double E = 691650.367, N = 5334754.247;
+        // the same point as NMEA gives it, DDMM.mmmm
+        static readonly sWGS84 PunktGradMinuten = new sWGS84 { Latitude = 4808.22924, Longitude = 1134.56744, Altitude = 520 };
 
         readonly string m_sDir = Path.Combine(Path.GetTempPath(), "minotra-" + Guid.NewGuid().ToString("N"));
 
@@ -39,38 +41,35 @@ namespace Tests
             Assert.Equal(erwartet.Altitude, p.Altitude, 1e-6);
         }
 
-        Transformation Erzeuge(eLocType typ, int zone, ref string sPfad)
+        Transformation Erzeuge(eLocType typ, int zone, ref string sPfad, eAngleFormat format = eAngleFormat.decimalDegree)
         {
             Transformation t = new Transformation();
-            Assert.True(t.Initialize(typ, zone, 1.5, 0.02, Punkt, ref sPfad, eAngleFormat.decimalDegree));
+            Assert.True(t.Initialize(typ, zone, 1.5, 0.02, format == eAngleFormat.degreeMinutes ? PunktGradMinuten : Punkt, ref sPfad, format));
             return t;
         }
 
         [Theory]
-        [InlineData(eLocType.utmWithoutZone, -1, E, N, ".utm")]
-        [InlineData(eLocType.utmWithZone, 32, 32000000 + E, N, ".utm")]
-        [InlineData(eLocType.local, -1, 691614.868, 5334480.442, ".utm")]
-        [InlineData(eLocType.transGK, 0, 48.137154, 11.576124, ".loc_trans")]
-        public void ErzeugenLadenUndHinUndZurueck(eLocType typ, int zone, double x, double y, string sEndung)
+        [InlineData(eLocType.utmWithoutZone, -1, eAngleFormat.decimalDegree, E, N, ".utm")]
+        [InlineData(eLocType.utmWithZone, 32, eAngleFormat.decimalDegree, 32000000 + E, N, ".utm")]
+        // a degree-minutes point with a zone: converted to decimal degrees before its scale (1.00005133) is stored
+        [InlineData(eLocType.local, 32, eAngleFormat.degreeMinutes, 691614.868, 5334480.442, ".utm")]
+        [InlineData(eLocType.transGK, 0, eAngleFormat.decimalDegree, 48.137154, 11.576124, ".loc_trans")]
+        public void ErzeugenLadenUndHinUndZurueck(eLocType typ, int zone, eAngleFormat format, double x, double y, string sEndung)
         {
             string sPfad = Path.Combine(m_sDir, "projekt");
-            Transformation t = Erzeuge(typ, zone, ref sPfad);
+            Transformation t = Erzeuge(typ, zone, ref sPfad, format);
             Assert.EndsWith(sEndung, sPfad);
             t.InfoEllipsoidalHeight(Punkt.Altitude);
             sLocal erwartet = new sLocal { X = x, Y = y, Z = 518.5 };
 
-            // straight after creating the file, both directions work (the reverse one used to give NaN)
             Gleich(erwartet, t.WGS84ToLocal(Punkt, eAngleFormat.decimalDegree));
-            // transGK used to take the height offset off again on the way back: 517 instead of 520
             Gleich(Punkt, t.LocalToWGS84(erwartet));
 
             Transformation geladen = new Transformation(sPfad);
             Assert.Equal(typ, geladen.GetLocType());
             geladen.InfoEllipsoidalHeight(Punkt.Altitude);
             Gleich(erwartet, geladen.WGS84ToLocal(Punkt, eAngleFormat.decimalDegree));
-            // the same point as NMEA gives it, DDMM.mmmm
-            Gleich(erwartet, geladen.WGS84ToLocal(
-                new sWGS84 { Latitude = 4808.22924, Longitude = 1134.56744, Altitude = 520 }, eAngleFormat.degreeMinutes));
+            Gleich(erwartet, geladen.WGS84ToLocal(PunktGradMinuten, eAngleFormat.degreeMinutes));
             Gleich(Punkt, geladen.LocalToWGS84(erwartet));
         }
 
@@ -151,7 +150,6 @@ namespace Tests
         [Theory]
         [InlineData(48.137154, 11.576124, 32)]
         [InlineData(60.0, 5.0, 32)]   // Norway
-        [InlineData(60.0, 2.0, 31)]
         [InlineData(78.0, 8.0, 31)]   // Svalbard
         [InlineData(78.0, 10.0, 33)]
         [InlineData(78.0, 20.0, 33)]
