@@ -21,7 +21,7 @@ namespace MinoTra
         private static double distX = 0;
         private static double distY = 0;
         /// <summary>
-        /// The extremes are only ever widened by Init, never reset there.
+        /// The extremes of the grid points, set anew by Init.
         /// </summary>
         private static double minU = 100000;
         private static double maxU = 0;
@@ -40,6 +40,8 @@ namespace MinoTra
             GridDict.Clear();
             GridXlist.Clear();
             GridYlist.Clear();
+            minU = minX = minY = 100000;
+            maxU = maxX = maxY = 0;
             if (Global.TransformationTable7H != null)
             {
                 for (int i = 0; i < Global.TransformationTable7H.GridPoints.Count; i++)

@@ -25,6 +25,9 @@ namespace MinoTra
             params7h.Rot_Y = roty;
             params7h.Rot_Z = rotz;
             params7h.m = m;
+            // a new parameter set starts without the cell and interpolator of the previous one
+            m_currentCell = null;
+            Bicu.Init(null);
         }
 
         public static Global.p7 Params7H()

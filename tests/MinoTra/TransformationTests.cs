@@ -100,8 +100,15 @@ namespace Tests
             return 45 + 3 * dx - 2 * dy + 10 * dx * dx + 5 * dx * dy + 8 * dy * dy;
         }
 
-        [Fact]
-        public void Helmert7_LadenUndNachLokal()
+        // bilinear value in the middle of the cell x..x+0.1, y..y+0.1: the mean of its four corners
+        static double Mitte(double x, double y)
+        {
+            return (Undulation(x, y) + Undulation(x + 0.1, y) + Undulation(x, y + 0.1) + Undulation(x + 0.1, y + 0.1)) / 4;
+        }
+
+        // 7-parameter file without shift, rotation and scale; n x n grid points from x0, y0 with the values Undulation + dU,
+        // sorted x descending, then y ascending; bOhneEcke leaves out the first point (largest x, smallest y)
+        string Helmert7Datei(string sName, double x0, double y0, int n, double dU, bool bOhneEcke = false)
         {
             OBMENO_7H_xml table = new OBMENO_7H_xml(0, 0, 0, 0, 0, 0, 0)
             {
@@ -110,29 +117,52 @@ namespace Tests
                 DistXmean = 0.1, DistYmean = 0.1
             };
             List<Point3DUndul> gitter = new List<Point3DUndul>();
-            for (int i = 4; i >= 0; i--)
-                for (int j = 0; j <= 4; j++)
+            for (int i = n - 1; i >= 0; i--)
+                for (int j = 0; j < n; j++)
                 {
-                    double x = 48.0 + i * 0.1, y = 11.4 + j * 0.1;
-                    gitter.Add(new Point3DUndul { x = x, y = y, u = Undulation(x, y) });
+                    double x = x0 + i * 0.1, y = y0 + j * 0.1;
+                    gitter.Add(new Point3DUndul { x = x, y = y, u = Undulation(x, y) + dU });
                 }
+            if (bOhneEcke)
+                gitter.RemoveAt(0);
             table.GridPoints = gitter;
-            string sPfad = Path.Combine(m_sDir, "h7.loc");
+            string sPfad = Path.Combine(m_sDir, sName);
             LocSerialize7H.SerializeToXML(table, sPfad);
+            return sPfad;
+        }
 
-            Transformation t = new Transformation(sPfad);
+        static double Hoehe(Transformation t, double lat, double lon)
+        {
+            return t.WGS84ToLocal(new sWGS84 { Latitude = lat, Longitude = lon, Altitude = 500 }, eAngleFormat.decimalDegree).Z;
+        }
+
+        [Fact]
+        public void Helmert7_LadenUndNachLokal()
+        {
+            Transformation t = new Transformation(Helmert7Datei("h7.loc", 48.0, 11.4, 5, 0));
 
             Assert.Equal(eLocType.helmert7, t.GetLocType());
             // without shift, rotation and scale, Gauss-Krüger on meridian 9 with 0.9996 is UTM zone 32 (strip 3)
             Gleich(new sLocal { X = N, Y = 3000000 + E, Z = 520 - Undulation(48.137154, 11.576124) },
                 t.WGS84ToLocal(Punkt, eAngleFormat.decimalDegree));
             // a second point in the same cell, from the interpolation set up for the first one
-            Assert.Equal(500 - Undulation(48.15, 11.55),
-                t.WGS84ToLocal(new sWGS84 { Latitude = 48.15, Longitude = 11.55, Altitude = 500 }, eAngleFormat.decimalDegree).Z, 1e-6);
+            Assert.Equal(500 - Undulation(48.15, 11.55), Hoehe(t, 48.15, 11.55), 1e-6);
             // less than one spacing from the border: bilinear between the four corners
-            double bilinear = (Undulation(48.0, 11.4) + Undulation(48.1, 11.4) + Undulation(48.0, 11.5) + Undulation(48.1, 11.5)) / 4;
-            Assert.Equal(500 - bilinear,
-                t.WGS84ToLocal(new sWGS84 { Latitude = 48.05, Longitude = 11.45, Altitude = 500 }, eAngleFormat.decimalDegree).Z, 1e-6);
+            Assert.Equal(500 - Mitte(48.0, 11.4), Hoehe(t, 48.05, 11.45), 1e-6);
+
+            // each file loaded after the first starts from that file alone: the same grid 10 m higher, in the cell of the
+            // last point
+            t = new Transformation(Helmert7Datei("h7b.loc", 48.0, 11.4, 5, 10));
+            Assert.Equal(490 - Mitte(48.0, 11.4), Hoehe(t, 48.05, 11.45), 1e-6);
+            Assert.Equal(490 - Undulation(48.25, 11.55), Hoehe(t, 48.25, 11.55), 1e-6);
+            // a smaller grid, 48.0..48.2 x 11.5..11.7, whose border lies less than one spacing from 48.15, 11.55
+            t = new Transformation(Helmert7Datei("h7c.loc", 48.0, 11.5, 3, 0));
+            Assert.Equal(500 - Mitte(48.1, 11.5), Hoehe(t, 48.15, 11.55), 1e-6);
+            // 20 m higher without 48.4, 11.4: the cell 48.2..48.3 x 11.5..11.6 lacks its 3x3 block, so the first point
+            // there has no height and the next is bilinear in this grid, not bicubic in that of the second file
+            t = new Transformation(Helmert7Datei("h7d.loc", 48.0, 11.4, 5, 20, true));
+            Hoehe(t, 48.25, 11.55);
+            Assert.Equal(480 - Mitte(48.2, 11.5), Hoehe(t, 48.25, 11.55), 1e-6);
         }
 
         [Fact]
