@@ -58,8 +58,8 @@ namespace MinoTra
 
         /// <summary>
         /// Gauss-Krüger coordinates on the ellipsoid GK with the scale ScaleOfMiddleMeridian, through
-        /// the conformal coordinates of Utm: X = Hochwert (north), Y = Rechtswert with the strip's
-        /// number (central meridian / 3) in the millions and 500 km false easting. strip is the
+        /// the conformal coordinates of Utm: X = Rechtswert with the strip's number (central
+        /// meridian / 3) in the millions and 500 km false easting, Y = Hochwert (north). strip is the
         /// central meridian in degrees; scale returns the point scale.
         /// </summary>
         public static PointDouble Konforme_Koordinaten_LB2GK_oe(double L, double B, double strip, ref double scale)
@@ -70,7 +70,7 @@ namespace MinoTra
             double merconv = 0;
             // lbh2utm2 divides both values by the recalculated point scale; multiplied back here
             PointDouble p = Utm.lbh2utm2(0, L, B, ref scale, true, ref merconv);
-            return new PointDouble() { X = p.Y * scale, Y = p.X * scale + Math.Round(strip / 3) * 1.0E6 };
+            return new PointDouble() { X = p.X * scale + Math.Round(strip / 3) * 1.0E6, Y = p.Y * scale };
         }
     }
 }

@@ -142,8 +142,9 @@ namespace Tests
             Transformation t = new Transformation(Helmert7Datei("h7.loc", 48.0, 11.4, 5, 0));
 
             Assert.Equal(eLocType.helmert7, t.GetLocType());
-            // without shift, rotation and scale, Gauss-Krüger on meridian 9 with 0.9996 is UTM zone 32 (strip 3)
-            Gleich(new sLocal { X = N, Y = 3000000 + E, Z = 520 - Undulation(48.137154, 11.576124) },
+            // without shift, rotation and scale, Gauss-Krüger on meridian 9 with 0.9996 is UTM zone 32 (strip 3);
+            // X is the Rechtswert as for every type
+            Gleich(new sLocal { X = 3000000 + E, Y = N, Z = 520 - Undulation(48.137154, 11.576124) },
                 t.WGS84ToLocal(Punkt, eAngleFormat.decimalDegree));
             // a second point in the same cell, from the interpolation set up for the first one
             Assert.Equal(500 - Undulation(48.15, 11.55), Hoehe(t, 48.15, 11.55), 1e-6);
