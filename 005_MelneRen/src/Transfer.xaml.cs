@@ -340,9 +340,7 @@ namespace MelneRen
             get
             {
                 string FolderPath = string.Empty;
-                // m_FileComplete starts as an empty string, not null, so this branch returns
-                // m_FilePath even before OK was pressed.
-                if (m_FileComplete != null) { FolderPath = m_FilePath; }
+                if (!string.IsNullOrEmpty(m_FileComplete)) { FolderPath = m_FilePath; }
                 else { FolderPath = SelectedPath; }
                 return FolderPath; ;
             }
@@ -426,7 +424,7 @@ namespace MelneRen
         public Transfer(String buttonText, DriveType driveType)
             : this()
         {
-            btn_OK.Content = buttonText;
+            m_OKButtonText = buttonText;
             m_driveType = driveType;
         }
 
@@ -489,9 +487,8 @@ namespace MelneRen
             m_Filter = Filter;
             m_InitialDirectory = Pfad;
             WorkingDirectory = Pfad;
-            // Only LadenDialog is set here; m_LoadSave keeps its default Laden unless LoadSave is
-            // also assigned.
             LadenDialog = !Speichern;
+            if (Speichern) m_LoadSave = DialogType.Speichern;
         }
         #endregion
 
@@ -1069,6 +1066,9 @@ namespace MelneRen
                     Row_Dateiname.Height = new GridLength(0);
                     break;
 
+                case DialogType.Speichern:
+                    txt_Dateiname.Content = m_FileName;
+                    break;
                 case DialogType.Export:
                     lbl_Dateiname.Content = "Export als";
                     txt_Dateiname.Content = m_saveAs;

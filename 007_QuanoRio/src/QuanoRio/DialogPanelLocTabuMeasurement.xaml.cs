@@ -673,6 +673,7 @@ namespace QuanoRio
       }
       else
       {
+        m_PointOK = false;
         using (OBMENOMessageBoxen.ObmenoMessageBox frmInfo = new OBMENOMessageBoxen.ObmenoMessageBox(OBMENOMessageBoxen.MsgTitle.Notice, OBMENOMessageBoxen.ButLayout.RetryCancel,
           aldenor.Tools.CL_aldenorString.DefLinesCrLf(Translation.Translate("Info_NichtGültig", "Fehler")),
           new System.Drawing.Point(0, 0), new System.Drawing.Size(720, 560), Translation.m_csLanguage))
@@ -692,7 +693,6 @@ namespace QuanoRio
         }
       }
 
-      // m_PointOK stays true after a valid point, so a later invalid point still returns true.
       if (m_PointOK)
       {
         if (InstructionDelegate != null)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -185,15 +186,16 @@ namespace QuanoRio
 
 
         /// <summary>
-        /// This applies the caller's zone only until a zone selection change has occurred after
-        /// construction.
+        /// This applies the caller's zone only until the user has picked a zone.
         /// </summary>
         public void SetZone(int zone)
         {
             if (!RespectZoneSelection)
             {
                 Zone = zone;
-                COMBO_Zone.SelectedItem = zone.ToString();
+                COMBO_Zone.SelectedItem = COMBO_Zone.Items.Cast<ComboBoxItem>().FirstOrDefault(i => i.Content.ToString() == zone.ToString());
+                // The selection made here is not the user's choice.
+                RespectZoneSelection = false;
             }
         }
 
