@@ -458,7 +458,7 @@ namespace talreLia {
             aldenor.VDRAW.CL_aldenorVDRAW.DeleteEntitiy(m_vdDocument, m_vdHndlOffsetFigure);
             m_vdHndlOffsetFigure = null;
 
-            if ((clOffsetParameter == null) || (clOffsetParameter.m_clPoly == null))
+            if ((m_clOffsetParameter == null) || (m_clOffsetParameter.m_clPoly == null))
                 return;
 
             if (bDGM_On == true) {
@@ -468,14 +468,16 @@ namespace talreLia {
                 if (m_clOffsetParameter.m_dHorizDist != 0.00) {
                     Double dVertAkt = m_clOffsetParameter.m_dVertDist;
                     m_clOffsetParameter.m_dVertDist = 0.00;
-                    m_vdHndlOffsetFigure = CL_obmenoVDRAW.ChangeSidePoly3DOffset(m_vdDocument, clOffsetParameter, ref m_clSelectedPolyLineWithOffset);
+                    m_vdHndlOffsetFigure = CL_obmenoVDRAW.ChangeSidePoly3DOffset(m_vdDocument, m_clOffsetParameter, ref m_clSelectedPolyLineWithOffset);
                     m_clOffsetParameter.m_dVertDist = dVertAkt;
 
                 }
             } else {
                 if (m_clOffsetParameter.m_dHorizDist != 0.00 || m_clOffsetParameter.m_dVertDist != 0.00)
-                    m_vdHndlOffsetFigure = CL_obmenoVDRAW.ChangeSidePoly3DOffset(m_vdDocument, clOffsetParameter, ref m_clSelectedPolyLineWithOffset);
+                    m_vdHndlOffsetFigure = CL_obmenoVDRAW.ChangeSidePoly3DOffset(m_vdDocument, m_clOffsetParameter, ref m_clSelectedPolyLineWithOffset);
             }
+            // the caller's parameter takes the new side, so that it is copied back on the next switch
+            m_clOffsetParameter.CopyTo_ExecptPolyline(clOffsetParameter);
         }
 
 

@@ -202,7 +202,8 @@ namespace Tests.talreLia
 
             // design line along +X at Y = 0, rising from 98 to 99; offset 1 m to its right, 0.5 m up
             vdHandle clLinie = CL_aldenorVDRAW.CreateLine(clDoc, new Point3D(0, 0, 98), new Point3D(10, 0, 99), "Plan", System.Drawing.Color.Blue, null);
-            clRover.SetSelectedFigure(clLinie, 0.0, 1, new CL_aldenorPolyOffsetParameter { m_dHorizDist = 1.0, m_dVertDist = 0.5, m_nColorIndex = 3 });
+            CL_aldenorPolyOffsetParameter clOffset = new CL_aldenorPolyOffsetParameter { m_dHorizDist = 1.0, m_dVertDist = 0.5, m_nColorIndex = 3 };
+            clRover.SetSelectedFigure(clLinie, 0.0, 1, clOffset);
 
             List<gPoint> liOffset = Polylinie(clDoc, "OBMENO_Pilot_4Offset");
             Assert.Equal(new[] { -1.0, -1.0 }, liOffset.Select(clPkt => Math.Round(clPkt.y, 9)));
@@ -212,6 +213,16 @@ namespace Tests.talreLia
             // the base point (5, 3, 100) lies 4 m from the offset line, 1 m above it
             Assert.Equal(4.0, clRover.DistanceToSelectedFigure(), 9);
             Assert.Equal(1.0, clRover.DeltaHeight(null, 0), 9);
+
+            // switching side moves the offset line to the left, 2 m from the base point (with the terrain model on,
+            // without the vertical offset); a second switch brings it back
+            clRover.ChangeSideOfSelectedFigure(clOffset);
+            Assert.Equal(new[] { 1.0, 1.0 }, Polylinie(clDoc, "OBMENO_Pilot_4Offset").Select(clPkt => Math.Round(clPkt.y, 9)));
+            Assert.Equal(2.0, clRover.DistanceToSelectedFigure(), 9);
+            Assert.Equal(1.5, clRover.DeltaHeight(null, 0), 9);
+            clRover.ChangeSideOfSelectedFigure(clOffset);
+            Assert.Equal(new[] { -1.0, -1.0 }, Polylinie(clDoc, "OBMENO_Pilot_4Offset").Select(clPkt => Math.Round(clPkt.y, 9)));
+            Assert.Equal(4.0, clRover.DistanceToSelectedFigure(), 9);
         }
 
         [Fact]
