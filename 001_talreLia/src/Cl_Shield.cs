@@ -231,8 +231,6 @@ namespace talreLia
 
             // Every point is shifted so the base point is the origin, so the rotation below turns
             // the machine about the base point. The same base point is added back after rotating.
-            // m_cl_Shield_BasePoint itself becomes zero here and is not rotated or restored; it
-            // only receives clGpsDelta.
             m_cl_Shield_BasePoint.Sub(m_clDimensions.m_cl_BasePoint);
             m_cl_Shield_WorldAntennaLeft.Sub(m_clDimensions.m_cl_BasePoint);
             m_cl_Shield_WorldBottomLeft.Sub(m_clDimensions.m_cl_BasePoint);
@@ -303,6 +301,7 @@ namespace talreLia
                 m_cl_Shield_WorldAntennaLeftBottom.Set(b.x, b.y, b.z);
             }
 
+            m_cl_Shield_BasePoint.Add(m_clDimensions.m_cl_BasePoint);
             m_cl_Shield_WorldAntennaLeft.Add(m_clDimensions.m_cl_BasePoint);
             m_cl_Shield_WorldBottomLeft.Add(m_clDimensions.m_cl_BasePoint);
             m_cl_Shield_WorldBottomRight.Add(m_clDimensions.m_cl_BasePoint);

@@ -63,6 +63,8 @@ namespace Tests.talreLia
 
             AssertPoint(499.5, 600.3, 48.2, clRaupe.Shield.ShieldPosition_WorldBottomLeft);
             AssertPoint(502, 600.3, 48.2, clRaupe.Shield.ShieldPosition_WorldBottomRight);
+            // the base point, 0.3 ahead, 0.75 right of and 1.8 below the antenna, turned with the machine
+            AssertPoint(500.75, 600.3, 48.2, clRaupe.AktBasisPkt);
             Assert.Equal(48.2, clRaupe.ShieldHeightNN(eEquipmentReference.Middle), 6);
 
             CL_aldenorDGM_VDRAW clDgm = clRaupe.CreatePlane(new Point3D(500, 600, 0), 20, 47.7, new CL_aldenorDGM_App());
