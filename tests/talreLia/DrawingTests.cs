@@ -67,6 +67,9 @@ namespace Tests.talreLia
             Assert.Equal(4, dictFiguren["OBMENO_Pilot_1 vdInsert"]);           // track, body, boom, shovel
             Assert.Equal(1, dictFiguren["OBMENO_Pilot_2 vdPolyface"]);         // shovel reference point
             Assert.Equal(5, clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdInsert>().Single(clIns => clIns.Block.Name == "Ausleger").Xscale);
+            // the shovel block is turned as the shovel is computed: it stands at the point GI below the pivot
+            vdInsert clLoeffel = clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdInsert>().Single(clIns => clIns.Block.Name == "Loeffel");
+            MachineTests.AssertPoint(clLoeffel.InsertionPoint.x, clLoeffel.InsertionPoint.y, clLoeffel.InsertionPoint.z, clBagger.LadeLoeffel.m_clPosition2);
 
             clBagger.DeleteMe();
             Assert.Empty(Figuren(clDoc));

@@ -55,7 +55,8 @@ namespace aldenor.GEO
         /// <summary>X, Y, Z als Feld</summary>
         public double[] Copy() { return new double[] { X, Y, Z }; }
 
-        // Drehung um die Achse durch clDrehPkt parallel zur X-, Y- bzw. Z-Achse, rechtsdrehend, Winkel in rad
+        // Drehung um die Achse durch clDrehPkt parallel zur X-, Y- bzw. Z-Achse, Winkel in rad: Y nach Z, X nach Z bzw.
+        // X nach Y (um Y also linksdrehend: ein positiver Winkel hebt +X wie beim Ausleger und bei RotateElements_Y)
         public void Rotation_X_Axis(Point3D clDrehPkt, double dWinkelRad)
         {
             double dY = Y - clDrehPkt.Y, dZ = Z - clDrehPkt.Z, dCos = Math.Cos(dWinkelRad), dSin = Math.Sin(dWinkelRad);
@@ -65,7 +66,7 @@ namespace aldenor.GEO
         public void Rotation_Y_Axis(Point3D clDrehPkt, double dWinkelRad)
         {
             double dX = X - clDrehPkt.X, dZ = Z - clDrehPkt.Z, dCos = Math.Cos(dWinkelRad), dSin = Math.Sin(dWinkelRad);
-            Set(clDrehPkt.X + dX * dCos + dZ * dSin, Y, clDrehPkt.Z - dX * dSin + dZ * dCos);
+            Set(clDrehPkt.X + dX * dCos - dZ * dSin, Y, clDrehPkt.Z + dX * dSin + dZ * dCos);
         }
 
         public void Rotation_Z_Axis(Point3D clDrehPkt, double dWinkelRad)
