@@ -6,6 +6,7 @@ using aldenor.DGM_VD;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 using System.Drawing;
 #endregion
@@ -509,7 +510,7 @@ namespace talreLia
         {
             if (m_vdHDL_EquipmentRefPoint != null)
             {
-                vdPolyface newPolyFace = (vdPolyface)m_vdDocument.FindFromHandle(m_vdHDL_EquipmentRefPoint, typeof(vdPolyface));
+                vdFigure newPolyFace = (vdFigure)m_vdDocument.FindFromHandle(m_vdHDL_EquipmentRefPoint, typeof(vdFigure));
                 newPolyFace.Deleted = true;
                 newPolyFace.Update();
                 newPolyFace.Invalidate();

@@ -71,6 +71,10 @@ namespace Tests.talreLia
             vdInsert clLoeffel = clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdInsert>().Single(clIns => clIns.Block.Name == "Loeffel");
             MachineTests.AssertPoint(clLoeffel.InsertionPoint.x, clLoeffel.InsertionPoint.y, clLoeffel.InsertionPoint.z, clBagger.LadeLoeffel.m_clPosition2);
 
+            // the reference point as a circle instead of the sphere: DeleteMe removes it as well
+            clBagger.ShowEquipmentReferencePoint = false;
+            clBagger.DrawBucketReferencePoint_Circle();
+            Assert.Equal(1, Figuren(clDoc)["OBMENO_Pilot_1 vdCircle"]);
             clBagger.DeleteMe();
             Assert.Empty(Figuren(clDoc));
             Assert.Empty(clDoc.Blocks.Cast<vdBlock>().Where(clBlock => !clBlock.Deleted));
