@@ -314,10 +314,9 @@ namespace talreLia
                 
                 m_dAvrgDegreePosition180 += m_clItemsPosition180[i].m_dWinkelDegree;
             }
-            // Divides by the full item count, including items skipped for m_bUse, so skipped items
-            // pull the average toward 0.
-            m_dAvrgDegreePosition0 /= m_clItemsPosition0.Count;
-            m_dAvrgDegreePosition180 /= m_clItemsPosition180.Count;
+            // Divides by the count of the items used (m_bUse).
+            m_dAvrgDegreePosition0 /= m_clItemsPosition0.Count(clItem => clItem.m_bUse);
+            m_dAvrgDegreePosition180 /= m_clItemsPosition180.Count(clItem => clItem.m_bUse);
             // The correction is the midpoint of both position averages, e.g. averages of 2° and 4°
             // give 3°.
             m_dCorrectionDegree = (m_dAvrgDegreePosition0 + m_dAvrgDegreePosition180) / 2;

@@ -122,9 +122,12 @@ namespace Tests.talreLia
             clAusleger.Clear_AngleCalibration();
             Assert.Equal(30.0, clAusleger.NormalizedAngle(30, eAldenorUnitAngle.Degree), 9);
 
-            // upper carriage: 2° and 4° give a correction of 3°; 350° is unwrapped to -10°
+            // upper carriage: 2° and 4° give a correction of 3° (a reading set not to be used does not count); 350° is
+            // unwrapped to -10°
             Cl_AngleCalibrationUpperCarriage clOberwagen = new Cl_AngleCalibrationUpperCarriage();
             clOberwagen.Add_Position0(2, eAldenorUnitAngle.Deg);
+            clOberwagen.Add_Position0(20, eAldenorUnitAngle.Deg);
+            clOberwagen.AnglesPosition0[1].Use = false;
             clOberwagen.Add_Position180(4, eAldenorUnitAngle.Deg);
             clOberwagen.Calculate();
             Assert.Equal(3.0, clOberwagen.CorrectionDegree, 9);
