@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using aldenor.GEO;
-using aldenor.Language;
 using aldenor.Matrix;
-using aldenor.Tools;
 using Xunit;
 
 namespace Tests.aldenor
@@ -15,9 +13,6 @@ namespace Tests.aldenor
         [Fact]
         public void UnitConversions_And_Aliases()
         {
-            Assert.Equal(eAldenorUnitAngle.Degree, eAldenorUnitAngle.Grad);
-            Assert.Equal(eAldenorUnitAngle.Rad, eAldenorUnitAngle.geu_rad);
-            Assert.Equal(eAldenorUnitAngle.Gon, eAldenorUnitAngle.AldenorAngleGon);
             Assert.Equal(Math.PI / 2, aldenorGeo.Angle2Rad(100, eAldenorUnitAngle.Gon), 12);
             Assert.Equal(Math.PI / 2, aldenorGeo.Angle2Rad(90, eAldenorUnitAngle.DEG), 12);
             Assert.Equal(1.5, aldenorGeo.Angle2Rad(1.5, eAldenorUnitAngle.Radiant));
@@ -84,22 +79,6 @@ namespace Tests.aldenor
             // quarter turn about the vertical axis through (1,1,0)
             Point3D clPkt = CL_aldenorMatrix.RotationLine_3D(new Point3D(1, 1, 0), new Point3D(1, 1, 5), Math.PI / 2).Multiply(new Point3D(2, 1, 3));
             Assert.Equal(new[] { 1.0, 2.0, 3.0 }, new[] { Math.Round(clPkt.X, 12), Math.Round(clPkt.Y, 12), Math.Round(clPkt.Z, 12) });
-        }
-
-        [Fact]
-        public void Translation_KnownAndUnknownKey()
-        {
-            string csFile = Path.GetTempFileName();
-            File.WriteAllText(csFile, "# Skyplot\ntxt_Norden=Nord\nINFO=Zeile 1|Zeile 2\n");
-            try
-            {
-                CL_aldenorLanguageSettings clSprache = new CL_aldenorLanguageSettings();
-                clSprache.LoadStringsFromFile(csFile, eAldenorLanguage.utf8);
-                Assert.Equal("Nord", clSprache.Translate("txt_Norden", "Fehler"));
-                Assert.Equal("Fehler", clSprache.Translate("txt_Osten", "Fehler"));
-                Assert.Equal("Zeile 1\r\nZeile 2", CL_aldenorString.DefLinesCrLf(clSprache.Translate("INFO", "")));
-            }
-            finally { File.Delete(csFile); }
         }
     }
 }

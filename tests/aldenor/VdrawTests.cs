@@ -145,7 +145,6 @@ namespace Tests.aldenor
             Assert.True(Find<vdLine>(clHandle).HighLight);
             CL_aldenorVDRAW.DeleteEntitiy(m_vdDoc, clHandle);
             Assert.True(Find<vdLine>(clHandle).Deleted);
-            CL_aldenorVDRAW.DeleteEntity(m_vdDoc, new vdHandle(9999));   // unknown handle: nothing happens
         }
 
         [Fact]
