@@ -1614,8 +1614,8 @@ namespace ZendeTra
 
         private void BTN_Name_Abbruch_Click(object sender, EventArgs e)
         {
-            // The new layer is dropped without a rebuild. AnlegenLayer stays true until the next
-            // AnzeigeAufbauen.
+            // The new layer is dropped without a rebuild, and the new-layer mode ends.
+            AnlegenLayer = false;
             PNL_neuer_Layer.Visible = false;
             PNL_Buttons.Enabled = true;
             PNL_Controls.Enabled = true;

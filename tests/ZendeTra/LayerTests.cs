@@ -259,6 +259,9 @@ namespace Tests.ZendeTra
             {
                 using (Layer dlg = Oeffnen(ausCAD: true))
                 {
+                    // a new layer started and cancelled leaves the colour clicks to the rows
+                    Klick(dlg, "BTN_neuer_Layer");
+                    Klick(dlg, "BTN_Name_Abbruch");
                     System.Func<Form, bool> waehlen(string farbe, int staerke, string frage)
                     {
                         return f =>
