@@ -1230,10 +1230,10 @@ namespace ZendeTra
                         Dictionary<string, bool> dictLayerFrozen = new Dictionary<string, bool>();
                         // The Frozen state of every other layer is saved by name before they are
                         // all frozen, and both answers to the question restore from this snapshot.
-                        // Add throws ArgumentException if two layers share a name.
+                        // Deleted layers are skipped, as in the list.
                         foreach (vdLayer layer in Maincontroller.Daten.aktuellesDokument.Layers)
                         {
-                            if (!layer.Equals(ZuLoeschenderLayer))
+                            if (!layer.Equals(ZuLoeschenderLayer) && !layer.Deleted)
                             {
                                 dictLayerFrozen.Add(layer.Name, layer.Frozen);
                                 layer.Frozen = true;
@@ -1284,7 +1284,7 @@ namespace ZendeTra
                                         layer.Frozen = false;
                                         Maincontroller.Daten.aktuellesDokument.ActiveLayer = layer;
                                     }
-                                    if (!layer.Equals(ZuLoeschenderLayer))
+                                    if (!layer.Equals(ZuLoeschenderLayer) && !layer.Deleted)
                                     {
                                         layer.Frozen = dictLayerFrozen[layer.Name];    // den alten Zustand wiederherstellen
                                     }
@@ -1301,7 +1301,7 @@ namespace ZendeTra
                                     {
                                         layer.Frozen = false;
                                     }
-                                    if (!layer.Equals(ZuLoeschenderLayer))
+                                    if (!layer.Equals(ZuLoeschenderLayer) && !layer.Deleted)
                                     {
                                         layer.Frozen = dictLayerFrozen[layer.Name];    // den alten Zustand wiederherstellen
                                     }
@@ -1335,6 +1335,7 @@ namespace ZendeTra
                             if (frage.ShowDialog() == DialogResult.OK)
                             {
                                 ZuLoeschenderLayer.Deleted = true;
+                                AnzeigeAufbauen();
 
                                 Maincontroller.Daten.aktuellesDokument.Redraw(true);
                             }

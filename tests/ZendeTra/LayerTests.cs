@@ -233,19 +233,28 @@ namespace Tests.ZendeTra
                 {
                     Mit(Box("BTN_OK"), () => Knopf(dlg, "Achse", 3).PerformClick());
                     Assert.True(L("Achse") == null);
+                    Assert.DoesNotContain("Achse", Zeilen(dlg));
+
+                    // the name is free again; the deleted layer stays in the drawing's list beside the new one
+                    Klick(dlg, "BTN_neuer_Layer");
+                    Mit(f => { if (!(f is neueTastatur)) return false; foreach (string t in new[] { "BTN_Umschalt", "a", "BTN_Umschalt", "c", "h", "s", "e", "BTN_OK" }) Klick(f, t); return true; },
+                        () => Tippen(Control<TextBox>(dlg, "TXT_neuer_Name")));
+                    Klick(dlg, "BTN_neuer_Name_OK");
+                    vdLayer achse = L("Achse");
+                    Assert.Same(achse, doc.ActiveLayer);
 
                     vdLayer kanal = L("Kanal");
                     // with figures: the question after showing them; Abbrechen keeps all and restores the visibility
                     Mit(Box("BTN_Abbrechen"), () => Knopf(dlg, "Kanal", 3).PerformClick());
                     Assert.False(kanal.Deleted || linie.Deleted);
                     Assert.True(L("Boeschung").Frozen);
-                    Assert.False(L("OBMENO_Pilot_DGM1").Frozen);
-                    Assert.Equal("0", doc.ActiveLayer.Name);
+                    Assert.False(L("OBMENO_Pilot_DGM1").Frozen || achse.Frozen);
+                    Assert.Same(achse, doc.ActiveLayer);
 
                     Mit(Box("BTN_OK"), () => Knopf(dlg, "Kanal", 3).PerformClick());
                     Assert.True(kanal.Deleted && linie.Deleted && schraffur.Deleted);
                     Assert.True(L("Boeschung").Frozen);
-                    Assert.Equal("0", doc.ActiveLayer.Name);
+                    Assert.Same(achse, doc.ActiveLayer);
                     Assert.True(dlg.Visible);
                     Assert.DoesNotContain("Kanal", Zeilen(dlg));
                 }
