@@ -1663,6 +1663,10 @@ namespace ZendeTra
             // once on OK.
             if (Maincontroller.Daten.IstEinPC)
             {
+                if (PNL_Controls.Controls[LayerAuswahl] == null)
+                {
+                    return;     // keine Zeile, nichts umzubenennen
+                }
                 TextboxEingabe = TextboxFinden();
                 TextboxEingabe.ReadOnly = false;
                 TextboxEingabe.BackColor = Color.White;
