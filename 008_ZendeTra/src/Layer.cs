@@ -991,7 +991,10 @@ namespace ZendeTra
                 if (ListeLayer[BTN_Aktiv.Name].Frozen)
                 {
                     ListeLayer[BTN_Aktiv.Name].Frozen = false;
-                    ButtonsSichtbar[BTN_Aktiv.Name].ImageIndex = 8;
+                    if (ButtonsSichtbar.ContainsKey(BTN_Aktiv.Name))
+                    {
+                        ButtonsSichtbar[BTN_Aktiv.Name].ImageIndex = 8;
+                    }
                 }
 
                 BTN_Aktiv.ImageIndex = 1;
