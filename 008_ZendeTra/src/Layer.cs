@@ -477,6 +477,12 @@ namespace ZendeTra
         private void Layer_Shown(object sender, EventArgs e)
         {
             AnzeigeAufbauen();
+            // Abbruch stellt den Zustand beim Öffnen wieder her
+            foreach (vdLayer Layer in ListeLayer.Values)
+            {
+                FrozenOriginal.Add(Layer.Name, Layer.Frozen);
+                LockOriginal.Add(Layer.Name, Layer.Lock);
+            }
 
             BTN_neuer_Layer.Visible = m_ButtonLayerAnlegenAnzeigen;
             BTN_Layer_umbenennen.Visible = m_ButtonLayerUmbenennenAnzeigen;
@@ -505,11 +511,6 @@ namespace ZendeTra
             PNL_Controls.Visible = false;
 
             ListeLayer.Clear();
-            // The originals are captured on every rebuild, not only when the dialog opens. Abbruch
-            // therefore restores Frozen and Lock as they stood at the last rebuild, for example
-            // after a group was opened or a layer was created or renamed.
-            FrozenOriginal.Clear();
-            LockOriginal.Clear();
             ButtonsAktiv.Clear();
             ButtonsGesperrt.Clear();
             ButtonsSichtbar.Clear();
@@ -539,8 +540,6 @@ namespace ZendeTra
                 // Layer names must be unique among the listed layers, because Add throws
                 // ArgumentException on a repeated key.
                 ListeLayer.Add(Layer.Name, Layer);
-                FrozenOriginal.Add(Layer.Name, Layer.Frozen);
-                LockOriginal.Add(Layer.Name, Layer.Lock);
 
                 // This marks entries of the dictionary that is replaced on the next line. Saved
                 // layers are then collected again from m_gespeicherteLayer.

@@ -149,11 +149,14 @@ namespace Tests.ZendeTra
                     Klick(dlg, "BTN_Gesperrt_Alle");
                     Assert.True(new[] { "Achse", "Boeschung", "Kanal", "OBMENO_Pilot_DGM1" }.All(n => L(n).Lock));
 
+                    // a rename rebuilds the list; Abbruch still restores the states of the opening
+                    Tippen(NameFeld(dlg, "Kanal"));
+                    Mit(f => { if (!(f is neueTastatur)) return false; Klick(f, "2"); Klick(f, "BTN_OK"); return true; }, () => Klick(dlg, "BTN_Layer_umbenennen"));
                     Klick(dlg, "BTN_Abbruch");
                     Assert.Equal(DialogResult.Cancel, dlg.DialogResult);
                     Assert.True(L("Boeschung").Frozen);
-                    Assert.True(new[] { "Achse", "Kanal", "OBMENO_Pilot_DGM1" }.All(n => !L(n).Frozen));
-                    Assert.True(doc.Layers.All(l => !l.Lock));
+                    Assert.True(new[] { "Achse", "OBMENO_Pilot_DGM1" }.All(n => !L(n).Frozen));
+                    Assert.True(doc.Layers.Where(l => l.Name != "Kanal2").All(l => !l.Lock));
                 }
             });
         }
