@@ -377,8 +377,8 @@ namespace ZendeTra
             : this()
         {
             Maincontroller.Daten.PlanVerzeichniss = VerzeichnissPlan;
-            Layer Dialog = new Layer(Dokument, Navi);
             Maincontroller.Daten.Laendereinstellung.Code = LaenderCode;
+            Layer Dialog = new Layer(Dokument, Navi);
             SpracheUmschalten();
             Dialog.ShowDialog();
         }
@@ -398,8 +398,8 @@ namespace ZendeTra
         {
             Maincontroller.Daten.IstEinPC = IstEinPC;
             Maincontroller.Daten.PlanVerzeichniss = VerzeichnissPlan;
-            Layer Dialog = new Layer(Dokument, Navi);
             Maincontroller.Daten.Laendereinstellung.Code = LaenderCode;
+            Layer Dialog = new Layer(Dokument, Navi);
             SpracheUmschalten();
             Dialog.ShowDialog();
         }
