@@ -487,9 +487,8 @@ namespace ZendeTra
             BTN_neuer_Layer.Visible = m_ButtonLayerAnlegenAnzeigen;
             BTN_Layer_umbenennen.Visible = m_ButtonLayerUmbenennenAnzeigen;
             BTN_Layer_Gruppieren.Visible = m_ButtonGruppenAnzeigen;
-            // This assignment decides the group button's visibility: it shows only when a plan
-            // directory is set.
-            BTN_Layer_Gruppieren.Visible = !(String.IsNullOrEmpty(Maincontroller.Daten.PlanVerzeichniss));
+            // The group button shows only when it is wanted and a plan directory is set.
+            BTN_Layer_Gruppieren.Visible = m_ButtonGruppenAnzeigen & !(String.IsNullOrEmpty(Maincontroller.Daten.PlanVerzeichniss));
             BTN_Schraffur.Visible = m_ButtonSchraffurAnzeigen;
 
             // The orange matches ActiveBackColor of the buttons and marks hatching as switched on.
