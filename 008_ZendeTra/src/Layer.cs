@@ -377,8 +377,8 @@ namespace ZendeTra
             : this()
         {
             Maincontroller.Daten.PlanVerzeichniss = VerzeichnissPlan;
-            Layer Dialog = new Layer(Dokument, Navi);
             Maincontroller.Daten.Laendereinstellung.Code = LaenderCode;
+            Layer Dialog = new Layer(Dokument, Navi);
             SpracheUmschalten();
             Dialog.ShowDialog();
         }
@@ -398,8 +398,8 @@ namespace ZendeTra
         {
             Maincontroller.Daten.IstEinPC = IstEinPC;
             Maincontroller.Daten.PlanVerzeichniss = VerzeichnissPlan;
-            Layer Dialog = new Layer(Dokument, Navi);
             Maincontroller.Daten.Laendereinstellung.Code = LaenderCode;
+            Layer Dialog = new Layer(Dokument, Navi);
             SpracheUmschalten();
             Dialog.ShowDialog();
         }
@@ -477,13 +477,18 @@ namespace ZendeTra
         private void Layer_Shown(object sender, EventArgs e)
         {
             AnzeigeAufbauen();
+            // Abbruch stellt den Zustand beim Öffnen wieder her
+            foreach (vdLayer Layer in ListeLayer.Values)
+            {
+                FrozenOriginal.Add(Layer.Name, Layer.Frozen);
+                LockOriginal.Add(Layer.Name, Layer.Lock);
+            }
 
             BTN_neuer_Layer.Visible = m_ButtonLayerAnlegenAnzeigen;
             BTN_Layer_umbenennen.Visible = m_ButtonLayerUmbenennenAnzeigen;
             BTN_Layer_Gruppieren.Visible = m_ButtonGruppenAnzeigen;
-            // This assignment decides the group button's visibility: it shows only when a plan
-            // directory is set.
-            BTN_Layer_Gruppieren.Visible = !(String.IsNullOrEmpty(Maincontroller.Daten.PlanVerzeichniss));
+            // The group button shows only when it is wanted and a plan directory is set.
+            BTN_Layer_Gruppieren.Visible = m_ButtonGruppenAnzeigen & !(String.IsNullOrEmpty(Maincontroller.Daten.PlanVerzeichniss));
             BTN_Schraffur.Visible = m_ButtonSchraffurAnzeigen;
 
             // The orange matches ActiveBackColor of the buttons and marks hatching as switched on.
@@ -505,11 +510,6 @@ namespace ZendeTra
             PNL_Controls.Visible = false;
 
             ListeLayer.Clear();
-            // The originals are captured on every rebuild, not only when the dialog opens. Abbruch
-            // therefore restores Frozen and Lock as they stood at the last rebuild, for example
-            // after a group was opened or a layer was created or renamed.
-            FrozenOriginal.Clear();
-            LockOriginal.Clear();
             ButtonsAktiv.Clear();
             ButtonsGesperrt.Clear();
             ButtonsSichtbar.Clear();
@@ -539,8 +539,6 @@ namespace ZendeTra
                 // Layer names must be unique among the listed layers, because Add throws
                 // ArgumentException on a repeated key.
                 ListeLayer.Add(Layer.Name, Layer);
-                FrozenOriginal.Add(Layer.Name, Layer.Frozen);
-                LockOriginal.Add(Layer.Name, Layer.Lock);
 
                 // This marks entries of the dictionary that is replaced on the next line. Saved
                 // layers are then collected again from m_gespeicherteLayer.
@@ -991,7 +989,10 @@ namespace ZendeTra
                 if (ListeLayer[BTN_Aktiv.Name].Frozen)
                 {
                     ListeLayer[BTN_Aktiv.Name].Frozen = false;
-                    ButtonsSichtbar[BTN_Aktiv.Name].ImageIndex = 8;
+                    if (ButtonsSichtbar.ContainsKey(BTN_Aktiv.Name))
+                    {
+                        ButtonsSichtbar[BTN_Aktiv.Name].ImageIndex = 8;
+                    }
                 }
 
                 BTN_Aktiv.ImageIndex = 1;
@@ -1230,10 +1231,10 @@ namespace ZendeTra
                         Dictionary<string, bool> dictLayerFrozen = new Dictionary<string, bool>();
                         // The Frozen state of every other layer is saved by name before they are
                         // all frozen, and both answers to the question restore from this snapshot.
-                        // Add throws ArgumentException if two layers share a name.
+                        // Deleted layers are skipped, as in the list.
                         foreach (vdLayer layer in Maincontroller.Daten.aktuellesDokument.Layers)
                         {
-                            if (!layer.Equals(ZuLoeschenderLayer))
+                            if (!layer.Equals(ZuLoeschenderLayer) && !layer.Deleted)
                             {
                                 dictLayerFrozen.Add(layer.Name, layer.Frozen);
                                 layer.Frozen = true;
@@ -1284,7 +1285,7 @@ namespace ZendeTra
                                         layer.Frozen = false;
                                         Maincontroller.Daten.aktuellesDokument.ActiveLayer = layer;
                                     }
-                                    if (!layer.Equals(ZuLoeschenderLayer))
+                                    if (!layer.Equals(ZuLoeschenderLayer) && !layer.Deleted)
                                     {
                                         layer.Frozen = dictLayerFrozen[layer.Name];    // den alten Zustand wiederherstellen
                                     }
@@ -1301,7 +1302,7 @@ namespace ZendeTra
                                     {
                                         layer.Frozen = false;
                                     }
-                                    if (!layer.Equals(ZuLoeschenderLayer))
+                                    if (!layer.Equals(ZuLoeschenderLayer) && !layer.Deleted)
                                     {
                                         layer.Frozen = dictLayerFrozen[layer.Name];    // den alten Zustand wiederherstellen
                                     }
@@ -1335,6 +1336,7 @@ namespace ZendeTra
                             if (frage.ShowDialog() == DialogResult.OK)
                             {
                                 ZuLoeschenderLayer.Deleted = true;
+                                AnzeigeAufbauen();
 
                                 Maincontroller.Daten.aktuellesDokument.Redraw(true);
                             }
@@ -1614,8 +1616,8 @@ namespace ZendeTra
 
         private void BTN_Name_Abbruch_Click(object sender, EventArgs e)
         {
-            // The new layer is dropped without a rebuild. AnlegenLayer stays true until the next
-            // AnzeigeAufbauen.
+            // The new layer is dropped without a rebuild, and the new-layer mode ends.
+            AnlegenLayer = false;
             PNL_neuer_Layer.Visible = false;
             PNL_Buttons.Enabled = true;
             PNL_Controls.Enabled = true;
@@ -1662,6 +1664,10 @@ namespace ZendeTra
             // once on OK.
             if (Maincontroller.Daten.IstEinPC)
             {
+                if (PNL_Controls.Controls[LayerAuswahl] == null)
+                {
+                    return;     // keine Zeile, nichts umzubenennen
+                }
                 TextboxEingabe = TextboxFinden();
                 TextboxEingabe.ReadOnly = false;
                 TextboxEingabe.BackColor = Color.White;

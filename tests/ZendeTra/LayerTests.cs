@@ -149,11 +149,14 @@ namespace Tests.ZendeTra
                     Klick(dlg, "BTN_Gesperrt_Alle");
                     Assert.True(new[] { "Achse", "Boeschung", "Kanal", "OBMENO_Pilot_DGM1" }.All(n => L(n).Lock));
 
+                    // a rename rebuilds the list; Abbruch still restores the states of the opening
+                    Tippen(NameFeld(dlg, "Kanal"));
+                    Mit(f => { if (!(f is neueTastatur)) return false; Klick(f, "2"); Klick(f, "BTN_OK"); return true; }, () => Klick(dlg, "BTN_Layer_umbenennen"));
                     Klick(dlg, "BTN_Abbruch");
                     Assert.Equal(DialogResult.Cancel, dlg.DialogResult);
                     Assert.True(L("Boeschung").Frozen);
-                    Assert.True(new[] { "Achse", "Kanal", "OBMENO_Pilot_DGM1" }.All(n => !L(n).Frozen));
-                    Assert.True(doc.Layers.All(l => !l.Lock));
+                    Assert.True(new[] { "Achse", "OBMENO_Pilot_DGM1" }.All(n => !L(n).Frozen));
+                    Assert.True(doc.Layers.Where(l => l.Name != "Kanal2").All(l => !l.Lock));
                 }
             });
         }
@@ -233,19 +236,28 @@ namespace Tests.ZendeTra
                 {
                     Mit(Box("BTN_OK"), () => Knopf(dlg, "Achse", 3).PerformClick());
                     Assert.True(L("Achse") == null);
+                    Assert.DoesNotContain("Achse", Zeilen(dlg));
+
+                    // the name is free again; the deleted layer stays in the drawing's list beside the new one
+                    Klick(dlg, "BTN_neuer_Layer");
+                    Mit(f => { if (!(f is neueTastatur)) return false; foreach (string t in new[] { "BTN_Umschalt", "a", "BTN_Umschalt", "c", "h", "s", "e", "BTN_OK" }) Klick(f, t); return true; },
+                        () => Tippen(Control<TextBox>(dlg, "TXT_neuer_Name")));
+                    Klick(dlg, "BTN_neuer_Name_OK");
+                    vdLayer achse = L("Achse");
+                    Assert.Same(achse, doc.ActiveLayer);
 
                     vdLayer kanal = L("Kanal");
                     // with figures: the question after showing them; Abbrechen keeps all and restores the visibility
                     Mit(Box("BTN_Abbrechen"), () => Knopf(dlg, "Kanal", 3).PerformClick());
                     Assert.False(kanal.Deleted || linie.Deleted);
                     Assert.True(L("Boeschung").Frozen);
-                    Assert.False(L("OBMENO_Pilot_DGM1").Frozen);
-                    Assert.Equal("0", doc.ActiveLayer.Name);
+                    Assert.False(L("OBMENO_Pilot_DGM1").Frozen || achse.Frozen);
+                    Assert.Same(achse, doc.ActiveLayer);
 
                     Mit(Box("BTN_OK"), () => Knopf(dlg, "Kanal", 3).PerformClick());
                     Assert.True(kanal.Deleted && linie.Deleted && schraffur.Deleted);
                     Assert.True(L("Boeschung").Frozen);
-                    Assert.Equal("0", doc.ActiveLayer.Name);
+                    Assert.Same(achse, doc.ActiveLayer);
                     Assert.True(dlg.Visible);
                     Assert.DoesNotContain("Kanal", Zeilen(dlg));
                 }
@@ -259,6 +271,9 @@ namespace Tests.ZendeTra
             {
                 using (Layer dlg = Oeffnen(ausCAD: true))
                 {
+                    // a new layer started and cancelled leaves the colour clicks to the rows
+                    Klick(dlg, "BTN_neuer_Layer");
+                    Klick(dlg, "BTN_Name_Abbruch");
                     System.Func<Form, bool> waehlen(string farbe, int staerke, string frage)
                     {
                         return f =>
