@@ -259,11 +259,12 @@ namespace Tests.ZendeTra
             {
                 using (Layer dlg = Oeffnen(ausCAD: true))
                 {
+                    string knoepfe = null;
                     System.Func<Form, bool> waehlen(string farbe, int staerke, string frage)
                     {
                         return f =>
                         {
-                            if (!(f is LinieFarbe)) return Box(frage)(f);
+                            if (!(f is LinieFarbe)) { knoepfe = Control<Button>(f, "BTN_Ja").Text + "/" + Control<Button>(f, "BTN_Nein").Text; return Box(frage)(f); }
                             Klick(f, farbe);
                             Control<ListBox>(f, "LST_LinienStaerke").SelectedIndex = staerke;
                             Klick(f, "BTN_OK");
@@ -271,6 +272,7 @@ namespace Tests.ZendeTra
                         };
                     }
                     Mit(waehlen("BTN_Farbe_3", 4, "BTN_Ja"), () => Tippen(Zeile(dlg, "Kanal").Controls["LBL_Farbe"]));
+                    Assert.Equal("Ja/Nein", knoepfe);
                     vdLayer kanal = L("Kanal");
                     Assert.Equal(new[] { 0, 255, 0 }, new[] { kanal.PenColor.Red, kanal.PenColor.Green, kanal.PenColor.Blue });
                     Assert.Equal(VdConstLineWeight.LW_100, kanal.LineWeight);

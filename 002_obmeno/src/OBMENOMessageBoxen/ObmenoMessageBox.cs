@@ -131,11 +131,11 @@ namespace OBMENOMessageBoxen
             }
         }
 
-        private void ButtonAnlegen(string Name, string Meldung, DialogResult Ergebnis)
+        private void ButtonAnlegen(string ButtonName, string Meldung, DialogResult Ergebnis)
         {
             Button BTN = new Button();
-            BTN.Name = Name;
-            BTN.Text = m_Sprache.UebersetzeText(Name, Text);
+            BTN.Name = ButtonName;
+            BTN.Text = m_Sprache.UebersetzeText(ButtonName, Meldung);
             BTN.Size = new Size(190, 55);
             BTN.Font = new Font("Microsoft Sans Serif", 14.25F);
             BTN.BackColor = Color.WhiteSmoke;
