@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using obmeno.COM_TCP;
@@ -19,26 +20,24 @@ namespace Tests.COM_TCP
                 Thread.Sleep(20);
         }
 
-        static bool? Status(Connection clConnection, out int nThread)
-        {
-            bool? bStatus = null;
-            int n = 0;
-            clConnection.OnStatusChange += (s, e) => { n = Thread.CurrentThread.ManagedThreadId; bStatus = e.Message; };
-            clConnection.CheckConnection();
-            Warten(() => bStatus != null);
-            nThread = n;
-            return bStatus;
-        }
-
         [Fact]
         public void CheckConnection_meldet_den_Zustand_und_Send_CorrData_sendet_nur_die_Laenge()
         {
+            TcpListener clFrei = new TcpListener(IPAddress.Loopback, 0);
+            clFrei.Start();
+            int nPort = ((IPEndPoint)clFrei.LocalEndpoint).Port;
+            clFrei.Stop();
+            // the receiver listens only half a second after the link has begun to connect
             Empfaenger clSim = new Empfaenger("SP80", 48.1173, 11.5167, 545.4);
-            int nPort = clSim.Starten(0);
+            new Thread(() => { Thread.Sleep(500); clSim.Starten(nPort); }).Start();
             Connection clConnection = new Connection(IPAddress.Loopback, nPort);
-            int nThread;
-            Assert.True(Status(clConnection, out nThread));
-            Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, nThread);
+            bool? bStatus = null;
+            int nMeldungen = 0;
+            clConnection.OnStatusChange += (s, e) => { bStatus = e.Message; nMeldungen++; };
+            clConnection.CheckConnection();
+            // reported again and again, until Close
+            Warten(() => nMeldungen >= 2);
+            Assert.True(bStatus);
 
             clConnection.Send_CorrData(Encoding.ASCII.GetBytes("$PASHQ,RID\r\n$PASHQ,CPD,MOD\r\n"), 12);
             clConnection.Send("$PASHQ,DIF,PRT\r\n");
@@ -46,10 +45,20 @@ namespace Tests.COM_TCP
             Thread.Sleep(200);
             lock (clSim.Befehle) Assert.Equal(new[] { "$PASHQ,RID", "$PASHQ,DIF,PRT" }, clSim.Befehle.ToArray());
             clConnection.Close();
+            Thread.Sleep(1500);
+            int nBisClose = nMeldungen;
+            Thread.Sleep(1500);
+            Assert.Equal(nBisClose, nMeldungen);
             clSim.Beenden();
 
             // nobody listens any more
-            Assert.False(Status(new Connection(IPAddress.Loopback, nPort), out nThread));
+            clConnection = new Connection(IPAddress.Loopback, nPort);
+            bStatus = null;
+            clConnection.OnStatusChange += (s, e) => bStatus = e.Message;
+            clConnection.CheckConnection();
+            Warten(() => bStatus != null);
+            Assert.False(bStatus);
+            clConnection.Close();
         }
     }
 }

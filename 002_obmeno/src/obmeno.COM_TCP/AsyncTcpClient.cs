@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -38,13 +39,26 @@ namespace obmeno.COM_TCP
 
         /// <summary>
         /// Eigener Thread statt des Thread-Pools: ein ausgelasteter Pool verzögert sonst den Aufbau.
+        /// Hört die Gegenstelle noch nicht, wird es bis zu 2 s lang wieder versucht.
         /// </summary>
         private void Verbinden(object Client)
         {
             TcpClient clClient = (TcpClient)Client;
+            Stopwatch clUhr = Stopwatch.StartNew();
             try
             {
-                clClient.Connect(m_IPAdresse, m_nPort);
+                while (true)
+                {
+                    try
+                    {
+                        clClient.Connect(m_IPAdresse, m_nPort);
+                        break;
+                    }
+                    catch (SocketException) when (clUhr.ElapsedMilliseconds < 2000)
+                    {
+                        Thread.Sleep(50);
+                    }
+                }
                 m_clStream = clClient.GetStream();
                 Lesen(m_clStream);
             }

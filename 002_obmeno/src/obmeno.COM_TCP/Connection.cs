@@ -15,6 +15,8 @@ namespace obmeno.COM_TCP
     {
         private SerialClient m_clSerialClient = null;
         private AsyncTcpClient m_clTcpClient = null;
+        private Thread m_clMeldeThread = null;
+        private volatile bool m_bGeschlossen = false;
 
         public event EventHandler<DataStreamEventArgs> OnReceiving;
         public event EventHandler<StatusEventArgs> OnStatusChange;
@@ -55,18 +57,25 @@ namespace obmeno.COM_TCP
         }
 
         /// <summary>
-        /// Meldet den Zustand der Verbindung mit OnStatusChange (true = offen), auf einem
-        /// Hintergrund-Thread, damit die Empfänger dort Befehle senden und auf Antworten warten
-        /// können.
+        /// Meldet von jetzt an bis Close etwa jede Sekunde den Zustand der Verbindung mit
+        /// OnStatusChange (true = offen), auf einem Hintergrund-Thread, damit die Empfänger dort
+        /// Befehle senden und auf Antworten warten können; die nächste Meldung folgt erst danach.
         /// </summary>
         public void CheckConnection()
         {
-            bool bOffen = Offen;
-            new Thread(delegate ()
+            if (m_clMeldeThread != null)
+                return;
+            m_clMeldeThread = new Thread(delegate ()
             {
-                if (OnStatusChange != null)
-                    OnStatusChange(this, new StatusEventArgs(bOffen));
-            }) { IsBackground = true }.Start();
+                while (!m_bGeschlossen)
+                {
+                    EventHandler<StatusEventArgs> Melden = OnStatusChange;
+                    if (Melden != null)
+                        Melden(this, new StatusEventArgs(Offen));
+                    Thread.Sleep(1000);
+                }
+            }) { IsBackground = true };
+            m_clMeldeThread.Start();
         }
 
         /// <summary>
@@ -93,6 +102,7 @@ namespace obmeno.COM_TCP
 
         public void Close()
         {
+            m_bGeschlossen = true;
             if (m_clSerialClient != null)
                 m_clSerialClient.Dispose();
             else
