@@ -120,10 +120,9 @@ namespace obmeno.Receiver.GNSS
 
                             #region analyze string!!!
                             #region GGA
-                            // Only the "$GP" and "$GL" prefixes are checked here, so "$GNGGA"
-                            // sentences fall through and are dropped.
                             if (sPartStr.StartsWith(CL_GNSS_Parser.GLONASS_GGA_Identifier) ||
-                                sPartStr.StartsWith(CL_GNSS_Parser.GPS_GGA_Identifier))
+                                sPartStr.StartsWith(CL_GNSS_Parser.GPS_GGA_Identifier) ||
+                                sPartStr.StartsWith(CL_GNSS_Parser.Combine_GGA_Identifier))
                             {
                                 #region build GGA_Timer
                                 if (m_GGA_Timer == null)

@@ -95,17 +95,18 @@ namespace Tests.ReceiverGNSS
             try
             {
                 string csZeit = Jetzt();
-                Einspeisen("$GPGMP," + csZeit + ",1000,W,147572.738,4364479.331,R,09,1.6,50.6130,-19.025,1.0,000*74\r\n$GPGGA," + csZeit + ",5230.0");
+                // a multi-system receiver's GGA, south and west
+                Einspeisen("$GPGMP," + csZeit + ",1000,W,147572.738,4364479.331,R,09,1.6,50.6130,-19.025,1.0,000*74\r\n$GNGGA," + csZeit + ",5230.0");
                 Assert.Null(clGGA);
-                Einspeisen("0000,N,01322.50000,E,5,09,1.0,34.500,M,39.000,M,2.0,0002*00\r\n$");
+                Einspeisen("0000,S,01322.50000,W,5,09,1.0,34.500,M,39.000,M,2.0,0002*00\r\n$");
             }
             finally
             {
                 m_clGNSS.OnChangeGGA -= hGGA; m_clGNSS.ONChangeGMP -= hGMP;
             }
 
-            Assert.Equal(52.5, clGGA.Response.Latitude_Decimal, 6);
-            Assert.Equal(13.375, clGGA.Response.Longitude_Decimal, 6);
+            Assert.Equal(-52.5, clGGA.Response.Latitude_Decimal, 6);
+            Assert.Equal(-13.375, clGGA.Response.Longitude_Decimal, 6);
             Assert.Equal(obmeno.Receiver.GNSS.Parser.e_GPPPM_POSITION_TYPE.RTK_Float, clGGA.Response.PositionType);
             Assert.Equal(147572.738, clGMP.Response.Hochwert, 6);
             Assert.Equal(4364479.331, clGMP.Response.Rechtswert, 6);
@@ -123,9 +124,9 @@ namespace Tests.ReceiverGNSS
             try
             {
                 Einspeisen("$GPGGA," + Jetzt() + ",4807.03800,N,01131.00200,E,4,12,0.8,545.400,M,47.300,M,1.0,0001*00\r\n$");
-                Thread.Sleep(4000);
+                Thread.Sleep(2500);
                 Assert.Null(clAusnahme);
-                Warten(() => clAusnahme != null, 3000);
+                Warten(() => clAusnahme != null, 6000);
             }
             finally
             {

@@ -93,12 +93,10 @@ namespace obmeno.Receiver.GNSS.Parser
                         resp.Latitude = Double.Parse(sItems[2], cultInfo);
                         // Example: the field 4209.03047 gives degrees 42 and then (0.0903047) ×
                         // 5/3 = 0.150508, so the result is 42.150508.
-                        resp.Latitude_Decimal=  DMS_in_DMm(Double.Parse(sItems[2],cultInfo));
+                        resp.Latitude_Decimal=  DMS_in_DMm(Double.Parse(sItems[2],cultInfo)) * (sItems[3] == "S" ? -1 : 1);
                     }
                     catch
                     {
-                        // The hemisphere fields [3] and [5] are never read, so both coordinates
-                        // keep a positive sign even south or west.
                         resp.Latitude = double.NaN;
                         resp.Latitude_Decimal = double.NaN;
                     }
@@ -106,7 +104,7 @@ namespace obmeno.Receiver.GNSS.Parser
                     {
                         // Message item [4], Longitude in Degree Monitor
                         resp.Longitude = Double.Parse(sItems[4], cultInfo);
-                        resp.Longitude_Decimal = DMS_in_DMm(Double.Parse(sItems[4], cultInfo));
+                        resp.Longitude_Decimal = DMS_in_DMm(Double.Parse(sItems[4], cultInfo)) * (sItems[5] == "W" ? -1 : 1);
                     }
                     catch
                     {
