@@ -99,9 +99,9 @@ namespace obmeno.Receiver.Konfig
         private static CL_Receiver_Data.Receiver_Data Parser_Funkmodem(string[] _arr, CL_Receiver_Data.Receiver_Data _Data)
         {
             // The active channel is field 6 and the protocol is field 8, cast directly to
-            // eRadioProtocol. As the last field it carries the checksum "*hh", which is cut off.
+            // eRadioProtocol.
             _Data.Einstellungen_Funkmodem.AktiverKanal = int.Parse(_arr[6]);
-            _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)int.Parse(_arr[8].Split('*')[0]);
+            _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)int.Parse(_arr[8]);
 
             return _Data;
         }
@@ -132,8 +132,8 @@ namespace obmeno.Receiver.Konfig
                     TX = Double.Parse(_arr[bufi + 2], _CultureInfo),
                 };
 
-                // Entries are appended and never cleared, so re-reading the table adds duplicates.
-                if (_Data.Einstellungen_Funkmodem.Kanalliste == null)
+                // The first entry starts a new list, so re-reading the table replaces it.
+                if (i == 1)
                     _Data.Einstellungen_Funkmodem.Kanalliste = new List<CL_Receiver_Data.Receiver_Funkmodemkanal>();
 
                 _Data.Einstellungen_Funkmodem.Kanalliste.Add(_iFunkmodemKanal);

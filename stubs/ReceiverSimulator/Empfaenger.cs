@@ -251,7 +251,10 @@ namespace ReceiverSimulator
                 case "$PASHQ,CPD,MOD":
                     return Satz("PASHR,CPD,MOD," + SpModus);
                 case "$PASHQ,RDP,PAR,D":
-                    return Satz("PASHR,RDP,PAR,D,XDL,ON," + Funkkanal + ",AUT," + Protokoll);
+                    // port, radio, state, channel, power, protocol, link speed, sensitivity, the channel's
+                    // frequencies, channel spacing, scrambler, FEC
+                    return Satz(string.Format(ci, "PASHR,RDP,PAR,D,XDL,ON,{0},AUT,{1},9600,MED,{2:0.0000},{2:0.0000},12.5,0,0",
+                        Funkkanal, Protokoll, Kanalfrequenzen[Funkkanal - 1]));
                 case "$PASHQ,RDP,CHT,D":
                     return Satz("PASHR,RDP,CHT,D," + Kanalfrequenzen.Length + string.Concat(Kanalfrequenzen.Select(
                         (d, i) => string.Format(ci, ",{0},{1:0.0000},{1:0.0000}", i + 1, d))));

@@ -83,12 +83,16 @@ namespace Tests.ReceiverKonfig
                 Assert.Equal("1.5", v.Daten.FW_Version);
                 Assert.Equal("SN0815", v.Daten.SN_Receiver);
 
-                // the radio-parameter answer ends with the protocol: ",AUT,1*hh"
                 v.Receiver.Receiver_Einstellungen_Auslesen();
                 Assert.True(Warten(() => v.Daten.Position_Mode == ePositionMode.Rover));
                 Assert.Equal(eKorrekturdaten.Funkmodem, v.Daten.Empfang_Korrekturdaten);
                 Assert.Equal(2, v.Daten.Einstellungen_Funkmodem.AktiverKanal);
                 Assert.Equal(eRadioProtocol.Spectra_TrimTalk_450S, v.Daten.Einstellungen_Funkmodem.Protokoll);
+
+                // read again (the mode, asked last, tells when it is done): the channel table is not doubled
+                v.Sim.SpModus = "BAS";
+                v.Receiver.Receiver_Einstellungen_Auslesen();
+                Assert.True(Warten(() => v.Daten.Position_Mode == ePositionMode.Basis));
                 Assert.Equal(new[] { 438.125, 438.15, 439.5, 440.025 }, v.Daten.Einstellungen_Funkmodem.Kanalliste.Select(k => k.TX));
             }
         }
