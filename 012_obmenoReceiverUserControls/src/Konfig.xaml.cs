@@ -165,13 +165,16 @@ namespace obmeno.Receiver.UserControls
         case eKorrekturdaten.Display:
           cbi_Pad.IsSelected = true;
           break;
+        case eKorrekturdaten.Sim:
+          cbi_Sim.IsSelected = true;
+          break;
       }
       //*** ComboBox-Items hinzufügen
       cbo_Korrekturdaten_Quelle.Items.Add(cbi_UHF);
       cbo_Korrekturdaten_Quelle.Items.Add(cbi_Pad);
+      cbo_Korrekturdaten_Quelle.Items.Add(cbi_Sim);
       // Empfaenger and Undefined select no item, so CheckChange leaves m_bQuelle_Changed untouched
-      // for this source. The Sim item is built but never added, so a Sim source also ends with no
-      // selection.
+      // for this source.
       if (_eKorrekturdaten == eKorrekturdaten.Empfaenger || _eKorrekturdaten == eKorrekturdaten.Undefined)
         cbo_Korrekturdaten_Quelle.SelectedIndex = -1;
     }

@@ -84,7 +84,12 @@ namespace obmeno.Receiver.UserControls
 
                 //wenn Funkmodem vorhanden und ausgelesen und Korrekturdateneinstellung ist Modem
                 //dann sofort Verbinden
+                // Its commands and their answers need the link before the control is shown.
+                m_clConnection.OnReceiving += m_clReceiver.Connection_OnReceiving_Data;
+                m_clReceiver.OnTransmitting += m_clConnection.Send;
                 Korrekturdaten_SetAndConnection(true);
+                m_clConnection.OnReceiving -= m_clReceiver.Connection_OnReceiving_Data;
+                m_clReceiver.OnTransmitting -= m_clConnection.Send;
 
                 AuslesenAktiv(false);
             }
@@ -133,6 +138,7 @@ namespace obmeno.Receiver.UserControls
                 m_clGNSS.OnChangeGGA += OnChangeGGA;
                 m_clGNSS.OnChangeGST += OnChangeGST;
                 m_clGNSS.OnChangeGSV += OnChangeGSV;
+                m_clGNSS.OnChangeGSA += OnChangeGSA;
                 m_clGNSS.OnException += OnException;
 
                 m_clReceiver.OnReceiverDatenChange += OnReceiverDatenChange;
@@ -155,6 +161,7 @@ namespace obmeno.Receiver.UserControls
                 m_clGNSS.OnChangeGGA -= OnChangeGGA;
                 m_clGNSS.OnChangeGST -= OnChangeGST;
                 m_clGNSS.OnChangeGSV -= OnChangeGSV;
+                m_clGNSS.OnChangeGSA -= OnChangeGSA;
                 m_clGNSS.OnException -= OnException;
 
                 m_clReceiver.OnReceiverDatenChange -= OnReceiverDatenChange;
@@ -404,6 +411,12 @@ namespace obmeno.Receiver.UserControls
         /// <param name="GSAinfo"></param>
         private void OnChangeGSA(Object Sender, GNSS.GNSS_EventArgs.GSA_Data e)
         {
+            base.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal,
+            new System.Windows.Forms.MethodInvoker(
+                delegate()
+                {
+                    lbl_PDOP_Wert.Content = string.Format(cultInfo, "{0:F1}", e.Response.PDOP);
+                }));
         }
 
         /// <summary>
