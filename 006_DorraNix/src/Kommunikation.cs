@@ -249,6 +249,7 @@ namespace DorraNix
             
             if (!Daten.DatenGeprueft)
                 Daten.DatenPruefen();
+            DatenListe.Lesen();
                 
             if (Daten.Ok)
             {
@@ -310,7 +311,6 @@ namespace DorraNix
             string Daten = "";
             Boolean ConnOK = false;
             int Versuche = 0;
-            DatenListe.Lesen();
 
             if (Verbindungstyp == Verbindungsart.Seriell)
             {

@@ -35,6 +35,7 @@ namespace DorraNix
         /// </summary>
         private static int TCPPortTest = 2011;
         private string csSelectedItem = string.Empty;
+        private int nVorherigeAuswahl = -1;
         public NTRIP()
         {
             InitializeComponent();
@@ -195,6 +196,7 @@ namespace DorraNix
             this.CBO_Namen.SelectedItem = Connector.Daten.ParameterListe.LetzteAuswahl;
             // Remembered so TmpDatenLöschenInDatei can restore the selection after a test.
             csSelectedItem = Connector.Daten.ParameterListe.LetzteAuswahl;
+            nVorherigeAuswahl = this.CBO_Namen.SelectedIndex;
             DatenAnzeigen(Connector.Daten.Parameter);
             this.CBO_Namen.SelectedIndexChanged += new System.EventHandler(CBO_Namen_SelectedIndexChanged);
         }
@@ -286,6 +288,7 @@ namespace DorraNix
         private void DatenUebernehmen(bool test)
         {
             DatenInTempParameterUebernehmen();
+            Connector.Daten.Parameter = tempParameter;
             
             // Without a selected name nothing is stored in the list. An existing name has its
             // entry replaced.
@@ -425,8 +428,7 @@ namespace DorraNix
                 {
                     using (ObmenoMessageBox mBox = new ObmenoMessageBox(MsgTitle.Warning, ButLayout.YesNoButton, Connector.Daten.Laendereinstellung.UebersetzeText("MLD_PortAuswaehlen"), 0, 0, Connector.Daten.Laendereinstellung.Code))
                     {
-                        if (mBox.ShowDialog() != DialogResult.OK)
-                            CHK_Aktiv.Checked = false;
+                        mBox.ShowDialog();
                     }
                 }
                 else
@@ -459,8 +461,8 @@ namespace DorraNix
                             break;
                     }
                     timerTest.Start();
-                    // The form values go into the profile list, without writing the file, before
-                    // the correction thread starts.
+                    // The form values go into the profile list and become the profile the test
+                    // uses, without writing the file, before the correction thread starts.
                     DatenUebernehmen(true);
                     Thread t1 = new Thread(() => TestVerbindung.KorrekturUebertragen());
                     t1.Start();
@@ -610,20 +612,28 @@ namespace DorraNix
             else
             {
                 string csNameNeu = TastaturAlpha.Eingabe("", Connector.Daten.Laendereinstellung.Code);
-                // A rejected name leaves the list unchanged and shows the previous profile's
-                // values.
+                // A rejected name leaves the list unchanged and brings back the previous
+                // selection with the values shown.
                 if (NameOK(string.Empty, csNameNeu))
                 {
                     tempParameter = new Daten();
+                    Connector.Daten.Parameter = tempParameter;
                     DatenAnzeigen(tempParameter);
                     // Detached so that selecting the newly added name does not run this handler
                     // again.
                     this.CBO_Namen.SelectedIndexChanged -= new System.EventHandler(CBO_Namen_SelectedIndexChanged);
-                    this.CBO_Namen.Items.Add(csNameNeu);
+                    this.CBO_Namen.Items.Insert(this.CBO_Namen.Items.Count - 1, csNameNeu);
                     this.CBO_Namen.SelectedItem = csNameNeu;
                     this.CBO_Namen.SelectedIndexChanged += new System.EventHandler(CBO_Namen_SelectedIndexChanged);
                 }
+                else
+                {
+                    this.CBO_Namen.SelectedIndexChanged -= new System.EventHandler(CBO_Namen_SelectedIndexChanged);
+                    this.CBO_Namen.SelectedIndex = nVorherigeAuswahl;
+                    this.CBO_Namen.SelectedIndexChanged += new System.EventHandler(CBO_Namen_SelectedIndexChanged);
+                }
             }
+            nVorherigeAuswahl = this.CBO_Namen.SelectedIndex;
         }
 
 		private void LBL_Name_Click(object sender, EventArgs e)
@@ -644,8 +654,7 @@ namespace DorraNix
             {
                 using (ObmenoMessageBox mBox = new ObmenoMessageBox(MsgTitle.Error, ButLayout.YesNoButton, Connector.Daten.Laendereinstellung.UebersetzeText("ERR_NameFalsch"), 0, 0, Connector.Daten.Laendereinstellung.Code))
                 {
-                    if (mBox.ShowDialog() != DialogResult.OK)
-                        CHK_Aktiv.Checked = false;
+                    mBox.ShowDialog();
                 }
             }
             return ok;

@@ -110,8 +110,8 @@ namespace Tests.Korrekturdaten
         [Fact]
         public void DialogLegtProfilAnSuchtSpeichertUndBrichtAb()
         {
-            Queue<string> eingaben = new Queue<string>(new[] { "Basis", "127.0.0.1", m_nCasterPort.ToString(), "user", "geheim", "TEST" });
-            List<string> streams = null;
+            Queue<string> eingaben = new Queue<string>(new[] { "Basis", "127.0.0.1", m_nCasterPort.ToString(), "user", "geheim", "TEST", "", "Zwei" });
+            List<string> streams = null, namen = null;
             bool bAusgewaehlt = false;
             DialogZeigen(f =>
             {
@@ -121,11 +121,11 @@ namespace Tests.Korrekturdaten
                     Klick(f, "BTN_OK");
                 }
                 else if (f is ObmenoMessageBox)
-                    Klick(f, "BTN_OK");
+                    Klick(f, f.Controls.Find("BTN_OK", true).Any() ? "BTN_OK" : "BTN_Nein");
                 else
                 {
-                    ComboBox namen = Control<ComboBox>(f, "CBO_Namen");
-                    namen.SelectedIndex = namen.Items.Count - 1;
+                    ComboBox cboNamen = Control<ComboBox>(f, "CBO_Namen");
+                    cboNamen.SelectedIndex = cboNamen.Items.Count - 1;
                     Control<CheckBox>(f, "CHK_Aktiv").Checked = true;
                     foreach (string csFeld in new[] { "TXT_Adresse", "TXT_Port", "TXT_User", "TXT_Passwort", "TXT_Mountpoint" })
                         Tippen(Control<TextBox>(f, csFeld));
@@ -133,16 +133,23 @@ namespace Tests.Korrekturdaten
                     DataGridView grid = Control<DataGridView>(f, "GRID_Mountpoint");
                     streams = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
                     bAusgewaehlt = grid.Rows[0].Selected;
+                    // An empty name is refused (answered Nein): the selection comes back, Aktiv stays.
+                    cboNamen.SelectedIndex = cboNamen.Items.Count - 1;
+                    namen = new List<string> { cboNamen.SelectedItem.ToString(), Control<CheckBox>(f, "CHK_Aktiv").Checked.ToString() };
+                    namen.AddRange(cboNamen.Items.Cast<object>().Select(o => o.ToString()));
                     Klick(f, "BTN_Ende");
                 }
                 return true;
             });
             Assert.Equal(new[] { "TEST", "OTHER" }, streams);
+            Assert.Equal(new[] { "Basis", "True", "Basis", "< neuer Name >" }, namen);
             Assert.True(bAusgewaehlt);
             string csDatei = File.ReadAllText(Konstante.ParameterDatei);
             Assert.Contains("<Passwort>Z2VoZWlt</Passwort>", csDatei);
             Assert.Contains("<Port>" + m_nCasterPort + "</Port>", csDatei);
             Assert.Contains("<LetzteAuswahl>Basis</LetzteAuswahl>", csDatei);
+            Assert.Contains("<Aktiv>true</Aktiv>", csDatei);
+            Assert.DoesNotContain("neuer Name", csDatei);
 
             Zuruecksetzen();
             string csPasswort = null;
@@ -155,17 +162,51 @@ namespace Tests.Korrekturdaten
             });
             Assert.Equal("geheim", csPasswort);
             Assert.Equal(csDatei, File.ReadAllText(Konstante.ParameterDatei));
+
+            // Flat rate ticked on a new profile belongs to it, not to the one shown before.
+            Zuruecksetzen();
+            DialogZeigen(f =>
+            {
+                if (f is neueTastatur)
+                {
+                    Control<TextBox>(f, "TXT_Anzeige").Text = eingaben.Dequeue();
+                    Klick(f, "BTN_OK");
+                }
+                else if (f is ObmenoMessageBox)
+                    Klick(f, "BTN_OK");
+                else
+                {
+                    ComboBox cboNamen = Control<ComboBox>(f, "CBO_Namen");
+                    cboNamen.SelectedIndex = cboNamen.Items.Count - 1;
+                    Control<CheckBox>(f, "CHK_Flatrate").Checked = true;
+                    Klick(f, "BTN_Ende");
+                }
+                return true;
+            });
+            Zuruecksetzen();
+            Daten.DatenPruefen();
+            Assert.False(Connector.Daten.ParameterListe.Liste["Basis"].Flatrate);
+            Assert.True(Connector.Daten.ParameterListe.Liste["Zwei"].Flatrate);
         }
 
         [Fact]
         public void VerbindungstestSeriellZeigtFarbenUndFehlertext()
         {
-            Func<string, string, string[]> Test = (csPasswort, csMountpoint) =>
+            Func<string, string, string, string[]> Test = (csPasswort, csMountpoint, csGetippt) =>
             {
                 ProfilSpeichern(csPasswort, csMountpoint);
                 string[] ergebnis = null;
                 DialogZeigen(f =>
                 {
+                    if (f is neueTastatur)
+                    {
+                        Control<TextBox>(f, "TXT_Anzeige").Text = csGetippt;
+                        Klick(f, "BTN_OK");
+                        return true;
+                    }
+                    // A password typed on the form, not saved, is the one the test logs in with.
+                    if (csGetippt != null)
+                        Tippen(Control<TextBox>(f, "TXT_Passwort"));
                     // The first serial port of this machine stands for the receiver's (/dev/ttyS0 here).
                     Control<ComboBox>(f, "CBO_Ports").SelectedIndex = 0;
                     Klick(f, "BTN_Test");
@@ -181,9 +222,11 @@ namespace Tests.Korrekturdaten
                 return ergebnis;
             };
             string csRot = Color.FromArgb(255, 128, 128).Name;
-            Assert.Equal(new[] { "LimeGreen", "LimeGreen", "" }, Test("geheim", "TEST"));
-            Assert.Equal(new[] { "LimeGreen", csRot, "falsches Login/Passwort" }, Test("falsch", "TEST"));
-            Assert.Equal(new[] { "LimeGreen", csRot, "falscher Mountpoint" }, Test("geheim", "NIX"));
+            Assert.Equal(new[] { "LimeGreen", "LimeGreen", "" }, Test("falsch", "TEST", "geheim"));
+            Assert.Contains("Authorization: Basic dXNlcjpnZWhlaW0=", CasterProtokoll);
+            Assert.DoesNotContain("Authorization: Basic dXNlcjpmYWxzY2g=", CasterProtokoll);
+            Assert.Equal(new[] { "LimeGreen", csRot, "falsches Login/Passwort" }, Test("falsch", "TEST", null));
+            Assert.Equal(new[] { "LimeGreen", csRot, "falscher Mountpoint" }, Test("geheim", "NIX", null));
         }
 
         [Fact]
