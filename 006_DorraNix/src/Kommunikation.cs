@@ -806,7 +806,6 @@ namespace DorraNix
         {
             if (KorrekturSocket != null)
             {
-                KorrekturSocket.Shutdown(SocketShutdown.Both);
                 KorrekturSocket.Close();
                 KorrekturSocket = null;
                 Connector.Daten.NTRIPStatus = 0;
@@ -1168,7 +1167,6 @@ namespace DorraNix
                         }
                         if (GGASocket != null)
                         {
-                            GGASocket.Shutdown(SocketShutdown.Both);
                             GGASocket.Close();
                             GGASocket = null;
                             

@@ -257,21 +257,23 @@ namespace Tests.Korrekturdaten
             ReceiverSimulator.Empfaenger empfaenger = new ReceiverSimulator.Empfaenger("SP80", 48.1173, 11.5167, 545.4);
             int nPort = empfaenger.Starten(0);
             Func<string, bool> Erhalten = csText => { lock (empfaenger.Befehle) return empfaenger.Befehle.Any(b => b.EndsWith(csText)); };
-            string csVomEmpfaenger = string.Empty;
             try
             {
                 Kommunikation kommunikation = new Kommunikation();
                 Assert.True(kommunikation.Starten("127.0.0.1", nPort, Kommunikation.Verbindungsart.TcpIp, "Basis"));
+                // The first client leaves; the relay goes on and serves the next.
+                foreach (string csGruss in new[] { "HALLO", "SERVUS" })
                 using (TcpClient telefon = new TcpClient())
                 {
                     Assert.True(Warten(() => { try { telefon.Connect(IPAddress.Loopback, Konstante.SendePort); return true; } catch (SocketException) { return false; } }, 10));
                     NetworkStream strom = telefon.GetStream();
                     strom.ReadTimeout = 10000;
                     byte[] puffer = new byte[4096];
+                    string csVomEmpfaenger = string.Empty;
                     while (!csVomEmpfaenger.Contains("$GPGGA"))
                         csVomEmpfaenger += System.Text.Encoding.ASCII.GetString(puffer, 0, strom.Read(puffer, 0, puffer.Length));
-                    strom.Write(new byte[] { (byte)'H', (byte)'A', (byte)'L', (byte)'L', (byte)'O', 13, 10 }, 0, 7);
-                    Assert.True(Warten(() => Erhalten("HALLO") && Erhalten("RTCM3"), 20));
+                    strom.Write(System.Text.Encoding.ASCII.GetBytes(csGruss + "\r\n"), 0, csGruss.Length + 2);
+                    Assert.True(Warten(() => Erhalten(csGruss) && Erhalten("RTCM3"), 20));
                     Assert.Equal(2, kommunikation.RoverStatus);
                     Assert.Equal(2, kommunikation.NTRIPStatus);
                     Assert.Equal(2, kommunikation.GGAStatus);
