@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.IO.Ports;
 using Microsoft.Win32;
 
@@ -9,9 +8,8 @@ namespace OBMENO_COM
     {
         /// <summary>
         /// The serial ports of this computer: key the port name (without spaces), value its
-        /// description, the device behind it. On Windows that is the device name from
-        /// HARDWARE\DEVICEMAP\SERIALCOMM, elsewhere the driver of /sys/class/tty/&lt;name&gt;; empty when
-        /// neither is known.
+        /// description, the device name from HARDWARE\DEVICEMAP\SERIALCOMM (empty for a port without an
+        /// entry there).
         /// </summary>
         public Dictionary<string, string> Liste()
         {
@@ -28,20 +26,10 @@ namespace OBMENO_COM
             {
                 string csBeschreibung;
                 if (!dictBeschreibung.TryGetValue(csPort, out csBeschreibung))
-                    csBeschreibung = Treiber(Path.GetFileName(csPort));
+                    csBeschreibung = string.Empty;
                 dictPorts[csPort] = csBeschreibung;
             }
             return dictPorts;
-        }
-
-        private static string Treiber(string csGeraet)
-        {
-            string csUevent = "/sys/class/tty/" + csGeraet + "/device/uevent";
-            if (File.Exists(csUevent))
-                foreach (string csZeile in File.ReadAllLines(csUevent))
-                    if (csZeile.StartsWith("DRIVER="))
-                        return csZeile.Substring(7);
-            return string.Empty;
         }
     }
 }
