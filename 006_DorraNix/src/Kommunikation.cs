@@ -249,6 +249,7 @@ namespace DorraNix
             
             if (!Daten.DatenGeprueft)
                 Daten.DatenPruefen();
+            DatenListe.Lesen();
                 
             if (Daten.Ok)
             {
@@ -310,7 +311,6 @@ namespace DorraNix
             string Daten = "";
             Boolean ConnOK = false;
             int Versuche = 0;
-            DatenListe.Lesen();
 
             if (Verbindungstyp == Verbindungsart.Seriell)
             {
@@ -806,7 +806,6 @@ namespace DorraNix
         {
             if (KorrekturSocket != null)
             {
-                KorrekturSocket.Shutdown(SocketShutdown.Both);
                 KorrekturSocket.Close();
                 KorrekturSocket = null;
                 Connector.Daten.NTRIPStatus = 0;
@@ -1168,7 +1167,6 @@ namespace DorraNix
                         }
                         if (GGASocket != null)
                         {
-                            GGASocket.Shutdown(SocketShutdown.Both);
                             GGASocket.Close();
                             GGASocket = null;
                             
