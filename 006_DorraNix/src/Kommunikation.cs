@@ -1152,8 +1152,8 @@ namespace DorraNix
                             GGASocket.Close();
                             GGASocket = null;
                         }
-                        // The listener is stopped and set to null after the first client, so the
-                        // next pass of the outer loop fails and only the exception handler runs.
+                        // Reached only when a stop is requested: a client that leaves ends the loop
+                        // above through the exception handler, and the listener waits for the next.
                         myList.Stop();
                         myList = null;
 
