@@ -623,6 +623,7 @@ namespace DorraNix
                     // again.
                     this.CBO_Namen.SelectedIndexChanged -= new System.EventHandler(CBO_Namen_SelectedIndexChanged);
                     this.CBO_Namen.Items.Insert(this.CBO_Namen.Items.Count - 1, csNameNeu);
+                    this.CBO_Namen.SelectedIndex = -1;     // the insert leaves the index as it was, so the box would keep "< neuer Name >"
                     this.CBO_Namen.SelectedItem = csNameNeu;
                     this.CBO_Namen.SelectedIndexChanged += new System.EventHandler(CBO_Namen_SelectedIndexChanged);
                 }

@@ -583,7 +583,8 @@ namespace ZendeTra
                     IstGruppe = false;
                     LayerNameWork = LayerName;
                     // LayerAuswahl is set only while it is empty, so the selection survives
-                    // rebuilds and falls on the first sorted name only once.
+                    // rebuilds and falls on the first sorted name on opening and after the
+                    // selected layer is deleted.
                     if (string.IsNullOrEmpty(LayerAuswahl))
                     {
                         LayerAuswahl = LayerNameWork;       // zu beginn den ersten auswählen
@@ -1291,6 +1292,8 @@ namespace ZendeTra
                                     }
                                 }
                                 ZuLoeschenderLayer.Deleted = true;
+                                if (LayerAuswahl.Equals(ZuLoeschenderLayer.Name))
+                                    LayerAuswahl = "";      // die Auswahl fällt wie beim Öffnen auf den ersten Layer
                                 AnzeigeAufbauen();
                             }
                             else
@@ -1336,6 +1339,8 @@ namespace ZendeTra
                             if (frage.ShowDialog() == DialogResult.OK)
                             {
                                 ZuLoeschenderLayer.Deleted = true;
+                                if (LayerAuswahl.Equals(ZuLoeschenderLayer.Name))
+                                    LayerAuswahl = "";      // die Auswahl fällt wie beim Öffnen auf den ersten Layer
                                 AnzeigeAufbauen();
 
                                 Maincontroller.Daten.aktuellesDokument.Redraw(true);

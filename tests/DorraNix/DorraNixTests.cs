@@ -111,7 +111,7 @@ namespace Tests.Korrekturdaten
         public void DialogLegtProfilAnSuchtSpeichertUndBrichtAb()
         {
             Queue<string> eingaben = new Queue<string>(new[] { "Basis", "127.0.0.1", m_nCasterPort.ToString(), "user", "geheim", "TEST", "", "Zwei" });
-            List<string> streams = null, namen = null;
+            List<string> streams = null, namen = null, gezeigt = new List<string>();
             bool bAusgewaehlt = false;
             DialogZeigen(f =>
             {
@@ -126,6 +126,7 @@ namespace Tests.Korrekturdaten
                 {
                     ComboBox cboNamen = Control<ComboBox>(f, "CBO_Namen");
                     cboNamen.SelectedIndex = cboNamen.Items.Count - 1;
+                    gezeigt.Add(cboNamen.Text);
                     Control<CheckBox>(f, "CHK_Aktiv").Checked = true;
                     foreach (string csFeld in new[] { "TXT_Adresse", "TXT_Port", "TXT_User", "TXT_Passwort", "TXT_Mountpoint" })
                         Tippen(Control<TextBox>(f, csFeld));
@@ -178,6 +179,7 @@ namespace Tests.Korrekturdaten
                 {
                     ComboBox cboNamen = Control<ComboBox>(f, "CBO_Namen");
                     cboNamen.SelectedIndex = cboNamen.Items.Count - 1;
+                    gezeigt.Add(cboNamen.Text);
                     Control<CheckBox>(f, "CHK_Flatrate").Checked = true;
                     Klick(f, "BTN_Ende");
                 }
@@ -187,6 +189,7 @@ namespace Tests.Korrekturdaten
             Daten.DatenPruefen();
             Assert.False(Connector.Daten.ParameterListe.Liste["Basis"].Flatrate);
             Assert.True(Connector.Daten.ParameterListe.Liste["Zwei"].Flatrate);
+            Assert.Equal(new[] { "Basis", "Zwei" }, gezeigt);
         }
 
         [Fact]

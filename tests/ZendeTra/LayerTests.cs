@@ -234,9 +234,13 @@ namespace Tests.ZendeTra
             {
                 using (Layer dlg = Oeffnen())
                 {
+                    Tippen(NameFeld(dlg, "Achse"));
                     Mit(Box("BTN_OK"), () => Knopf(dlg, "Achse", 3).PerformClick());
                     Assert.True(L("Achse") == null);
                     Assert.DoesNotContain("Achse", Zeilen(dlg));
+                    // the selection falls on the first listed layer, as on opening, and Umbenennen renames that one
+                    Mit(f => { if (!(f is neueTastatur)) return false; Klick(f, "2"); Klick(f, "BTN_OK"); return true; }, () => Klick(dlg, "BTN_Layer_umbenennen"));
+                    Assert.Equal("Boeschung2", Zeilen(dlg)[0]);
 
                     // the name is free again; the deleted layer stays in the drawing's list beside the new one
                     Klick(dlg, "BTN_neuer_Layer");
@@ -250,16 +254,21 @@ namespace Tests.ZendeTra
                     // with figures: the question after showing them; Abbrechen keeps all and restores the visibility
                     Mit(Box("BTN_Abbrechen"), () => Knopf(dlg, "Kanal", 3).PerformClick());
                     Assert.False(kanal.Deleted || linie.Deleted);
-                    Assert.True(L("Boeschung").Frozen);
+                    Assert.True(L("Boeschung2").Frozen);
                     Assert.False(L("OBMENO_Pilot_DGM1").Frozen || achse.Frozen);
                     Assert.Same(achse, doc.ActiveLayer);
 
+                    // the active layer "0" has no row, so after the rebuild no row takes the selection
+                    doc.ActiveLayer = L("0");
+                    Tippen(NameFeld(dlg, "Kanal"));
                     Mit(Box("BTN_OK"), () => Knopf(dlg, "Kanal", 3).PerformClick());
                     Assert.True(kanal.Deleted && linie.Deleted && schraffur.Deleted);
-                    Assert.True(L("Boeschung").Frozen);
-                    Assert.Same(achse, doc.ActiveLayer);
+                    Assert.True(L("Boeschung2").Frozen);
+                    Assert.Same(L("0"), doc.ActiveLayer);
                     Assert.True(dlg.Visible);
                     Assert.DoesNotContain("Kanal", Zeilen(dlg));
+                    Mit(f => { if (!(f is neueTastatur)) return false; Klick(f, "2"); Klick(f, "BTN_OK"); return true; }, () => Klick(dlg, "BTN_Layer_umbenennen"));
+                    Assert.Equal("Achse2", achse.Name);
                 }
             });
         }
