@@ -21,7 +21,7 @@ namespace talreLia
     /// </summary>
     public class CL_BaseMachine : CL_BaseUnit
     {
-        internal Point3D m_clGPS_Position;
+        internal Point3D m_clGPS_Position = new Point3D();
         [XmlIgnore()]
         public Point3D GPS_Position
         {
