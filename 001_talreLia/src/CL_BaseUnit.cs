@@ -661,14 +661,14 @@ namespace talreLia
             bool bDGM = m_bDGM_On;
             bool bTestPar = eNewView == eView.Crosswise || eNewView == eView.Lengthwise;
             bool bTestView = bTestPar || eNewView == eView.Start_3D;
-            // The offset layer is hidden when the terrain model is off, or when it is on and the
-            // current selected figure has no horizontal offset. With no current figure and the
-            // model on, it stays visible.
+            // The offset layer is shown when the terrain model is off, or when it is on and the
+            // current selected figure has a horizontal offset. With no current figure and the
+            // model on, it is frozen.
             bool bTestOffset = !bDGM || bDGM && m_liSelectedFigures.m_clAktSelectedFigure != null && m_liSelectedFigures.m_clAktSelectedFigure.m_clOffsetParameter.m_dHorizDist != 0.0;
             bool bTestObj = !bDGM & bTestView;
 
-            // Plain selection figures are frozen in the cross sections, the offset figure as
-            // decided above, and the rubber band in all these cases together.
+            // Plain selection figures are shown in the cross sections, the offset figure as
+            // decided above, and the rubber band in any of these cases.
             bool bOff_1 = bTestPar;
             bool bOff_2 = bTestOffset || bTestObj;
             bool bOff_3 = bTestPar || bTestOffset || bTestObj;
@@ -1247,6 +1247,9 @@ namespace talreLia
             m_vdHDL_PolyCutDgm1_CW = iClearSchnittItem( m_vdHDL_PolyCutDgm1_CW );
             m_vdHDL_PolyCutDgm1WithOffset_CW = iClearSchnittItem( m_vdHDL_PolyCutDgm1WithOffset_CW );
 
+            if( clAldenorDGM_VD_Akt == null )
+                return;
+
             vdRect vdR1 = new vdRect( m_vdDocument, new gPoint( clAldenorDGM_VD_Akt.R_min, clAldenorDGM_VD_Akt.H_min, 0.0 ), 
                                       clAldenorDGM_VD_Akt.R_max - clAldenorDGM_VD_Akt.R_min, clAldenorDGM_VD_Akt.H_max - clAldenorDGM_VD_Akt.H_min, 0.0 );
 
@@ -1273,8 +1276,7 @@ namespace talreLia
             if( m_bDebugDrawSpur )
                 m_vdHDL_PolyCutSpur1_CW = CL_aldenorVDRAW.CreatePolyline3D( m_vdDocument, clNewPolySpur, m_csLayerOfCut_CW_DGM1, 1 );
 
-            // The null check comes after the model's bounds were already read above, so a null
-            // model fails before it reaches this point.
+            // A null model has already returned before its bounds were read above.
             if( clAldenorDGM_VD_Akt == null )
                 return;
 
