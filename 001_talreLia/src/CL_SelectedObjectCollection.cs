@@ -79,12 +79,24 @@ namespace talreLia
                 m_clAktSelectedFigure = null;
                 return false;
             }
-            // With exactly one figure no distance is measured, and the method returns true. In
-            // that case eAktReferencePointPosition keeps its incoming value, and clAktRefPoint
-            // stays a freshly constructed point rather than the left or right reference.
+            // With exactly one figure it becomes the current figure and the method returns true.
+            // The nearer of the left and right reference points is chosen for it.
             if (m_liItems.Count == 1)
             {
                 m_clAktSelectedFigure = m_liItems[0];
+                Point3D clLotPunkt = new Point3D();
+                double dLeft = m_clAktSelectedFigure.DistanceToSelectedFigure(clRefPointLeft, ref clLotPunkt);
+                double dRight = m_clAktSelectedFigure.DistanceToSelectedFigure(clRefPointRight, ref clLotPunkt);
+                if (!Double.IsNaN(dRight) && (Double.IsNaN(dLeft) || dRight < dLeft))
+                {
+                    eAktReferencePointPosition = eEquipmentReference.Right;
+                    clAktRefPoint.Set(clRefPointRight);
+                }
+                else
+                {
+                    eAktReferencePointPosition = eEquipmentReference.Left;
+                    clAktRefPoint.Set(clRefPointLeft);
+                }
                 return true;
             }
             CL_SelectedFigure clSelectedFigure = null;

@@ -77,6 +77,14 @@ namespace Tests.talreLia
             // signed by the heading (degrees): on the right facing north, on the left facing south
             Assert.Equal(2.0, clRaupe.DistanceToSelectedFigure(90, eEquipmentReference.Middle), 6);
             Assert.Equal(-2.0, clRaupe.DistanceToSelectedFigure(270, eEquipmentReference.Middle), 6);
+
+            // Auto with one design line 2 m west of the left corner: the left corner becomes the reference
+            clLinie = CL_aldenorVDRAW.CreateLine(clDoc, new Point3D(497.5, 590, 49), new Point3D(497.5, 610, 48), "Plan", System.Drawing.Color.Blue, null);
+            clRaupe.SetSelectedFigure(clLinie, 0.0, 1, new CL_aldenorPolyOffsetParameter());
+            clRaupe.EquipmentReferencePointPosition = eEquipmentReference.Auto;
+            clRaupe.DataChanged(new Point3D(500, 600, 50), 100, 0, 0);
+            Assert.Equal(eEquipmentReference.Left, clRaupe.EquipmentAutoReferencePointPosition);
+            AssertPoint(499.5, 600.3, 48.2, clRaupe.Shield.ActualReferencePoint);
         }
 
         [Fact]
