@@ -147,10 +147,12 @@ namespace talreLia
             if (!(m_clItems.Count < 3))
             {
                 // Only the first and third measurement are used: the third is the zero reference,
-                // and the direction comes from the sign of first minus third, e.g. 10° and 40°
-                // give -30, so clockwise.
+                // and the direction comes from the sign of first minus third, taken the short way
+                // across 0/360, e.g. 10° and 40° give -30, so clockwise.
                 m_dCorrectionDegree = m_clItems[2].m_dWinkelDegree;
-                m_bClockwise = ((m_clItems[0].m_dWinkelDegree - m_clItems[2].m_dWinkelDegree) < 0);
+                double dDiff = m_clItems[0].m_dWinkelDegree - m_clItems[2].m_dWinkelDegree;
+                if (dDiff > 180) dDiff -= 360; else if (dDiff < -180) dDiff += 360;
+                m_bClockwise = (dDiff < 0);
             }
         }
 

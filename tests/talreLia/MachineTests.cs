@@ -148,6 +148,13 @@ namespace Tests.talreLia
             clSchwenk.Calculate();
             Assert.True(clSchwenk.Clockwise);
             Assert.Equal(-5.0, clSchwenk.NormalizedAngle(45, eAldenorUnitAngle.Deg), 9);
+
+            // across 0/360: 350° -> 20° turns the same way as 10° -> 40°
+            clSchwenk = new Cl_AngleCalibration_Schwenkausleger();
+            foreach (double dWinkel in new[] { 350.0, 5.0, 20.0 })
+                clSchwenk.MeasuredAngles.Add(new Cl_MeasuredAngle { AngleDegree = dWinkel });
+            clSchwenk.Calculate();
+            Assert.True(clSchwenk.Clockwise);
         }
 
         [Fact]
