@@ -218,7 +218,12 @@ namespace talreLia
             value.Set(m_clPosition3);
             break;
           default:
-            value.Set(m_clPosition3);
+            if (Dimensions.IsTilting && m_eBucketAutoReference == eEquipmentReference.Left)
+              value.Set(m_clPosition4);
+            else if (Dimensions.IsTilting && m_eBucketAutoReference == eEquipmentReference.Middle)
+              value = m_clPosition3.MidPoint(m_clPosition4);
+            else
+              value.Set(m_clPosition3);
             break;
         }
         return value;

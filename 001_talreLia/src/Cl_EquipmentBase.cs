@@ -187,9 +187,10 @@ namespace talreLia
             get
             {
                 aldenor.GEO.Point3D clReferencePoint = new aldenor.GEO.Point3D();
-                // Right maps to m_clPosition3 and Left to m_clPosition4. Any value not listed
-                // falls back to the right point. A fresh Point3D is returned each call, so callers
-                // get their own instance instead of the stored field.
+                // Right maps to m_clPosition3 and Left to m_clPosition4. Auto on tilting equipment
+                // follows AutoReferencePointPosition; any other value falls back to the right point.
+                // A fresh Point3D is returned each call, so callers get their own instance instead
+                // of the stored field.
                 switch (m_eEquipmentReference)
                 {
                     case eEquipmentReference.Left:
@@ -204,7 +205,12 @@ namespace talreLia
                         clReferencePoint.Set(m_clPosition3);
                         break;
                     default:
-                        clReferencePoint.Set(m_clPosition3);
+                        if (IsTilting && m_eEquipmentAutoReference == eEquipmentReference.Left)
+                            clReferencePoint.Set(m_clPosition4);
+                        else if (IsTilting && m_eEquipmentAutoReference == eEquipmentReference.Middle)
+                            clReferencePoint = m_clPosition3.MidPoint(m_clPosition4);
+                        else
+                            clReferencePoint.Set(m_clPosition3);
                         break;
                 }
                 return clReferencePoint;
