@@ -262,7 +262,7 @@ namespace talreLia
         /// <returns>Deltahöhe in Metern in Z-Richtung</returns>
         public double DeltaHeightToSelectedFigure(eEquipmentReference eRefPoint, double dVerticalOffset)
         {
-            Point3D clRefPunkt = EquipmentReferencePoint(eRefPoint);
+            Point3D clRefPunkt = EquipmentReferencePoint(eRefPoint == eEquipmentReference.Auto ? m_eEquipmentAutoReference : eRefPoint);
             return base.DeltaHeightToSelectedFigure(clRefPunkt, dVerticalOffset);
         }
 
@@ -385,7 +385,7 @@ namespace talreLia
 
             // EquipmentReferencePoint returns a new Point3D here, so the interpolated copy below
             // still leaves the reference Z untouched.
-            Point3D pSchneidePkt = EquipmentReferencePoint(eRefPoint);
+            Point3D pSchneidePkt = EquipmentReferencePoint(eRefPoint == eEquipmentReference.Auto ? m_eEquipmentAutoReference : eRefPoint);
             Point3D pInterpolPkt = new Point3D(pSchneidePkt);
 
             if (clAldenorDGM_VD_Akt.IsDynDGM && (eDynDGM_Algorithmus)clAldenorDGM_VD_Akt.DynDGM_Algorithmus == eDynDGM_Algorithmus.bIndexed_SH_WithPt_A)// Dyn. 2.0

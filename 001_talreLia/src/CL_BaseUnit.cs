@@ -1925,7 +1925,7 @@ namespace talreLia
                     {
                         dDiffYMax *= m_dRangeAutoZoom;
                         dDiffXMax *= (double)m_vdDocument.ActiveLayOut.DisplayHeight / (double)m_vdDocument.ActiveLayOut.DisplayWidth;
-                        dDiffXMax -= m_vdDocument.ActiveLayOut.ViewSize - dDiffYMax;
+                        dDiffXMax -= dHalfSize - dDiffYMax;
                     }
 
                     if( dDiffX > dDiffYMax || dDiffY > dDiffXMax )

@@ -246,10 +246,13 @@ namespace talreLia
 				return double.NaN;
 
 			Point3D pktRef = new Point3D();
-			// For Auto or any other value not listed, pktRef stays a default Point3D, so the
-			// height is measured at that point and not at the blade.
+			// For Auto the automatic side chosen by the rubber band is used. For any other value not
+			// listed, pktRef stays a default Point3D, so the height is measured at that point.
 			switch (eRefPoint)
 			{
+				case eEquipmentReference.Auto:
+					pktRef.Set(EquipmentReferencePoint(m_eEquipmentAutoReference));
+					break;
 				case eEquipmentReference.Left:
 					pktRef.Set(m_clShield.m_cl_Shield_WorldBottomLeft);
 					break;
@@ -858,7 +861,7 @@ namespace talreLia
 					{
 						dMaxViewCenterDeltaX *= m_dRangeAutoZoom;
 						dMaxViewCenterDeltaY *= (double)m_vdDocument.ActiveLayOut.DisplayHeight / (double)m_vdDocument.ActiveLayOut.DisplayWidth;
-						dMaxViewCenterDeltaY -= m_vdDocument.ActiveLayOut.ViewSize - dMaxViewCenterDeltaX;
+						dMaxViewCenterDeltaY -= dVs - dMaxViewCenterDeltaX;
 					}
 
 					if ((dViewCenterDeltaX > dMaxViewCenterDeltaX) || (dViewCenterDeltaY > dMaxViewCenterDeltaY))
@@ -915,7 +918,7 @@ namespace talreLia
 					{
 						dMaxViewCenterDeltaX *= m_dRangeAutoZoom;
 						dMaxViewCenterDeltaY *= (double)m_vdDocument.ActiveLayOut.DisplayHeight / (double)m_vdDocument.ActiveLayOut.DisplayWidth;
-						dMaxViewCenterDeltaY -= m_vdDocument.ActiveLayOut.ViewSize - dMaxViewCenterDeltaX;
+						dMaxViewCenterDeltaY -= dVs - dMaxViewCenterDeltaX;
 					}
 
 					// When the reference point drifts too far along the view's Y direction, the

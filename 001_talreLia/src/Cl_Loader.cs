@@ -1389,7 +1389,7 @@ namespace talreLia
                         {
                             dThreshold_Y *= m_dRangeAutoZoom;
                             dThreshold_X *= (((double)m_vdDocument.ActiveLayOut.DisplayHeight / (double)m_vdDocument.ActiveLayOut.DisplayWidth));
-                            dThreshold_X -= (m_vdDocument.ActiveLayOut.ViewSize - dThreshold_Y);
+                            dThreshold_X -= (dValue - dThreshold_Y);
                         }
                         // The X difference is compared with the Y threshold and the Y difference
                         // with the X threshold.
@@ -1447,7 +1447,7 @@ namespace talreLia
                         {
                             dThreshold_Y *= m_dRangeAutoZoom;
                             dThreshold_X *= (((double)m_vdDocument.ActiveLayOut.DisplayHeight / (double)m_vdDocument.ActiveLayOut.DisplayWidth));
-                            dThreshold_X -= (m_vdDocument.ActiveLayOut.ViewSize - dThreshold_Y);
+                            dThreshold_X -= (dValue - dThreshold_Y);
                         }
                         if (Math.Abs(dViewSize) > dThreshold_X)
                         {

@@ -69,6 +69,7 @@ namespace Tests.talreLia
 
             CL_aldenorDGM_VDRAW clDgm = clRaupe.CreatePlane(new Point3D(500, 600, 0), 20, 47.7, new CL_aldenorDGM_App());
             Assert.Equal(0.5, clRaupe.ShieldDeltaHeight(clDgm, eEquipmentReference.Middle, 0), 6);
+            Assert.Equal(0.5, clRaupe.ShieldDeltaHeight(clDgm, eEquipmentReference.Auto, 0), 6);
 
             // a design line 2 m east of the blade, falling to the north
             vdHandle clLinie = CL_aldenorVDRAW.CreateLine(clDoc, new Point3D(502.75, 590, 49), new Point3D(502.75, 610, 48), "Plan", System.Drawing.Color.Blue, null);
