@@ -329,7 +329,7 @@ namespace talreLia
 
     private void Rotation_2P_Achse(Point3D clPoint, Point3D clStartPunkt, Point3D clEndPunkt, double dRotation_Rad)
     {
-      double dRotationWinkel = aldenorGeo.Gon2Rad(25);
+      double dRotationWinkel = dRotation_Rad;
 
       CL_aldenorMatrix clMatrix;
       clMatrix = CL_aldenorMatrix.RotationLine_3D(clStartPunkt, clEndPunkt, dRotationWinkel);

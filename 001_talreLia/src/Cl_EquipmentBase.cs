@@ -282,7 +282,7 @@ namespace talreLia
             // Winkel um die der Drehpunkt im folgenden 
             // gedreht wird, um in eine waagerechte Lage zu kommen
             // ----------------------------------------------------
-            double dAngle = aldenorGeo.Gon2Rad(25.0);
+            double dAngle = dRotation_Rad;
 
             // -----------------------------------------------------------
             // Matrix, um den Drehpunkt in eine waagerechte Lage zu drehen
