@@ -537,6 +537,7 @@ namespace talreLia
                 // vom globalen Koordinatensystem aus gesehen
                 double dRotation_Ausl1 = m_dOberwagenNeigung_Y;
                 m_clDistBasePnt2AuslegerAndOffset.Set(m_clDistBasePnt2Ausleger);
+                m_clDistBasePnt2AuslegerAndOffset.Add(m_clDistOffset2Ausleger);
                 m_clAktBasePnt_Ausleger0 = m_clOberwagenEbene.GetPoint(m_clDistBasePnt2Ausleger);
                 m_clAusleger1.SetPosition(m_clOberwagenEbene.GetPoint(m_clDistBasePnt2AuslegerAndOffset),
                                                                                     dNewNeigungAusleger1, dRotation_Ausl1, m_eUnitAngles);

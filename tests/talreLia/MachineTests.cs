@@ -49,6 +49,11 @@ namespace Tests.talreLia
             clBagger.DataChanged(new Point3D(1000, 2000, 100), 0, 10, 0, 0, 0);
             Point3D clBasis = clBagger.AktBasisPkt_Drehkreuz;
             Assert.Equal(clBasis.Z + Math.Sin(Math.PI / 18) + 1.5 * Math.Cos(Math.PI / 18), clBagger.Ausleger1.Position1.Z, 6);
+
+            // a 0.5 m boom offset upward lifts the boom foot with it
+            clBagger.DistOffset2Ausleger = new Point3D(0, 0, 0.5);
+            clBagger.DataChanged(new Point3D(1000, 2000, 100), 0, 10, 0, 0, 0);
+            Assert.Equal(clBasis.Z + Math.Sin(Math.PI / 18) + 2.0 * Math.Cos(Math.PI / 18), clBagger.Ausleger1.Position1.Z, 6);
         }
 
         [Fact]
