@@ -230,8 +230,8 @@ namespace talreLia
                 // ViewCenter is set in view space.
                 VectorDraw.Geometry.gPoint gPRover = m_vdDocument.ActiveLayOut.World2ViewMatrix.Transform(OldRover);
 
-                double x = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.x - m_clAktBase_Position.X);
-                double y = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.y - m_clAktBase_Position.Y);
+                double x = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.x - gPRover.x);
+                double y = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.y - gPRover.y);
 
                 // Half the view height; the longer screen axis is widened by the display aspect
                 // ratio and both are reduced by the same margin set by m_dRangeAutoZoom.
