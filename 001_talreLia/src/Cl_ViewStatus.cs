@@ -278,7 +278,7 @@ namespace talreLia
             bool bPositionIsInView = true;
 
             // Ansichtsrechteck in Pixelkoordinate aktuelle Documentansicht
-            Rectangle rcClientRectangle = new Rectangle(vdBaseControl.Location, vdBaseControl.Size);
+            Rectangle rcClientRectangle = new Rectangle(Point.Empty, vdBaseControl.Size);
 
             if (m_bMultiViewIsOn)
             {
