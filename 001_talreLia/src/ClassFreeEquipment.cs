@@ -465,11 +465,12 @@ namespace talreLia
 
 
 					// For non-degree input, the degree fields are re-derived from the radian
-					// values computed above.
+					// values computed above; the equipment angle gets the same shift by
+					// (90 - InclinationOffset) in degrees.
 					if (_eUnitAngle != aldenor.GEO.eAldenorUnitAngle.Degree)
 					{
 						this.m_dStielMeasured_X_Degree		= aldenor.GEO.aldenorGeo.Rad2Angle(this.m_dStielMeasured_X_Rad , aldenor.GEO.eAldenorUnitAngle.Degree);
-						this.m_dEquipmentMeasured_X_Degree  = aldenor.GEO.aldenorGeo.Rad2Angle(this.m_dEquipmentMeasured_X_Rad , aldenor.GEO.eAldenorUnitAngle.Degree);
+						this.m_dEquipmentMeasured_X_Degree  = aldenor.GEO.aldenorGeo.Rad2Angle(this.m_dEquipmentMeasured_X_Rad , aldenor.GEO.eAldenorUnitAngle.Degree) - (90.0 - this.Dimensions.InclinationOffset);
 						this.m_dEquipmentMeasured_Y_Degree  = aldenor.GEO.aldenorGeo.Rad2Angle(this.m_dEquipmentMeasured_Y_Rad , aldenor.GEO.eAldenorUnitAngle.Degree);
 						this.m_dTiltRotation_Degree			= aldenor.GEO.aldenorGeo.Rad2Angle(this.m_dTiltRotation_Rad , aldenor.GEO.eAldenorUnitAngle.Degree);
 					}
