@@ -273,8 +273,8 @@ namespace talreLia
 		{
 			m_eDimension = aldenorTransDimension.Trans_3D;
 			m_nDimension = 3;
-			if (m_TranslationsVektor == null) m_TranslationsVektor = new double[m_nDimension];
-			if (m_RotationsMatrix == null) m_RotationsMatrix = new CL_aldenorMatrix(m_nDimension, m_nDimension);
+			if (m_TranslationsVektor == null || m_TranslationsVektor.Length < m_nDimension) m_TranslationsVektor = new double[m_nDimension];
+			m_RotationsMatrix = new CL_aldenorMatrix(m_nDimension, m_nDimension);
 			
 			m_dSaklierungsfaktor = dScaling;
 			m_TranslationsVektor[0] = clTranslation.X;
@@ -452,12 +452,10 @@ namespace talreLia
 				}
 				else
 				{
-					// In 2D the single angle is placed in Z. Asin only gives the range [-π/2,
-					// π/2], so turns beyond a quarter are folded. For example, a 120° matrix
-					// yields 60°.
+					// In 2D the single angle is placed in Z. Atan2 gives the full turn range.
 					m_dRotationsWinkel_X = 0;
 					m_dRotationsWinkel_Y = 0;	
-					m_dRotationsWinkel_Z = -Math.Asin(m_RotationsMatrix[0,1]);
+					m_dRotationsWinkel_Z = Math.Atan2(m_RotationsMatrix[1,0], m_RotationsMatrix[0,0]);
 				}
 			}
 
@@ -653,11 +651,17 @@ namespace talreLia
 				}
 			}
             
-            // Fixed paths are written on every successful fit. SavePoints reports its own errors
-            // and its result is ignored here.
-            this.SavePoints(@"C:\TD\Bagger_Test.UTD", true);
-            
-            this.SavePoints(@"C:\TD\Bagger_Test.ZTD", false);
+            // Fixed paths are written on every successful fit. Errors while writing them are
+            // ignored here.
+            try
+            {
+                this.SavePoints(@"C:\TD\Bagger_Test.UTD", true);
+
+                this.SavePoints(@"C:\TD\Bagger_Test.ZTD", false);
+            }
+            catch (Exception)
+            {
+            }
 			
 			return aldenorTransResult.OK;
 		}
