@@ -183,6 +183,7 @@ namespace obmeno
                 if (_Size > AktWidth) _Size = AktWidth;
 
                 Grid_Main.Width = _Size;
+                m_Size = Convert.ToInt32(_Size);
                 Grid_Main.Height = _Size + m_Legende;
                 if (_Size > 60)
                 {
