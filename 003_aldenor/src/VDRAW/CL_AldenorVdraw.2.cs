@@ -350,7 +350,7 @@ namespace aldenor.VDRAW
 				vdPline.AppendVertex(new Vertex(dVertexList[i, 0], dVertexList[i, 1], dVertexList[i, 2]));
 
 			// Layer
-			if(csLayer != null)
+			if(!String.IsNullOrEmpty(csLayer))
 				vdPline.Layer = clVdDocument.Layers.FindName(csLayer);
 
 			// Linienbreite
