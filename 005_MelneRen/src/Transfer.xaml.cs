@@ -184,17 +184,18 @@ namespace MelneRen
                     // gets no extension appended.
                     if (!txt_Dateiname.Content.ToString().Contains("."))
                     {
-                        // Filter values come from FilterGenerieren with the leading '*' removed,
-                        // so "*.dxf" is stored as ".dxf" and appended as it is. For example,
-                        // "plan" becomes "plan.dxf". A value without a dot gets one added in
-                        // front.
-                        if (FilterListe[CBO_Filter.SelectedItem.ToString()].Contains("."))
+                        // The first pattern of the filter value is appended: FilterGenerieren
+                        // removed its leading '*', so "*.dxf" is stored as ".dxf" and "plan"
+                        // becomes "plan.dxf". A wildcard pattern such as ".*" adds nothing. A
+                        // value without a dot gets one added in front.
+                        string Endung = EndungAusFilter(FilterListe[CBO_Filter.SelectedItem.ToString()]);
+                        if (Endung.Contains("."))
                         {
-                            txt_Dateiname.Content = txt_Dateiname.Content.ToString() + FilterListe[CBO_Filter.SelectedItem.ToString()];
+                            txt_Dateiname.Content = txt_Dateiname.Content.ToString() + Endung;
                         }
-                        else
+                        else if (!string.IsNullOrEmpty(Endung))
                         {
-                            txt_Dateiname.Content = txt_Dateiname.Content.ToString() + "." + FilterListe[CBO_Filter.SelectedItem.ToString()];
+                            txt_Dateiname.Content = txt_Dateiname.Content.ToString() + "." + Endung;
                         }
                     }
                 }
@@ -203,9 +204,9 @@ namespace MelneRen
                 if (!txt_Dateiname.Content.ToString().Contains("."))
                 {
                     // This branch is reached only while the name still has no dot, for example
-                    // with AddExtension off. Even then the filter value is appended to build the
+                    // with AddExtension off. Even then the filter's first extension (none for a wildcard) is appended to build the
                     // full path.
-                    m_FileComplete = Path.Combine(WorkingDirectory, txt_Dateiname.Content.ToString().Trim() + FilterListe[CBO_Filter.SelectionBoxItem.ToString()]);
+                    m_FileComplete = Path.Combine(WorkingDirectory, txt_Dateiname.Content.ToString().Trim() + EndungAusFilter(FilterListe[CBO_Filter.SelectionBoxItem.ToString()]));
                     m_FileName = Path.GetFileName(m_FileComplete);
                     m_FilePath = Path.GetDirectoryName(m_FileComplete);
                     m_saveAs = m_FileName;
@@ -309,6 +310,13 @@ namespace MelneRen
         }
 
         #endregion
+
+        private string EndungAusFilter(string filterWert)
+        {
+            string endung = filterWert.Split(';')[0];
+            if (endung.Contains("*")) return string.Empty;
+            return endung;
+        }
 
         #region Öffentliche Eigenschaften
 
@@ -560,7 +568,7 @@ namespace MelneRen
             }
 
             //Filter Vorbelegung
-            if (m_nFilterIndex == -1 || m_nFilterIndex > CBO_Filter.Items.Count) CBO_Filter.SelectedIndex = nIndex;
+            if (m_nFilterIndex == -1 || m_nFilterIndex >= CBO_Filter.Items.Count) CBO_Filter.SelectedIndex = nIndex;
             else CBO_Filter.SelectedIndex = m_nFilterIndex;
 
             // With no filter entries, the combo box and its label are hidden but keep their space
@@ -883,6 +891,7 @@ namespace MelneRen
             PictureList.Children.Clear();
             // Changing the filter rebuilds the whole tree from the current folder, so file lists
             // follow the new filter.
+            if (File.Exists(WorkingDirectory)) WorkingDirectory = Path.GetDirectoryName(WorkingDirectory);
             TreeView_erstellen(WorkingDirectory); //HauptPath
             
             //keine doppelte Dateiendung ermöglichen
