@@ -97,14 +97,16 @@ namespace DorraNix
         
         /// <summary>
         /// Throws if alterName is missing or neuerName already exists. In the second case the entry
-        /// has already been removed under the old name and is lost. The last selection follows the
-        /// rename.
+        /// stays under the old name. The last selection follows the rename.
         /// </summary>
         public static void Umbenennen(string alterName, string neuerName)
         {
             Daten entry = Connector.Daten.ParameterListe.Liste[alterName];
-            Connector.Daten.ParameterListe.Liste.Remove(alterName);
-            Connector.Daten.ParameterListe.Liste.Add(neuerName, entry);
+            if (alterName != neuerName)
+            {
+                Connector.Daten.ParameterListe.Liste.Add(neuerName, entry);
+                Connector.Daten.ParameterListe.Liste.Remove(alterName);
+            }
 
             if (Connector.Daten.ParameterListe.LetzteAuswahl == alterName)
             {

@@ -97,6 +97,12 @@ namespace Tests.Korrekturdaten
             Assert.Equal("TEST", Connector.Daten.Parameter.Mountpoint);
             Assert.Contains("<Passwort>Z2VoZWlt</Passwort>", File.ReadAllText(Konstante.ParameterDatei));
 
+            // Renaming onto a name in use is refused and loses neither profile.
+            Connector.Daten.ParameterListe.Liste["Zwei"] = new Daten { Mountpoint = "OTHER" };
+            Assert.Throws<ArgumentException>(() => DatenListe.Umbenennen("Basis", "Zwei"));
+            Assert.Equal("TEST", Connector.Daten.ParameterListe.Liste["Basis"].Mountpoint);
+            Assert.Equal("OTHER", Connector.Daten.ParameterListe.Liste["Zwei"].Mountpoint);
+
             File.Delete(Konstante.ParameterDatei);
             using (FileStream alt = File.Create("C:\\obmeno-pilot-data\\KorrekturdatenParameter.xml"))
                 new XmlSerializer(typeof(Daten)).Serialize(alt, new Daten { Mountpoint = "ALT", Adresse = "h", Port = 1, User = "u", Passwort = "cA==" });
