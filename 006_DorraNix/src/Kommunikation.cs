@@ -868,7 +868,15 @@ namespace DorraNix
                     KorrekturAnforderung += "Authorization: Basic " + auth + "\r\n";
                     KorrekturAnforderung += "\r\n";
                     Byte[] sendBytes = Encoding.ASCII.GetBytes(KorrekturAnforderung);
-                    KorrekturSocket.Send(sendBytes);
+                    try
+                    {
+                        KorrekturSocket.Send(sendBytes);
+                    }
+                    catch
+                    {
+                        KorrekturSocket.Close();
+                        KorrekturSocket = null;
+                    }
                     
                     if (Connector.Daten.Parameter.Loggen)
                     { Util.LoggerNTRIP("NTRIP senden"); }
