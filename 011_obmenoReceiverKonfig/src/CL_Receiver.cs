@@ -226,7 +226,11 @@ namespace obmeno.Receiver.Konfig
 
                         //Prüfung if GGA - Reachable
                         if (m_csResponceReceiver.Substring(1).Contains('$'))
-                            if (csResponce.Contains("$GLGGA") || csResponce.Contains("$GPGGA"))
+                        {
+                            csResponce = m_csResponceReceiver.Substring(0, m_csResponceReceiver.Substring(1).IndexOf('$') + 1);
+                            m_csResponceReceiver = m_csResponceReceiver.Substring(csResponce.Length);
+                        }
+                        if (csResponce.Contains("$GLGGA") || csResponce.Contains("$GPGGA"))
                             {
                                 m_nGGACount++;
                                 if (m_nGGACount > 5)

@@ -115,6 +115,15 @@ namespace Tests.ReceiverKonfig
                 Assert.True(Warten(() => v.Daten.Einstellungen_Funkmodem.AktiverKanal == 4));
                 Assert.Equal(eRadioProtocol.Spectra_SATEL, v.Daten.Einstellungen_Funkmodem.Protokoll);
             }
+
+            // in modem mode, more than five GGAs in a mixed stream end it
+            CL_Receiver r = new CL_Receiver();
+            CL_Receiver_Data.Receiver_Data d = r.clReceiver;
+            d.Receivertyp = eReceiverType.MiraQLX_3G; d.OnlyForAltus_Funkmodem = true;
+            r.clReceiver = d;
+            byte[] Epoche = System.Text.Encoding.ASCII.GetBytes("$GPGGA,120000.00,4807.038,N,01131.000,E,4,12,0.8,545.4,M,47.3,M,1.0,0001*47\r\n$GPGST,120000.00,0.006,0.023,0.020,273.6,0.012,0.010,0.020*55\r\n$GPGSA,A,3,02,05*11\r\n");
+            for (int i = 0; i < 30; i++) r.Connection_OnReceiving_Data(null, new DataStreamEventArgs(Epoche));
+            Assert.False(r.clReceiver.OnlyForAltus_Funkmodem);
         }
 
         [Fact]
