@@ -346,9 +346,10 @@ namespace obmeno.Receiver.Konfig
                 WaitTime = 1000,
             });
 
-            // This restores COM2 to the source recorded in clReceiverData. If it is Unknown, the
-            // port falls back to the radio-modem setting.
-            foreach (ToSendBefehl tmpBefehl in Receiver_Korrekturdatenquelle_Einstellen(clReceiverData, clReceiverData.Empfang_Korrekturdaten)) { ls_Befehl.Add(tmpBefehl); }
+            // This restores COM2 to the source recorded in clReceiverData. If it is Unknown or not
+            // yet read, the port falls back to the radio-modem setting.
+            eKorrekturdaten tmpQuelle = clReceiverData.Empfang_Korrekturdaten == eKorrekturdaten.NichtAbgerufen ? eKorrekturdaten.Unknown : clReceiverData.Empfang_Korrekturdaten;
+            foreach (ToSendBefehl tmpBefehl in Receiver_Korrekturdatenquelle_Einstellen(clReceiverData, tmpQuelle)) { ls_Befehl.Add(tmpBefehl); }
 
             ls_Befehl.Add(new ToSendBefehl()
             {

@@ -135,6 +135,13 @@ namespace Tests.ReceiverKonfig
                 Assert.True(Warten(() => v.Daten.Empfang_Korrekturdaten == eKorrekturdaten.Verbindung));
                 Assert.Equal("none", v.Sim.Com2Eingang);
             }
+            using (Verbunden v = new Verbunden("MiraQLX_3G"))
+            {
+                // COM2 still bridged to the modem: the source reads as not yet known
+                v.Sim.Com2Eingang = "DC1"; v.Sim.Com2Ausgang = "DC2";
+                v.Receiver.Funkmodem_Auslesen();
+                Assert.Equal("auto", v.Sim.Com2Eingang);
+            }
             using (Verbunden v = new Verbunden("SP80"))
             {
                 v.Receiver.Receiver_Korrekturdatenquelle_Einstellen(eKorrekturdaten.SIM);
