@@ -357,10 +357,10 @@ namespace obmeno.Receiver.Konfig
             List<ToSendBefehl> _lst = new List<ToSendBefehl>();
 
             _lst.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream1, COM3, GGA, sec1\r\n", WaitTime = 500 });
-            _lst.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream2, none, none, off", WaitTime = 100 });
+            _lst.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream2, none, none, off\r\n", WaitTime = 100 });
 
-            // This save command has no line break, unlike the save commands elsewhere.
-            _lst.Add(new ToSendBefehl { Befehl = "eccf, Current, Boot", WaitTime = 100 });
+            // This save command ends with a line break, like the save commands elsewhere.
+            _lst.Add(new ToSendBefehl { Befehl = "eccf, Current, Boot\r\n", WaitTime = 100 });
 
             return _lst;
         }
