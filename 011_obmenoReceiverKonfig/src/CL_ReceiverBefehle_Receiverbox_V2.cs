@@ -231,11 +231,11 @@ namespace obmeno.Receiver.Konfig
             List<ToSendBefehl> _lst = new List<ToSendBefehl>();
 
             _lst.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream1, COM3, GGA, sec1\r\n", WaitTime = 500 });
-            // This command and the following save command are sent without a line break, unlike
-            // the other commands in this class.
-            _lst.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream2, none, none, off", WaitTime = 100 });
+            // This command and the following save command end with a line break, like the other
+            // commands in this class.
+            _lst.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream2, none, none, off\r\n", WaitTime = 100 });
 
-            _lst.Add(new ToSendBefehl { Befehl = "eccf, Current, Boot", WaitTime = 100 });
+            _lst.Add(new ToSendBefehl { Befehl = "eccf, Current, Boot\r\n", WaitTime = 100 });
 
             return _lst;
         }
