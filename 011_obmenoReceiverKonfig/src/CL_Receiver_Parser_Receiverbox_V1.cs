@@ -163,9 +163,11 @@ namespace obmeno.Receiver.Konfig
                         // RX
 
                         Regex rFQRX = new Regex(@"(?<FQ>, (?<Frequenz>\d*.\d*) MHz)");
-                        // This pattern is identical to the TX one and finds the first frequency
-                        // again, so RX always equals the unadjusted TX value.
+                        // This pattern is identical to the TX one; the second frequency on the line
+                        // is taken as RX, and with only one frequency RX equals the unadjusted TX value.
                         Match mFQRX = rFQRX.Match(sAntowrt);
+                        if (mFQRX.NextMatch().Success)
+                            mFQRX = mFQRX.NextMatch();
                         string sFqRX = mFQRX.Result("${Frequenz}");
 
                         double _fRX = double.Parse(sFqRX, englischeNotation);
