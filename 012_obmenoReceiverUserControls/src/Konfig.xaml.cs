@@ -122,8 +122,11 @@ namespace obmeno.Receiver.UserControls
     private void ClearAndReadOut()
     {
       this.AuslesenAktiv(true);
+      m_bQuelle_Changed = false;
+      m_bChannel_Changed = false;
+      m_bProtokoll_Changed = false;
       // Selections are cleared before the items, which raises SelectionChanged with no selected
-      // item; CheckChange then skips those lists and keeps the previous flags.
+      // item; CheckChange then skips those lists and, with the flags cleared, turns btn_Set off.
       cbo_Korrekturdaten_Quelle.SelectedIndex = -1;
       cbo_Funkmodem_Kanal.SelectedIndex = -1;
       cbo_Funkmodem_Protokoll.SelectedIndex = -1;
@@ -301,7 +304,7 @@ namespace obmeno.Receiver.UserControls
       {
         m_clReceiver.Funkmodem_Funkprotokoll_Einstellen((eRadioProtocol)((ComboBoxItem)cbo_Funkmodem_Protokoll.SelectedItem).Tag);
       }
-      if (m_bQuelle_Changed)
+      if (m_bQuelle_Changed && cbo_Korrekturdaten_Quelle.SelectedItem != null)
       {
         m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen((eKorrekturdaten)((ComboBoxItem)cbo_Korrekturdaten_Quelle.SelectedItem).Tag);
       }
