@@ -189,8 +189,8 @@ namespace obmeno.Receiver.UserControls
         /// </summary>
         private void frame_Skyplot_Loaded(object sender, RoutedEventArgs e)
         {
-            // OnChangeGSV and OnException use m_Skyplot without a null check. They depend on this
-            // Loaded handler having run before the first GSV message arrives.
+            // OnChangeGSV skips GSV messages until this handler has created the sky plot;
+            // OnException still uses m_Skyplot without a null check.
             if (m_Skyplot == null)
             {
                 //Höhe oder Breite des Frame übergeben, je nachdem welche die kleinere ist!
@@ -475,8 +475,22 @@ namespace obmeno.Receiver.UserControls
         /// <param name="GSVinfo"></param>
         private void OnChangeGSV(Object Sender, GNSS.GNSS_EventArgs.GSV_Data e)
         {
-            // The satellite list is rebuilt off the UI thread. Only the drawing into frame_Skyplot
-            // is marshalled, so the sky plot list is touched from two threads.
+            // The satellite list is rebuilt and drawn on the UI thread, so the sky plot list is
+            // touched from one thread only.
+            if (!base.Dispatcher.CheckAccess())
+            {
+                base.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal,
+                new System.Windows.Forms.MethodInvoker(
+                    delegate()
+                    {
+                        OnChangeGSV(Sender, e);
+                    }));
+                return;
+            }
+
+            if (m_Skyplot == null)
+                return;
+
             if (e.Response.SatList != null)
             {
                 m_Skyplot.ClearSatellite_List();
