@@ -107,10 +107,11 @@ namespace MinoTra
                 fesat2[i] = Math.Pow(fesat[i], 2);
                 t2[i] = fN[i] * fnart[i];
                 t1[i] = fE[i] * fesat[i];
-                // The angle in degrees between each point's centred vectors in the two systems. It
-                // is NaN if a point lies exactly on its centroid. The reported rotation is the
-                // mean of these angles, not a value derived from A and O.
-                kalpha[i] = Math.Acos((t2[i] + t1[i]) / (Math.Sqrt(fN2[i] + fE2[i]) * Math.Sqrt(fnart2[i] + fesat2[i]))) * 180 / Math.PI;
+                // The signed angle in degrees between each point's centred vectors in the two
+                // systems, with the sign of O. It is zero if a point lies exactly on its
+                // centroid. The reported rotation is the mean of these angles, not a value derived
+                // from A and O.
+                kalpha[i] = Math.Atan2(tNesat[i] - tEnart[i], t2[i] + t1[i]) * 180 / Math.PI;
             }
 
             // Schätzwert im Maßstab s

@@ -240,6 +240,16 @@ namespace Tests
             Assert.Equal(0, sx, 1e-6);
             Assert.Equal(lokal[0, 0], pN[0], 1e-6);
             Assert.Equal(lokal[0, 1], pN[1], 1e-6);
+
+            // The same turn the other way is reported with its sign.
+            for (int i = 0; i < 4; i++)
+            {
+                lokal[i, 0] = 10 + A * global[i, 0] - O * global[i, 1];
+                lokal[i, 1] = 20 + A * global[i, 1] + O * global[i, 0];
+            }
+            Assert.True(Helmert4.Global_Local_Helmert2d_Transformation(global, lokal, new double[] { 1000, 2000 },
+                ref sx, ref rotation, ref klaffen, ref pN, ref X0, ref Y0, ref a, ref o));
+            Assert.Equal(-6, rotation, 1e-6);
         }
 
         [Fact]
