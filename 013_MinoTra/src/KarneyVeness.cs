@@ -88,7 +88,7 @@ namespace MinoTra {
                 double psiE = 0;
                 for (int j = 1; j <= 6; j++) psiE += 2 * j * β[j] * Maths.Sin(2 * j * eta) * Maths.Sinh(2 * j * xi);
 
-                double mu1 = ATanh(Maths.Tan(etaP) * Maths.Tanh(xiP));
+                double mu1 = Maths.Atan(Maths.Tan(etaP) * Maths.Tanh(xiP));
                 double mu2 = Maths.Atan2(psiE, psiK);
                 double convergence = mu1 + mu2;
 
