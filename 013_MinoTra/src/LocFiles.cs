@@ -107,8 +107,7 @@ namespace MinoTra
                 try
                 {
 
-                    // SerializeToXML catches its own errors, so this catch only sees exceptions
-                    // that escape it.
+                    // SerializeToXML passes its errors on, and they are reported here.
                     LocSerialize.SerializeToXML(Global.TransformationTable, locPath);
                 }
                 catch (Exception e)

@@ -31,8 +31,9 @@ namespace MinoTra
             }
             catch (Exception Any)
             {
-                // The error is swallowed, which can leave a partial or empty file.
+                // The error is logged and passed on so the caller knows the save failed.
                 Debug.WriteLine("ERROR Try to serialize loc file: " + Any.Message);
+                throw;
             }
             finally
             {
