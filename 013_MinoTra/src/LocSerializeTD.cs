@@ -31,8 +31,9 @@ namespace MinoTra
             }
             catch (Exception Any)
             {
-                // The exception does not propagate, so TransDienst.CreateLoc still returns true.
+                // The exception is logged and passed on to the caller.
                 Debug.WriteLine("ERROR Try to serialize loc file: " + Any.Message);
+                throw;
             }
             finally
             {
