@@ -148,7 +148,11 @@ namespace MinoTra
 
         public Transformation(string path) : this()
         {
-            Initialize(path);
+            if (!Initialize(path))
+            {
+                Global.LocType = eLocType.none;
+                throw new InvalidDataException("File " + path + " could not be loaded");
+            }
         }
 
         /// <summary>
