@@ -176,7 +176,7 @@ namespace MinoTra
             {
                 X = utm.X, 
                 Y = utm.Y, 
-                Z = point.Altitude - Global.GetVtranslation(point.Latitude, point.Longitude) };
+                Z = point.Altitude - Global.GetVtranslation(p.X, p.Y) };
 
             // With the zone prefix, the easting gains zone times one million. Example: zone 32
             // with 500,000 gives 32,500,000.
