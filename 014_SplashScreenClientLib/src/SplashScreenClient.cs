@@ -17,8 +17,8 @@ namespace SplashScreenClientLib
 
         public static void Init()
         {
-             // Guarded so repeated calls reuse one factory and proxy; Close resets the flag so the
-             // next call builds them again.
+             // Guarded so repeated calls reuse one factory and proxy; Close, or a failed Start,
+             // resets the flag so the next call builds them again.
              if (!alreadyInitialized)
             {
                 NetNamedPipeBinding binding = new NetNamedPipeBinding();
@@ -43,6 +43,9 @@ namespace SplashScreenClientLib
             }
             catch
             {
+                    pipeFactory.Abort();
+                    pipeFactory = null;
+                    alreadyInitialized = false;
                     return false;
             }
 
