@@ -218,7 +218,12 @@ namespace talreLia
             value.Set(m_clPosition3);
             break;
           default:
-            value.Set(m_clPosition3);
+            if (Dimensions.IsTilting && m_eBucketAutoReference == eEquipmentReference.Left)
+              value.Set(m_clPosition4);
+            else if (Dimensions.IsTilting && m_eBucketAutoReference == eEquipmentReference.Middle)
+              value = m_clPosition3.MidPoint(m_clPosition4);
+            else
+              value.Set(m_clPosition3);
             break;
         }
         return value;
@@ -324,7 +329,7 @@ namespace talreLia
 
     private void Rotation_2P_Achse(Point3D clPoint, Point3D clStartPunkt, Point3D clEndPunkt, double dRotation_Rad)
     {
-      double dRotationWinkel = aldenorGeo.Gon2Rad(25);
+      double dRotationWinkel = dRotation_Rad;
 
       CL_aldenorMatrix clMatrix;
       clMatrix = CL_aldenorMatrix.RotationLine_3D(clStartPunkt, clEndPunkt, dRotationWinkel);

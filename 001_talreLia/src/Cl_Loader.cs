@@ -537,6 +537,7 @@ namespace talreLia
                 // vom globalen Koordinatensystem aus gesehen
                 double dRotation_Ausl1 = m_dOberwagenNeigung_Y;
                 m_clDistBasePnt2AuslegerAndOffset.Set(m_clDistBasePnt2Ausleger);
+                m_clDistBasePnt2AuslegerAndOffset.Add(m_clDistOffset2Ausleger);
                 m_clAktBasePnt_Ausleger0 = m_clOberwagenEbene.GetPoint(m_clDistBasePnt2Ausleger);
                 m_clAusleger1.SetPosition(m_clOberwagenEbene.GetPoint(m_clDistBasePnt2AuslegerAndOffset),
                                                                                     dNewNeigungAusleger1, dRotation_Ausl1, m_eUnitAngles);
@@ -1389,7 +1390,7 @@ namespace talreLia
                         {
                             dThreshold_Y *= m_dRangeAutoZoom;
                             dThreshold_X *= (((double)m_vdDocument.ActiveLayOut.DisplayHeight / (double)m_vdDocument.ActiveLayOut.DisplayWidth));
-                            dThreshold_X -= (m_vdDocument.ActiveLayOut.ViewSize - dThreshold_Y);
+                            dThreshold_X -= (dValue - dThreshold_Y);
                         }
                         // The X difference is compared with the Y threshold and the Y difference
                         // with the X threshold.
@@ -1447,7 +1448,7 @@ namespace talreLia
                         {
                             dThreshold_Y *= m_dRangeAutoZoom;
                             dThreshold_X *= (((double)m_vdDocument.ActiveLayOut.DisplayHeight / (double)m_vdDocument.ActiveLayOut.DisplayWidth));
-                            dThreshold_X -= (m_vdDocument.ActiveLayOut.ViewSize - dThreshold_Y);
+                            dThreshold_X -= (dValue - dThreshold_Y);
                         }
                         if (Math.Abs(dViewSize) > dThreshold_X)
                         {

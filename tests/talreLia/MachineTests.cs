@@ -49,6 +49,11 @@ namespace Tests.talreLia
             clBagger.DataChanged(new Point3D(1000, 2000, 100), 0, 10, 0, 0, 0);
             Point3D clBasis = clBagger.AktBasisPkt_Drehkreuz;
             Assert.Equal(clBasis.Z + Math.Sin(Math.PI / 18) + 1.5 * Math.Cos(Math.PI / 18), clBagger.Ausleger1.Position1.Z, 6);
+
+            // a 0.5 m boom offset upward lifts the boom foot with it
+            clBagger.DistOffset2Ausleger = new Point3D(0, 0, 0.5);
+            clBagger.DataChanged(new Point3D(1000, 2000, 100), 0, 10, 0, 0, 0);
+            Assert.Equal(clBasis.Z + Math.Sin(Math.PI / 18) + 2.0 * Math.Cos(Math.PI / 18), clBagger.Ausleger1.Position1.Z, 6);
         }
 
         [Fact]
@@ -69,6 +74,7 @@ namespace Tests.talreLia
 
             CL_aldenorDGM_VDRAW clDgm = clRaupe.CreatePlane(new Point3D(500, 600, 0), 20, 47.7, new CL_aldenorDGM_App());
             Assert.Equal(0.5, clRaupe.ShieldDeltaHeight(clDgm, eEquipmentReference.Middle, 0), 6);
+            Assert.Equal(0.5, clRaupe.ShieldDeltaHeight(clDgm, eEquipmentReference.Auto, 0), 6);
 
             // a design line 2 m east of the blade, falling to the north
             vdHandle clLinie = CL_aldenorVDRAW.CreateLine(clDoc, new Point3D(502.75, 590, 49), new Point3D(502.75, 610, 48), "Plan", System.Drawing.Color.Blue, null);
@@ -77,6 +83,14 @@ namespace Tests.talreLia
             // signed by the heading (degrees): on the right facing north, on the left facing south
             Assert.Equal(2.0, clRaupe.DistanceToSelectedFigure(90, eEquipmentReference.Middle), 6);
             Assert.Equal(-2.0, clRaupe.DistanceToSelectedFigure(270, eEquipmentReference.Middle), 6);
+
+            // Auto with one design line 2 m west of the left corner: the left corner becomes the reference
+            clLinie = CL_aldenorVDRAW.CreateLine(clDoc, new Point3D(497.5, 590, 49), new Point3D(497.5, 610, 48), "Plan", System.Drawing.Color.Blue, null);
+            clRaupe.SetSelectedFigure(clLinie, 0.0, 1, new CL_aldenorPolyOffsetParameter());
+            clRaupe.EquipmentReferencePointPosition = eEquipmentReference.Auto;
+            clRaupe.DataChanged(new Point3D(500, 600, 50), 100, 0, 0);
+            Assert.Equal(eEquipmentReference.Left, clRaupe.EquipmentAutoReferencePointPosition);
+            AssertPoint(499.5, 600.3, 48.2, clRaupe.Shield.ActualReferencePoint);
         }
 
         [Fact]
@@ -140,6 +154,13 @@ namespace Tests.talreLia
             clSchwenk.Calculate();
             Assert.True(clSchwenk.Clockwise);
             Assert.Equal(-5.0, clSchwenk.NormalizedAngle(45, eAldenorUnitAngle.Deg), 9);
+
+            // across 0/360: 350° -> 20° turns the same way as 10° -> 40°
+            clSchwenk = new Cl_AngleCalibration_Schwenkausleger();
+            foreach (double dWinkel in new[] { 350.0, 5.0, 20.0 })
+                clSchwenk.MeasuredAngles.Add(new Cl_MeasuredAngle { AngleDegree = dWinkel });
+            clSchwenk.Calculate();
+            Assert.True(clSchwenk.Clockwise);
         }
 
         [Fact]
