@@ -936,7 +936,7 @@ namespace ZendeTra
         }
 
         /// <summary>
-        /// Despite its name, ausgeschaltet counts visible (not frozen) members. All visible gives
+        /// sichtbare counts visible (not frozen) members. All visible gives
         /// image 8, none visible gives 6, and a mix gives 7 (eye_eye_cross). Example: 3 members, 2
         /// visible → 7. Every member must be in ListeLayer, or the indexer throws
         /// KeyNotFoundException.
@@ -944,16 +944,16 @@ namespace ZendeTra
         private void ButtonGruppeSichtbarUmschalten(CustomButton ButtonGruppeSichtbar)
         {
             string GruppenName = ButtonGruppeSichtbar.Name;
-            int ausgeschaltet = 0;
+            int sichtbare = 0;
             foreach (string Akt in Maincontroller.Daten.GruppeLayer[GruppenName].LayerListe)
             {
                 if (!ListeLayer[Akt].Frozen)
                 {
-                    ausgeschaltet += 1;
+                    sichtbare += 1;
                 }
             }
-            ButtonGruppeSichtbar.ImageIndex = ausgeschaltet == Maincontroller.Daten.GruppeLayer[GruppenName].LayerListe.Count ? 8 : 7;
-            if (ausgeschaltet == 0)
+            ButtonGruppeSichtbar.ImageIndex = sichtbare == Maincontroller.Daten.GruppeLayer[GruppenName].LayerListe.Count ? 8 : 7;
+            if (sichtbare == 0)
             {
                 ButtonGruppeSichtbar.ImageIndex = 6;
             }
@@ -1635,9 +1635,9 @@ namespace ZendeTra
             Control obmenoControl = PNL_Controls.Controls[LayerNameWork];
             Control lbl = obmenoControl.Controls["LBL_Farbe"];
             lbl.BackColor = System.Drawing.Color.FromArgb(neuerLayer.PenColor.Red, neuerLayer.PenColor.Green, neuerLayer.PenColor.Blue);
-            UC_Linie UCive = (UC_Linie)obmenoControl.Controls["UC_Linie"];
+            UC_Linie ucLinie = (UC_Linie)obmenoControl.Controls["UC_Linie"];
             // The colour is shown by the label, so the line preview is drawn in black.
-            UCive.Aktualisieren(neuerLayer.LineType, neuerLayer.LineWeight, new vdColor(System.Drawing.Color.Black));
+            ucLinie.Aktualisieren(neuerLayer.LineType, neuerLayer.LineWeight, new vdColor(System.Drawing.Color.Black));
         }
 
         /// <summary>
