@@ -8,7 +8,7 @@ namespace obmeno.Receiver.Konfig
         /// </summary>
         public const string GPS_GGA_Identifier = "$GPGGA";
         public const string GLONASS_GGA_Identifier = "$GLGGA";
-        public const string SBAS_GGA_Identifier = "$GNGGA";
+        public const string Combine_GGA_Identifier = "$GNGGA";
         #endregion
     }
 }
