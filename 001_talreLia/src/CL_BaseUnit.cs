@@ -669,13 +669,13 @@ namespace talreLia
 
             // Plain selection figures are shown in the cross sections, the offset figure as
             // decided above, and the rubber band in any of these cases.
-            bool bOff_1 = bTestPar;
-            bool bOff_2 = bTestOffset || bTestObj;
-            bool bOff_3 = bTestPar || bTestOffset || bTestObj;
+            bool bOn_1 = bTestPar;
+            bool bOn_2 = bTestOffset || bTestObj;
+            bool bOn_3 = bTestPar || bTestOffset || bTestObj;
 
-            m_clViewStatus.UpdateFrozenLayerList( clViewPort, m_csLayerOfSelectedFigure, bOff_1 );
-            m_clViewStatus.UpdateFrozenLayerList( clViewPort, m_csLayerOfSelectedFigureWithOffset, bOff_2 );
-            m_clViewStatus.UpdateFrozenLayerList( clViewPort, m_csLayerOfSelectedFigureRubberband, bOff_3 );
+            m_clViewStatus.UpdateFrozenLayerList( clViewPort, m_csLayerOfSelectedFigure, bOn_1 );
+            m_clViewStatus.UpdateFrozenLayerList( clViewPort, m_csLayerOfSelectedFigureWithOffset, bOn_2 );
+            m_clViewStatus.UpdateFrozenLayerList( clViewPort, m_csLayerOfSelectedFigureRubberband, bOn_3 );
         }
 
         public virtual void SetVisibilityOfSelectedFigure( eView eNewView )
@@ -2007,14 +2007,14 @@ namespace talreLia
 
                 if( CL_aldenorVDRAW.LayerExist( csLayer, m_vdDocument ) )
                 {
-                    bool bLayerVisiblity = m_clViewStatus.m_dicLayerStateOfView[eKey];
+                    bool bLayerFrozen = m_clViewStatus.m_dicLayerStateOfView[eKey];
 
                     // Without a viewport the layer is frozen document-wide; with one, only in that
                     // viewport.
                     if( clViewPort == null )
-                        CL_aldenorVDRAW.LayerFreeze( csLayer, bLayerVisiblity, m_vdDocument );
+                        CL_aldenorVDRAW.LayerFreeze( csLayer, bLayerFrozen, m_vdDocument );
                     else
-                        m_clViewStatus.UpdateFrozenLayerList( clViewPort, csLayer, !bLayerVisiblity );
+                        m_clViewStatus.UpdateFrozenLayerList( clViewPort, csLayer, !bLayerFrozen );
                 }
             }
         }
