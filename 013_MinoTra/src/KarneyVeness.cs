@@ -1,5 +1,4 @@
 using System;
-using Maths = System.Math;
 
 namespace MinoTra {
 
@@ -49,15 +48,15 @@ namespace MinoTra {
                 double etaP = eta;
                 // The β series undoes the Krüger terms on the angles before the latitude is
                 // solved.
-                for (int j = 1; j <= 6; j++) etaP -= β[j] * Maths.Sin(2 * j * eta) * Maths.Cosh(2 * j * xi);
+                for (int j = 1; j <= 6; j++) etaP -= β[j] * Math.Sin(2 * j * eta) * Math.Cosh(2 * j * xi);
                 double xiP = xi;
-                for (int j = 1; j <= 6; j++) xiP -= β[j] * Maths.Cos(2 * j * eta) * Maths.Sinh(2 * j * xi);
+                for (int j = 1; j <= 6; j++) xiP -= β[j] * Math.Cos(2 * j * eta) * Math.Sinh(2 * j * xi);
 
-                double sinHxi = Maths.Sinh(xiP);
+                double sinHxi = Math.Sinh(xiP);
 
-                double _H = Maths.Sin(etaP);
-                double _K = Maths.Cos(etaP);
-                double _D = Maths.Sqrt(sinHxi * sinHxi + _K * _K);
+                double _H = Math.Sin(etaP);
+                double _K = Math.Cos(etaP);
+                double _D = Math.Sqrt(sinHxi * sinHxi + _K * _K);
 
                 double tau1 = _H / _D;
                 double tau = tau1;
@@ -66,17 +65,17 @@ namespace MinoTra {
                 // to 1e-12, and no iteration cap is set.
                 do {
 
-                    double SigD = Maths.Sinh(e * ATanh(e * tau / Maths.Sqrt(1 + tau * tau)));
-                    double SigN = tau * Maths.Sqrt(1 + SigD * SigD) - SigD * Maths.Sqrt(1 + tau * tau);
-                    dtau = ((tau1 - SigN) / Maths.Sqrt(1 + SigN * SigN)) * ((1 + (1 - e * e) * tau * tau) / ((1 - e * e) * Maths.Sqrt(1 + tau * tau)));
+                    double SigD = Math.Sinh(e * ATanh(e * tau / Math.Sqrt(1 + tau * tau)));
+                    double SigN = tau * Math.Sqrt(1 + SigD * SigD) - SigD * Math.Sqrt(1 + tau * tau);
+                    dtau = ((tau1 - SigN) / Math.Sqrt(1 + SigN * SigN)) * ((1 + (1 - e * e) * tau * tau) / ((1 - e * e) * Math.Sqrt(1 + tau * tau)));
 
 
                     tau += dtau;
-                } while (Maths.Abs(dtau) > 1e-12);
+                } while (Math.Abs(dtau) > 1e-12);
                 double tan_phi = tau;
 
-                double phi = Maths.Atan(tan_phi);
-                double lam = Maths.Atan2(sinHxi, _K);
+                double phi = Math.Atan(tan_phi);
+                double lam = Math.Atan2(sinHxi, _K);
 
 
 
@@ -84,28 +83,28 @@ namespace MinoTra {
                 double psiK = 1.0;
                 // The derivative terms of the series give the grid-to-spherical factors used for
                 // both convergence and scale.
-                for (int j = 1; j <= 6; j++) psiK -= 2 * j * β[j] * Maths.Cos(2 * j * eta) * Maths.Cosh(2 * j * xi);
+                for (int j = 1; j <= 6; j++) psiK -= 2 * j * β[j] * Math.Cos(2 * j * eta) * Math.Cosh(2 * j * xi);
                 double psiE = 0;
-                for (int j = 1; j <= 6; j++) psiE += 2 * j * β[j] * Maths.Sin(2 * j * eta) * Maths.Sinh(2 * j * xi);
+                for (int j = 1; j <= 6; j++) psiE += 2 * j * β[j] * Math.Sin(2 * j * eta) * Math.Sinh(2 * j * xi);
 
-                double mu1 = Maths.Atan(Maths.Tan(etaP) * Maths.Tanh(xiP));
-                double mu2 = Maths.Atan2(psiE, psiK);
+                double mu1 = Math.Atan(Math.Tan(etaP) * Math.Tanh(xiP));
+                double mu2 = Math.Atan2(psiE, psiK);
                 double convergence = mu1 + mu2;
 
-                double sin_phi = Maths.Sin(phi);
+                double sin_phi = Math.Sin(phi);
 
-                double scale = Maths.Sqrt(1 - e * e * sin_phi * sin_phi) * (Maths.Sqrt(1 + tan_phi * tan_phi) * Maths.Sqrt(sinHxi * sinHxi + _K * _K))
-                            * ((A / a) / Maths.Sqrt(psiK * psiK + psiE * psiE));
+                double scale = Math.Sqrt(1 - e * e * sin_phi * sin_phi) * (Math.Sqrt(1 + tan_phi * tan_phi) * Math.Sqrt(sinHxi * sinHxi + _K * _K))
+                            * ((A / a) / Math.Sqrt(psiK * psiK + psiE * psiE));
 
                 scale *= k0;
                 // Adds the central meridian, e.g. zone 32 adds 9°.
                 lam += ConvertToRadians((Zone - 1) * 6 - 180 + 3);
 
                 // Rounding to 11 decimals keeps the result near the 1e-12 level of the iteration.
-                double lat = Maths.Round(ConvertToDegrees(phi), 11);
-                double lon = Maths.Round(ConvertToDegrees(lam), 11);
-                double cgn = Maths.Round(ConvertToDegrees(convergence), 9); // Dezimalgrad
-                double scale2 = Maths.Round(scale, 12);
+                double lat = Math.Round(ConvertToDegrees(phi), 11);
+                double lon = Math.Round(ConvertToDegrees(lam), 11);
+                double cgn = Math.Round(ConvertToDegrees(convergence), 9); // Dezimalgrad
+                double scale2 = Math.Round(scale, 12);
 
                 var t = new LatLon(lat, lon, Datum);
                 t.Convergence = cgn;
@@ -141,22 +140,22 @@ namespace MinoTra {
                 double lam = ConvertToRadians(lon) - cen_lon;
 
 
-                double cos_lam = Maths.Cos(lam);
-                double sin_lam = Maths.Sin(lam);
-                double tan_lam = Maths.Tan(lam);
-                double tan_phi = Maths.Tan(phi);
+                double cos_lam = Math.Cos(lam);
+                double sin_lam = Math.Sin(lam);
+                double tan_lam = Math.Tan(lam);
+                double tan_phi = Math.Tan(phi);
 
                 // σ and τ′ turn the geodetic latitude into the conformal latitude.
-                double sig = Maths.Sinh(e * ATanh(e * tan_phi / Maths.Sqrt(1 + tan_phi * tan_phi)));
+                double sig = Math.Sinh(e * ATanh(e * tan_phi / Math.Sqrt(1 + tan_phi * tan_phi)));
 
-                double tau_p = tan_phi * Maths.Sqrt(1 + sig * sig) - sig * Maths.Sqrt(1 + tan_phi * tan_phi);
-                double xi_p = Maths.Atan2(tau_p, cos_lam);
-                double eta_p = ASinh(sin_lam / Maths.Sqrt(tau_p * tau_p + cos_lam * cos_lam));
+                double tau_p = tan_phi * Math.Sqrt(1 + sig * sig) - sig * Math.Sqrt(1 + tan_phi * tan_phi);
+                double xi_p = Math.Atan2(tau_p, cos_lam);
+                double eta_p = ASinh(sin_lam / Math.Sqrt(tau_p * tau_p + cos_lam * cos_lam));
 
                 double xi = xi_p;
                 double eta = eta_p;
-                for (int j = 1; j <= 6; j++) xi += α[j] * Maths.Sin(2 * j * xi_p) * Maths.Cosh(2 * j * eta_p);
-                for (int j = 1; j <= 6; j++) eta += α[j] * Maths.Cos(2 * j * xi_p) * Maths.Sinh(2 * j * eta_p);
+                for (int j = 1; j <= 6; j++) xi += α[j] * Math.Sin(2 * j * xi_p) * Math.Cosh(2 * j * eta_p);
+                for (int j = 1; j <= 6; j++) eta += α[j] * Math.Cos(2 * j * xi_p) * Math.Sinh(2 * j * eta_p);
 
                 // Here x is easting from η and y is northing from ξ, the reverse of the letters in
                 // ToLatLon.
@@ -165,22 +164,22 @@ namespace MinoTra {
 
                 // aritm computation
                 double psiK = 1.0;
-                for (int j = 1; j <= 6; j++) psiK += 2 * j * α[j] * Maths.Cos(2 * j * xi_p) * Maths.Cosh(2 * j * eta_p);
+                for (int j = 1; j <= 6; j++) psiK += 2 * j * α[j] * Math.Cos(2 * j * xi_p) * Math.Cosh(2 * j * eta_p);
                 double psiE = 0;
-                for (int j = 1; j <= 6; j++) psiE += 2 * j * α[j] * Maths.Sin(2 * j * xi_p) * Maths.Sinh(2 * j * eta_p);
+                for (int j = 1; j <= 6; j++) psiE += 2 * j * α[j] * Math.Sin(2 * j * xi_p) * Math.Sinh(2 * j * eta_p);
 
 
 
-                double tmp = Maths.Atan(tau_p / Maths.Sqrt(1 + tau_p * tau_p) * tan_lam);
-                double mu = Maths.Atan2(psiE, psiK);
+                double tmp = Math.Atan(tau_p / Math.Sqrt(1 + tau_p * tau_p) * tan_lam);
+                double mu = Math.Atan2(psiE, psiK);
                 double convergence = tmp + mu;
 
-                double sin_phi = Maths.Sin(phi);
+                double sin_phi = Math.Sin(phi);
 
-                double scale = Maths.Sqrt(1 - e * e * sin_phi * sin_phi) * Maths.Sqrt(1 + tan_phi * tan_phi) / Maths.Sqrt(tau_p * tau_p + cos_lam * cos_lam);
+                double scale = Math.Sqrt(1 - e * e * sin_phi * sin_phi) * Math.Sqrt(1 + tan_phi * tan_phi) / Math.Sqrt(tau_p * tau_p + cos_lam * cos_lam);
                 // Point scale = k0 · (A/a) · |series derivative| · ellipsoid ratio; on the central
                 // meridian at the equator this is about 0.9996.
-                scale = k0 * scale * ((A / a) * Maths.Sqrt(psiK * psiK + psiE * psiE));
+                scale = k0 * scale * ((A / a) * Math.Sqrt(psiK * psiK + psiE * psiE));
 
 
                 x = x + falseEasting;
@@ -188,10 +187,10 @@ namespace MinoTra {
                 if (y < 0)
                     y = y + falseNorthing;
 
-                x = Maths.Round(x, 6);
-                y = Maths.Round(y, 6);
-                var o_conv = Maths.Round(ConvertToDegrees(convergence), 9);
-                var o_scale = Maths.Round(scale, 12);
+                x = Math.Round(x, 6);
+                y = Math.Round(y, 6);
+                var o_conv = Math.Round(ConvertToDegrees(convergence), 9);
+                var o_scale = Math.Round(scale, 12);
                 var hd = lat >= 0 ? eHemisphere.north : eHemisphere.south;
                 // Convergence and scale are also written back onto this LatLon.
                 Scale = o_scale;
@@ -205,7 +204,7 @@ namespace MinoTra {
 
         public KarneyVeness() { }
         private static double ConvertToRadians(double angle) {
-            return (Maths.PI / 180) * angle;
+            return (Math.PI / 180) * angle;
         }
         private static double ConvertToDegrees(double angle) {
             return 57.29577951308232 * angle;
@@ -214,19 +213,19 @@ namespace MinoTra {
         /// Defined only for |x| &lt; 1; at ±1 the log returns infinity.
         /// </summary>
         private static double ATanh(double x) {
-            return (Maths.Log(1 + x) - Maths.Log(1 - x)) / 2;
+            return (Math.Log(1 + x) - Math.Log(1 - x)) / 2;
         }
         private static double ASinh(double x) {
-            return Maths.Log(x + Maths.Sqrt(x * x + 1));
+            return Math.Log(x + Math.Sqrt(x * x + 1));
         }
         public static int GetZoneKV(double latitude, double longitude) {
             // Standard 6° zones counted from 180°W, e.g. longitude 10.5 gives floor(190.5/6)+1 =
             // 32.
-            int utmzone = (int)Maths.Floor((longitude + 180) / 6) + 1;
+            int utmzone = (int)Math.Floor((longitude + 180) / 6) + 1;
             double lam = ConvertToRadians((utmzone - 1) * 6.0 - 180.0 + 3.0);
             string gammas = "CDEFGHJKLMNPQRSTUVWXX";
             // Band index for 8° bands from 80°S, e.g. 50° gives floor(16.25) = 16, which is 'U'.
-            char gamma = gammas[(int)Maths.Floor(latitude / 8 + 10.0)];
+            char gamma = gammas[(int)Math.Floor(latitude / 8 + 10.0)];
             // The Norway and Svalbard exceptions move the zone boundaries; lam follows each shift
             // but is not returned.
             if ((utmzone == 31) && gamma == 'V' && (longitude >= 3)) {
@@ -266,7 +265,7 @@ namespace MinoTra {
         private static double b = 6356752.314245;     /*semi-minor axis*/
         private static double f = 1 / 298.257223563;  /*flattening*/
         private static double k0 = 0.9996; /*scale factor*/
-        private static double e = Maths.Sqrt(f * (2 - f)); /*eccentricity*/
+        private static double e = Math.Sqrt(f * (2 - f)); /*eccentricity*/
         private static double n = f / (2 - f);
         private static double n2 = n * n;
         private static double n3 = n * n2;
