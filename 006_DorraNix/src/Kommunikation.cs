@@ -1032,7 +1032,7 @@ namespace DorraNix
             IPAddress ipAd = IPAddress.Parse("127.0.0.1");// Use local address
             // Listens only on the local loopback interface, port 2707. This is the fixed port for
             // the local client.
-            myList = new TcpListener(ipAd, 2707);
+            myList = new TcpListener(ipAd, Konstante.SendePort);
 
             if (Connector.Daten.Parameter.Loggen)
             {
