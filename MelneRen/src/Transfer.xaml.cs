@@ -204,8 +204,8 @@ namespace MelneRen
                 if (!txt_Dateiname.Content.ToString().Contains("."))
                 {
                     // This branch is reached only while the name still has no dot, for example
-                    // with AddExtension off. Even then the filter's first extension (none for a wildcard) is appended to build the
-                    // full path.
+                    // with AddExtension off. Even then the filter's first extension (none for a
+                    // wildcard) is appended to build the full path.
                     m_FileComplete = Path.Combine(WorkingDirectory, txt_Dateiname.Content.ToString().Trim() + EndungAusFilter(FilterListe[CBO_Filter.SelectionBoxItem.ToString()]));
                     m_FileName = Path.GetFileName(m_FileComplete);
                     m_FilePath = Path.GetDirectoryName(m_FileComplete);
