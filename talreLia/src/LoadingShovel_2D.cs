@@ -457,6 +457,7 @@ namespace talreLia {
 
             aldenor.VDRAW.CL_aldenorVDRAW.DeleteEntitiy(m_vdDocument, m_vdHndlOffsetFigure);
             m_vdHndlOffsetFigure = null;
+            m_clSelectedPolyLineWithOffset = null;
 
             if ((m_clOffsetParameter == null) || (m_clOffsetParameter.m_clPoly == null))
                 return;

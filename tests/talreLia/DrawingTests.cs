@@ -230,6 +230,12 @@ namespace Tests.talreLia
             clRover.ChangeSideOfSelectedFigure(clOffset);
             Assert.Equal(new[] { -1.0, -1.0 }, Polylinie(clDoc, "OBMENO_Pilot_4Offset").Select(clPkt => Math.Round(clPkt.y, 9)));
             Assert.Equal(4.0, clRover.DistanceToSelectedFigure(), 9);
+
+            // a vertical offset alone is not drawn with the terrain model on: after a switch the queries use the line itself
+            clRover.SetSelectedFigure(clLinie, 0.0, 1, new CL_aldenorPolyOffsetParameter { m_dVertDist = 0.5 });
+            Assert.Equal(1.0, clRover.DeltaHeight(null, 0), 9);
+            clRover.ChangeSideOfSelectedFigure(new CL_aldenorPolyOffsetParameter { m_dVertDist = 0.5 });
+            Assert.Equal(1.5, clRover.DeltaHeight(null, 0), 9);
         }
 
         [Fact]
