@@ -329,16 +329,17 @@ namespace talreLia
         public double NormalizedAngle(double _dMeasuredAngle, eAldenorUnitAngle eUnitAngle)
         {
             double dAngle = _dMeasuredAngle;
-            // Applies the same 280..80 unwrap as Calculate, with the test values taken as degrees.
-            if (WinkelInIntervall(dAngle, 280, 80) == 2)
+            // Applies the same 280..80 unwrap as Calculate: the reading is tested in degrees and
+            // shifted by a full turn in the unit given (360°, 400 gon or 2π).
+            double dVollkreis = aldenorGeo.Rad2Angle(2 * Math.PI, eUnitAngle);
+            if (WinkelInIntervall(dAngle * 360 / dVollkreis, 280, 80) == 2)
             {
-                if (dAngle >= 280)
-                    dAngle -= 360;
+                if (dAngle * 360 / dVollkreis >= 280)
+                    dAngle -= dVollkreis;
             }
 
-            // The reading is used in the unit given, while the unwrap above is in degrees; e.g.
-            // with a correction of 3° and a reading of 350°: -10 - 3 = -13, or 13 with
-            // m_bChangeSign.
+            // The reading and the correction are in the unit given; e.g. with a correction of 3°
+            // and a reading of 350°: -10 - 3 = -13, or 13 with m_bChangeSign.
             double dDifference = dAngle - Correction(eUnitAngle);
             if (m_bChangeSign)
                 dDifference = -dDifference;

@@ -137,7 +137,7 @@ namespace Tests.talreLia
             Assert.Equal(30.0, clAusleger.NormalizedAngle(30, eAldenorUnitAngle.Degree), 9);
 
             // upper carriage: 2° and 4° give a correction of 3° (a reading set not to be used does not count); 350° is
-            // unwrapped to -10°
+            // unwrapped to -10°, in every unit
             Cl_AngleCalibrationUpperCarriage clOberwagen = new Cl_AngleCalibrationUpperCarriage();
             clOberwagen.Add_Position0(2, eAldenorUnitAngle.Deg);
             clOberwagen.Add_Position0(20, eAldenorUnitAngle.Deg);
@@ -146,6 +146,8 @@ namespace Tests.talreLia
             clOberwagen.Calculate();
             Assert.Equal(3.0, clOberwagen.CorrectionDegree, 9);
             Assert.Equal(-13.0, clOberwagen.NormalizedAngle(350, eAldenorUnitAngle.Deg), 9);
+            Assert.Equal(-13.0 * 400 / 360, clOberwagen.NormalizedAngle(350 * 400.0 / 360, eAldenorUnitAngle.Gon), 9);
+            Assert.Equal(-13.0 * Math.PI / 180, clOberwagen.NormalizedAngle(350 * Math.PI / 180, eAldenorUnitAngle.Rad), 9);
 
             // slewing boom: the third reading is the zero, 10° -> 40° turns clockwise
             Cl_AngleCalibration_Schwenkausleger clSchwenk = new Cl_AngleCalibration_Schwenkausleger();
