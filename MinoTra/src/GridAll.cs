@@ -40,8 +40,8 @@ namespace MinoTra
             GridDict.Clear();
             GridXlist.Clear();
             GridYlist.Clear();
-            minU = minX = minY = 100000;
-            maxU = maxX = maxY = 0;
+            minU = minX = minY = double.MaxValue;
+            maxU = maxX = maxY = double.MinValue;
             if (Global.TransformationTable7H != null)
             {
                 for (int i = 0; i < Global.TransformationTable7H.GridPoints.Count; i++)
@@ -171,11 +171,12 @@ namespace MinoTra
                 {
                     p2 = new Point3DUndul() { x = GridXlist[xIndex2], y = p.y, u = 0 };
                 }
-                // This miss branch shifts p1 again, not p2; p2 keeps the coordinates built above.
+                // The candidate corner p2 is treated as p1 above: when it is absent, its y is
+                // moved down one spacing instead.
                 index = list.BinarySearch(p2, new GridPointComparer());
                 if (index <= -1)
                 {
-                    p1.y = p1.y - distY;
+                    p2.y = p2.y - distY;
                 }
                 else
                 {

@@ -164,6 +164,9 @@ namespace Tests
             t = new Transformation(Helmert7Datei("h7d.loc", 48.0, 11.4, 5, 20, true));
             Hoehe(t, 48.25, 11.55);
             Assert.Equal(480 - Mitte(48.2, 11.5), Hoehe(t, 48.25, 11.55), 1e-6);
+            // a grid west of Greenwich, 48.0..48.4 x -11.8..-11.4: its last column is less than one spacing from the border
+            t = new Transformation(Helmert7Datei("h7e.loc", 48.0, -11.8, 5, 0));
+            Assert.Equal(500 - Mitte(48.1, -11.5), Hoehe(t, 48.15, -11.45), 1e-6);
         }
 
         [Fact]
