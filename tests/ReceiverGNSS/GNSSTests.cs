@@ -113,6 +113,42 @@ namespace Tests.ReceiverGNSS
             Assert.Equal("R", clGMP.Response.ModeIndicator);
             Assert.Equal(9, clGMP.Response.NrOfSatellites);
             Assert.Equal(1.0, clGMP.Response.AgeOfDifferentialData, 6);
+
+            // after the first sentences: times with three decimals, a GST time with one decimal (as in
+            // the GST example), a sentence older than the last one, and the day change at midnight UTC
+            GST_Data clGST = null;
+            EventHandler<GST_Data> hGST = (s, e) => clGST = e;
+            Action<string, string, string> Saetze = (csGGA, csGST, csGMP) =>
+            {
+                clGGA = null; clGST = null; clGMP = null;
+                Einspeisen("$GPGGA," + csGGA + ",4807.03800,N,01131.00200,E,4,12,0.8,545.400,M,47.300,M,1.0,0001*00\r\n"
+                    + "$GPGST," + csGST + ",0.006,0.023,0.020,273.6,0.023,0.020,0.031*6A\r\n"
+                    + "$GPGMP," + csGMP + ",1000,W,317004.697,5289864.150,1,12,99.000,,,,*66\r\n$");
+            };
+            string csSekunde = DateTime.UtcNow.AddSeconds(1).ToString("HHmmss", CultureInfo.InvariantCulture);
+            m_clGNSS.OnChangeGGA += hGGA; m_clGNSS.ONChangeGMP += hGMP; m_clGNSS.OnChangeGST += hGST;
+            try
+            {
+                Saetze(csSekunde + ".125", csSekunde + ".125", csSekunde + ".125");
+                Assert.Equal(125, clGGA.Response.Dt.Millisecond);
+                Assert.Equal(125, clGST.Response.UTC_Time.Millisecond);
+                Assert.Equal(125, clGMP.Response.Dt.Millisecond);
+                Saetze(csSekunde + ".250", csSekunde + ".5", csSekunde + ".250");
+                Assert.Equal(500, clGST.Response.UTC_Time.Millisecond);
+                Assert.Equal(0.031, clGST.Response.sdev_altitude, 6);
+                Saetze(csSekunde + ".20", csSekunde + ".4", csSekunde + ".200");
+                Assert.Null(clGGA); Assert.Null(clGST); Assert.Equal(default(DateTime), clGMP.Response.Dt);
+                Saetze("235959.90", "235959.90", "235959.900");
+                Saetze("000000.10", "000000.1", "000000.100");
+                Assert.Equal(TimeSpan.FromMilliseconds(100), clGGA.Response.Dt.TimeOfDay);
+                Assert.Equal(TimeSpan.FromMilliseconds(100), clGST.Response.UTC_Time.TimeOfDay);
+                Assert.Equal(TimeSpan.FromMilliseconds(100), clGMP.Response.Dt.TimeOfDay);
+                Assert.Equal(317004.697, clGMP.Response.Hochwert, 6);
+            }
+            finally
+            {
+                m_clGNSS.OnChangeGGA -= hGGA; m_clGNSS.ONChangeGMP -= hGMP; m_clGNSS.OnChangeGST -= hGST;
+            }
         }
 
         [Fact]

@@ -46,17 +46,18 @@ namespace obmeno.Receiver.GNSS.Parser
             try
             {
                 // Format Time, Item [1], not necessarily used in other Location formats. Handle with caution.
-                dt = DateTime.ParseExact(sItems[1], "HHmmss.ff", cultInfo);
+                dt = DateTime.ParseExact(sItems[1], new[] { "HHmmss.ff", "HHmmss.fff" }, cultInfo, DateTimeStyles.None);
             }
             catch (Exception)
             {
-                // When the time cannot be read as two decimal places it falls back to DateTime's
-                // minimum value, which is below any stored time. So a three-decimal time is
-                // treated as older than the last one, unless no GGA has been parsed yet.
+                // When the time cannot be read it falls back to DateTime's minimum value, which is
+                // below any stored time. So it is treated as older than the last one, unless no GGA
+                // has been parsed yet.
                 dt = new DateTime();
             }
-            // Only the time of day is compared. After midnight every new time is smaller than the
-            // stored one, so sentences are rejected until the timer runs out.
+            // Only the time of day is read, on today's date. A time more than half a day behind the
+            // stored one is the next day's (after midnight UTC), so it is not taken as older.
+            if (LastGGA.Dt - dt > TimeSpan.FromHours(12)) dt = dt.AddDays(1);
             if (dt < LastGGA.Dt) 
             {
                 return new GGA_Data();
@@ -231,12 +232,13 @@ namespace obmeno.Receiver.GNSS.Parser
             try
             {
                 // Format Time, Item [1], not necessarily used in other Location formats. Handle with caution.
-                dt = DateTime.ParseExact(sItems[1], "HHmmss.ff", cultInfo);
+                dt = DateTime.ParseExact(sItems[1], new[] { "HHmmss.ff", "HHmmss.fff", "HHmmss.f" }, cultInfo, DateTimeStyles.None);
             }
             catch (Exception)
             {
                 dt = new DateTime();
             }
+            if (LastGST.UTC_Time - dt > TimeSpan.FromHours(12)) dt = dt.AddDays(1);
             if (dt < LastGST.UTC_Time)
             {
                 return new GST_Data();
@@ -258,7 +260,7 @@ namespace obmeno.Receiver.GNSS.Parser
                     }
                     catch (Exception)
                     {
-                        resp.UTC_Time = DateTime.ParseExact(sItems[1], "HHmmss.fff", cultInfo);//Emlid
+                        resp.UTC_Time = DateTime.ParseExact(sItems[1], new[] { "HHmmss.fff", "HHmmss.f" }, cultInfo, DateTimeStyles.None);//Emlid
                     }
                     #endregion
                     try
@@ -631,12 +633,13 @@ namespace obmeno.Receiver.GNSS.Parser
             try
             {
                 // Format Time, Item [1], not necessarily used in other Location formats. Handle with caution.
-                dt = DateTime.ParseExact(sItems[1], "HHmmss.ff", cultInfo);
+                dt = DateTime.ParseExact(sItems[1], new[] { "HHmmss.ff", "HHmmss.fff" }, cultInfo, DateTimeStyles.None);
             }
             catch (Exception)
             {
                 dt = new DateTime();
             }
+            if (LastGMP.Dt - dt > TimeSpan.FromHours(12)) dt = dt.AddDays(1);
             if (dt < LastGMP.Dt)
             {
                 return new GMP_Data();
