@@ -938,8 +938,8 @@ namespace ZendeTra
         /// <summary>
         /// sichtbare counts visible (not frozen) members. All visible gives
         /// image 8, none visible gives 6, and a mix gives 7 (eye_eye_cross). Example: 3 members, 2
-        /// visible → 7. Every member must be in ListeLayer, or the indexer throws
-        /// KeyNotFoundException.
+        /// visible → 7. Members without a row in ListeLayer (deleted, or not listed) are not
+        /// counted.
         /// </summary>
         private void ButtonGruppeSichtbarUmschalten(CustomButton ButtonGruppeSichtbar)
         {
@@ -947,12 +947,12 @@ namespace ZendeTra
             int sichtbare = 0;
             foreach (string Akt in Maincontroller.Daten.GruppeLayer[GruppenName].LayerListe)
             {
-                if (!ListeLayer[Akt].Frozen)
+                if (ListeLayer.ContainsKey(Akt) && !ListeLayer[Akt].Frozen)
                 {
                     sichtbare += 1;
                 }
             }
-            ButtonGruppeSichtbar.ImageIndex = sichtbare == Maincontroller.Daten.GruppeLayer[GruppenName].LayerListe.Count ? 8 : 7;
+            ButtonGruppeSichtbar.ImageIndex = sichtbare == Maincontroller.Daten.GruppeLayer[GruppenName].LayerListe.Count(ListeLayer.ContainsKey) ? 8 : 7;
             if (sichtbare == 0)
             {
                 ButtonGruppeSichtbar.ImageIndex = 6;
@@ -1098,7 +1098,8 @@ namespace ZendeTra
 
         /// <summary>
         /// With Toggle set, Frozen is flipped and neuerStatus is ignored. Without it, neuerStatus
-        /// is written as Frozen. The active layer is never changed and only triggers the message.
+        /// is written as Frozen. The active layer is never changed and only triggers the message. A
+        /// group member without a row in ListeLayer (deleted, or not listed) is left as it is.
         /// </summary>
         private void LayerSichtbarWechsel(string LayerName, bool Toggle, bool neuerStatus)
         {
@@ -1113,7 +1114,7 @@ namespace ZendeTra
                     Meldung.ShowDialog();
                 }
             }
-            else
+            else if (ListeLayer.ContainsKey(LayerName))
             {
                 if (Toggle)
                 {

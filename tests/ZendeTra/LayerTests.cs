@@ -356,6 +356,14 @@ namespace Tests.ZendeTra
                     Assert.True(L("Achse").Frozen && L("Kanal").Frozen);
                     Tippen(Zeile(dlg, "Bau").Controls.OfType<Label>().Single());
                     Assert.Equal(new[] { "Bau", "Achse", "Boeschung", "Kanal", "OBMENO_Pilot_DGM1" }, Zeilen(dlg));
+
+                    // a deleted member stays in the group file; the group's eye follows the members that are left
+                    Mit(Box("BTN_OK"), () => Knopf(dlg, "Achse", 3).PerformClick());
+                    Assert.Equal(new[] { "Boeschung", "Bau", "Kanal", "OBMENO_Pilot_DGM1" }, Zeilen(dlg));
+                    Assert.Equal(6, Knopf(dlg, "Bau", 0).ImageIndex);
+                    Knopf(dlg, "Bau", 0).PerformClick();
+                    Assert.False(L("Kanal").Frozen);
+                    Assert.Equal(8, Knopf(dlg, "Bau", 0).ImageIndex);
                 }
                 Directory.Delete(plan, true);
             });
