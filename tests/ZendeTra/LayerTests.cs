@@ -72,10 +72,11 @@ namespace Tests.ZendeTra
 
         static TextBox NameFeld(Layer dlg, string name) { return Zeile(dlg, name).Controls.OfType<TextBox>().Single(); }
 
-        Layer Oeffnen(bool ausCAD = false, string plan = null)
+        Layer Oeffnen(bool ausCAD = false, string plan = null, bool sichtbar = true)
         {
             Layer dlg = new Layer(doc, false);
             dlg.AusCAD = ausCAD;
+            dlg.SpalteSichtbar = sichtbar;
             dlg.PlanVerzeichniss = plan;
             dlg.Show();
             Assert.True(Warten(() => Zeilen(dlg).Count > 0, 10));
@@ -157,6 +158,15 @@ namespace Tests.ZendeTra
                     Assert.True(L("Boeschung").Frozen);
                     Assert.True(new[] { "Achse", "OBMENO_Pilot_DGM1" }.All(n => !L(n).Frozen));
                     Assert.True(doc.Layers.Where(l => l.Name != "Kanal2").All(l => !l.Lock));
+                }
+
+                // without the visible column the active button still shows the hidden layer
+                doc.ActiveLayer = L("0");
+                using (Layer dlg = Oeffnen(sichtbar: false))
+                {
+                    Knopf(dlg, "Boeschung", 0).PerformClick();
+                    Assert.Same(L("Boeschung"), doc.ActiveLayer);
+                    Assert.False(L("Boeschung").Frozen);
                 }
             });
         }
@@ -350,6 +360,10 @@ namespace Tests.ZendeTra
                     }, () => Klick(dlg, "BTN_Layer_Gruppieren"));
                     Assert.True(File.Exists(Path.Combine(plan, "LayerGruppen.xml")));
                     Assert.Equal(new[] { "Bau", "Boeschung", "OBMENO_Pilot_DGM1" }, Zeilen(dlg));
+                    // the selected Achse is in the closed group: on a PC Umbenennen has no row to edit
+                    Maincontroller.Daten.IstEinPC = true;
+                    Klick(dlg, "BTN_Layer_umbenennen");
+                    Assert.NotNull(L("Achse"));
 
                     // the group's eye hides both members; the plus opens the group
                     Knopf(dlg, "Bau", 0).PerformClick();
