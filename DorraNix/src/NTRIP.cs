@@ -194,7 +194,8 @@ namespace DorraNix
             // CBO_Namen_SelectedIndexChanged treats the last item as "create new profile".
             this.CBO_Namen.Items.Add(Connector.Daten.Laendereinstellung.UebersetzeText("TXT_CBO"));
             this.CBO_Namen.SelectedItem = Connector.Daten.ParameterListe.LetzteAuswahl;
-            // Remembered so TmpDatenLöschenInDatei can restore the selection after a test.
+            // Remembered, and moved on by OK, so TmpDatenLöschenInDatei can restore the saved
+            // selection after a test.
             csSelectedItem = Connector.Daten.ParameterListe.LetzteAuswahl;
             nVorherigeAuswahl = this.CBO_Namen.SelectedIndex;
             DatenAnzeigen(Connector.Daten.Parameter);
@@ -271,6 +272,7 @@ namespace DorraNix
             }
 
             DatenUebernehmen(false);
+            csSelectedItem = Connector.Daten.ParameterListe.LetzteAuswahl;
             Close();
         }
         private void DatenInTempParameterUebernehmen()
@@ -291,10 +293,10 @@ namespace DorraNix
             Connector.Daten.Parameter = tempParameter;
             
             // Without a selected name nothing is stored in the list. An existing name has its
-            // entry replaced.
+            // entry replaced. A test stores under "-1", which stopping the test removes again.
             if (this.CBO_Namen.SelectedItem != null)
             {
-                Connector.Daten.ParameterListe.LetzteAuswahl = this.CBO_Namen.SelectedItem.ToString();
+                Connector.Daten.ParameterListe.LetzteAuswahl = test ? "-1" : this.CBO_Namen.SelectedItem.ToString();
                 if (!Connector.Daten.ParameterListe.Liste.ContainsKey(Connector.Daten.ParameterListe.LetzteAuswahl))
                     Connector.Daten.ParameterListe.Liste.Add(Connector.Daten.ParameterListe.LetzteAuswahl, tempParameter);
                 else
@@ -404,8 +406,9 @@ namespace DorraNix
 
         private void BTN_Mointpoint_Uebernehmen_Click(object sender, EventArgs e)
         {
-            // Takes the Stream column of the row holding the current cell.
-            TXT_Mountpoint.Text = GRID_Mountpoint.Rows[GRID_Mountpoint.CurrentCell.RowIndex].Cells[0].Value.ToString();
+            // Takes the Stream column of the row holding the current cell, if the table has one.
+            if (GRID_Mountpoint.CurrentCell != null)
+                TXT_Mountpoint.Text = GRID_Mountpoint.Rows[GRID_Mountpoint.CurrentCell.RowIndex].Cells[0].Value.ToString();
             PNL_Mountpoint.Visible = false;
         }
 
@@ -422,8 +425,6 @@ namespace DorraNix
                     File.Delete("C:\\obmeno-pilot-data\\OBMENO-Korrekturdaten\\Log\\" + "TestLog.txt");
                 }
 
-                Connector.Daten.VerbindungsTest = true;
-
                 if (RDB_Seriell.Checked & CBO_Ports.SelectedItem == null)
                 {
                     using (ObmenoMessageBox mBox = new ObmenoMessageBox(MsgTitle.Warning, ButLayout.YesNoButton, Connector.Daten.Laendereinstellung.UebersetzeText("MLD_PortAuswaehlen"), 0, 0, Connector.Daten.Laendereinstellung.Code))
@@ -433,6 +434,7 @@ namespace DorraNix
                 }
                 else
                 {
+                    Connector.Daten.VerbindungsTest = true;
                     BTN_Test.BackColor = FarbeButtonAktiv;
                     string TestVerbindungKanal = TXT_Adresse.Text;
 
@@ -461,8 +463,8 @@ namespace DorraNix
                             break;
                     }
                     timerTest.Start();
-                    // The form values go into the profile list and become the profile the test
-                    // uses, without writing the file, before the correction thread starts.
+                    // The form values go into the profile list under "-1" and become the profile
+                    // the test uses, without writing the file, before the correction thread starts.
                     DatenUebernehmen(true);
                     Thread t1 = new Thread(() => TestVerbindung.KorrekturUebertragen());
                     t1.Start();
@@ -471,8 +473,8 @@ namespace DorraNix
             else
             {
                 Kommunikation.UebertragungBeenden();
-                // Puts LetzteAuswahl back to the name selected when the dialog opened, drops the
-                // entry keyed "-1" and rewrites the file.
+                // Puts LetzteAuswahl back to the saved name (selected when the dialog opened or
+                // saved by OK), drops the entry keyed "-1" and rewrites the file.
                 TmpDatenLöschenInDatei();
                 Connector.Daten.VerbindungsTest = false;
             }
@@ -602,11 +604,12 @@ namespace DorraNix
 
 		private void CBO_Namen_SelectedIndexChanged(object sender, EventArgs e)
 		{
-            // Any item but the last loads the stored profile with that name.
+            // Any item but the last loads the stored profile with that name; a new name not yet
+            // saved shows an empty profile.
             if(CBO_Namen.SelectedIndex != CBO_Namen.Items.Count - 1)
             {
                 Connector.Daten.ParameterListe.LetzteAuswahl = CBO_Namen.SelectedItem.ToString();
-                Connector.Daten.Parameter = Connector.Daten.ParameterListe.Liste[Connector.Daten.ParameterListe.LetzteAuswahl];
+                Connector.Daten.Parameter = Connector.Daten.ParameterListe.Liste.ContainsKey(Connector.Daten.ParameterListe.LetzteAuswahl) ? Connector.Daten.ParameterListe.Liste[Connector.Daten.ParameterListe.LetzteAuswahl] : new Daten();
                 DatenAnzeigen(Connector.Daten.Parameter);
             }
             else

@@ -70,18 +70,24 @@ namespace Tests.Korrekturdaten
         /// <summary>
         /// Writes the settings file with one profile as its last choice, as the dialog's OK does.
         /// </summary>
-        void ProfilSpeichern(string csPasswort, string csMountpoint)
+        void ProfilSpeichern(string csPasswort, string csMountpoint, string csName = "Basis")
         {
             Daten.DatenPruefen();
-            Connector.Daten.ParameterListe.Liste["Basis"] = new Daten { Adresse = "127.0.0.1", Port = m_nCasterPort, User = "user", Passwort = global::DorraNix.Util.pwdKodieren(csPasswort), Mountpoint = csMountpoint, Aktiv = true, Flatrate = true };
-            Connector.Daten.ParameterListe.LetzteAuswahl = "Basis";
+            Connector.Daten.ParameterListe.Liste[csName] = new Daten { Adresse = "127.0.0.1", Port = m_nCasterPort, User = "user", Passwort = global::DorraNix.Util.pwdKodieren(csPasswort), Mountpoint = csMountpoint, Aktiv = true, Flatrate = true };
+            Connector.Daten.ParameterListe.LetzteAuswahl = csName;
             DatenListe.Schreiben();
             Zuruecksetzen();
         }
 
+        /// <summary>
+        /// An exception in the dialog's handlers closes the form it came from and fails the test,
+        /// instead of leaving the dialog open.
+        /// </summary>
         static void DialogZeigen(Func<Form, bool> antwort)
         {
-            Beantworten(antwort, () => { NTRIP.Parameter("", Point.Empty, "de-DE"); return 0; });
+            Exception fehler = null;
+            Beantworten(f => { try { return antwort(f); } catch (Exception ex) { fehler = fehler ?? ex; f.Close(); return true; } }, () => { NTRIP.Parameter("", Point.Empty, "de-DE"); return 0; });
+            Assert.Null(fehler);
         }
 
         [Fact]
@@ -116,8 +122,11 @@ namespace Tests.Korrekturdaten
         [Fact]
         public void DialogLegtProfilAnSuchtSpeichertUndBrichtAb()
         {
-            Queue<string> eingaben = new Queue<string>(new[] { "Basis", "127.0.0.1", m_nCasterPort.ToString(), "user", "geheim", "TEST", "", "Zwei" });
-            List<string> streams = null, namen = null, gezeigt = new List<string>();
+            // A caster without streams, for an empty source table.
+            NtripCaster.NtripCaster leer = new NtripCaster.NtripCaster("user", "geheim", "korrektur.bin", new string[0]) { Protokoll = new StringWriter() };
+            int nLeerPort = leer.Starten(0);
+            Queue<string> eingaben = new Queue<string>(new[] { "Basis", "127.0.0.1", m_nCasterPort.ToString(), "user", "geheim", "TEST", "", "Zwei", "127.0.0.1", nLeerPort.ToString() });
+            List<string> streams = null, namen = null, gezeigt = new List<string>(), leereTabelle = null;
             bool bAusgewaehlt = false;
             DialogZeigen(f =>
             {
@@ -186,21 +195,38 @@ namespace Tests.Korrekturdaten
                     ComboBox cboNamen = Control<ComboBox>(f, "CBO_Namen");
                     cboNamen.SelectedIndex = cboNamen.Items.Count - 1;
                     gezeigt.Add(cboNamen.Text);
+                    // The new name, not saved yet, can be picked again after another profile.
+                    cboNamen.SelectedItem = "Basis";
+                    cboNamen.SelectedItem = "Zwei";
+                    gezeigt.Add(cboNamen.Text);
+                    Control<CheckBox>(f, "CHK_Aktiv").Checked = true;
                     Control<CheckBox>(f, "CHK_Flatrate").Checked = true;
+                    // A source table without streams: accepting it leaves the mountpoint as it is.
+                    Tippen(Control<TextBox>(f, "TXT_Adresse"));
+                    Tippen(Control<TextBox>(f, "TXT_Port"));
+                    Control<TextBox>(f, "TXT_Mountpoint").Text = "MP";
+                    Klick(f, "BTN_Mountpoint_Suchen");
+                    leereTabelle = new List<string> { Control<DataGridView>(f, "GRID_Mountpoint").RowCount.ToString() };
+                    Klick(f, "BTN_Mointpoint_Uebernehmen");
+                    leereTabelle.Add(Control<TextBox>(f, "TXT_Mountpoint").Text);
+                    leereTabelle.Add(Control<Panel>(f, "PNL_Mountpoint").Visible.ToString());
                     Klick(f, "BTN_Ende");
                 }
                 return true;
             });
+            leer.Beenden();
             Zuruecksetzen();
             Daten.DatenPruefen();
             Assert.False(Connector.Daten.ParameterListe.Liste["Basis"].Flatrate);
             Assert.True(Connector.Daten.ParameterListe.Liste["Zwei"].Flatrate);
-            Assert.Equal(new[] { "Basis", "Zwei" }, gezeigt);
+            Assert.Equal(new[] { "Basis", "Zwei", "Zwei" }, gezeigt);
+            Assert.Equal(new[] { "0", "MP", "False" }, leereTabelle);
         }
 
         [Fact]
         public void VerbindungstestSeriellZeigtFarbenUndFehlertext()
         {
+            bool[] ohnePort = null;
             Func<string, string, string, string[]> Test = (csPasswort, csMountpoint, csGetippt) =>
             {
                 ProfilSpeichern(csPasswort, csMountpoint);
@@ -213,6 +239,14 @@ namespace Tests.Korrekturdaten
                         Klick(f, "BTN_OK");
                         return true;
                     }
+                    if (f is ObmenoMessageBox)
+                    {
+                        Klick(f, "BTN_Nein");
+                        return true;
+                    }
+                    // Without a port the test only warns: it does not run, and the service stays active.
+                    Klick(f, "BTN_Test");
+                    ohnePort = new[] { Connector.Daten.VerbindungsTest, Control<CheckBox>(f, "CHK_Aktiv").Checked };
                     // A password typed on the form, not saved, is the one the test logs in with.
                     if (csGetippt != null)
                         Tippen(Control<TextBox>(f, "TXT_Passwort"));
@@ -225,7 +259,7 @@ namespace Tests.Korrekturdaten
                     ergebnis = new[] { rover.BackColor.Name, dienst.BackColor.Name, dienst.Text };
                     Klick(f, "BTN_Test");
                     Warten(() => Control<Button>(f, "BTN_Test").BackColor == Color.WhiteSmoke, 20);
-                    f.Close();
+                    Klick(f, "BTN_Abbruch");
                     return true;
                 });
                 return ergebnis;
@@ -234,8 +268,30 @@ namespace Tests.Korrekturdaten
             Assert.Equal(new[] { "LimeGreen", "LimeGreen", "" }, Test("falsch", "TEST", "geheim"));
             Assert.Contains("Authorization: Basic dXNlcjpnZWhlaW0=", CasterProtokoll);
             Assert.DoesNotContain("Authorization: Basic dXNlcjpmYWxzY2g=", CasterProtokoll);
+            Assert.Equal(new[] { false, true }, ohnePort);
+            // The tested password, cancelled after the test, is not saved.
+            Assert.Contains("<Passwort>ZmFsc2No</Passwort>", File.ReadAllText(Konstante.ParameterDatei));
             Assert.Equal(new[] { "LimeGreen", csRot, "falsches Login/Passwort" }, Test("falsch", "TEST", null));
             Assert.Equal(new[] { "LimeGreen", csRot, "falscher Mountpoint" }, Test("geheim", "NIX", null));
+
+            // OK while the test runs saves the profile picked meanwhile as the last choice, and the
+            // profile tested stays as it was.
+            ProfilSpeichern("geheim", "OTHER", "Zwei");
+            ProfilSpeichern("geheim", "TEST");
+            DialogZeigen(f =>
+            {
+                Control<ComboBox>(f, "CBO_Ports").SelectedIndex = 0;
+                Klick(f, "BTN_Test");
+                Warten(() => Control<Label>(f, "LBL_Rover_Test").BackColor == Color.LimeGreen, 20);
+                Control<ComboBox>(f, "CBO_Namen").SelectedItem = "Zwei";
+                Klick(f, "BTN_Ende");
+                return true;
+            });
+            Assert.Contains("<LetzteAuswahl>Zwei</LetzteAuswahl>", File.ReadAllText(Konstante.ParameterDatei));
+            Zuruecksetzen();
+            Daten.DatenPruefen();
+            Assert.Equal("TEST", Connector.Daten.ParameterListe.Liste["Basis"].Mountpoint);
+            Assert.Equal("OTHER", Connector.Daten.ParameterListe.Liste["Zwei"].Mountpoint);
         }
 
         [Fact]
