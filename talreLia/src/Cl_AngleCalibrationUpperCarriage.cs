@@ -332,9 +332,10 @@ namespace talreLia
             // Applies the same 280..80 unwrap as Calculate: the reading is tested in degrees and
             // shifted by a full turn in the unit given (360°, 400 gon or 2π).
             double dVollkreis = aldenorGeo.Rad2Angle(2 * Math.PI, eUnitAngle);
-            if (WinkelInIntervall(dAngle * 360 / dVollkreis, 280, 80) == 2)
+            double dAngleDegree = dAngle * 360 / dVollkreis;
+            if (WinkelInIntervall(dAngleDegree, 280, 80) == 2)
             {
-                if (dAngle * 360 / dVollkreis >= 280)
+                if (dAngleDegree >= 280)
                     dAngle -= dVollkreis;
             }
 
