@@ -281,9 +281,9 @@ namespace DorraNix
             tempParameter.Flatrate = CHK_Flatrate.Checked;
             tempParameter.Mountpoint = TXT_Mountpoint.Text;
             tempParameter.Adresse = TXT_Adresse.Text;
-            // TXT_Port must hold an integer; empty or non-numeric text makes Convert.ToInt32 throw
-            // a FormatException.
-            tempParameter.Port = Convert.ToInt32(TXT_Port.Text);
+            // Empty or non-numeric text in TXT_Port gives port 0, which marks the profile as
+            // incomplete.
+            tempParameter.Port = int.TryParse(TXT_Port.Text, out int nPort) ? nPort : 0;
             tempParameter.User = TXT_User.Text;
             tempParameter.Passwort = Util.pwdKodieren(TXT_Passwort.Text);
         }
@@ -348,8 +348,11 @@ namespace DorraNix
             string message = string.Empty;
             CUUHP_CS.UseUnsafeHeaderParsing(ref message);
             // The source table is fetched from the address and port boxes, path
-            // "/sourcetable.txt".
-            Uri uri = new Uri("http://" + TXT_Adresse.Text + ":" + TXT_Port.Text + "/sourcetable.txt");
+            // "/sourcetable.txt". Text that makes no valid address returns silently, as a failed
+            // request does.
+            Uri uri;
+            if (!Uri.TryCreate("http://" + TXT_Adresse.Text + ":" + TXT_Port.Text + "/sourcetable.txt", UriKind.Absolute, out uri))
+                return;
             WebRequest request = WebRequest.Create(uri);
             request.Credentials = CredentialCache.DefaultCredentials;
             request.Method = "GET";

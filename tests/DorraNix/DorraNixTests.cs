@@ -210,6 +210,11 @@ namespace Tests.Korrekturdaten
                     Klick(f, "BTN_Mointpoint_Uebernehmen");
                     leereTabelle.Add(Control<TextBox>(f, "TXT_Mountpoint").Text);
                     leereTabelle.Add(Control<Panel>(f, "PNL_Mountpoint").Visible.ToString());
+                    // An address that is no host finds nothing; a cleared port is saved as 0.
+                    Control<TextBox>(f, "TXT_Adresse").Text = "kein host";
+                    Klick(f, "BTN_Mountpoint_Suchen");
+                    leereTabelle.Add(Control<Panel>(f, "PNL_Mountpoint").Visible.ToString());
+                    Control<TextBox>(f, "TXT_Port").Text = "";
                     Klick(f, "BTN_Ende");
                 }
                 return true;
@@ -220,7 +225,8 @@ namespace Tests.Korrekturdaten
             Assert.False(Connector.Daten.ParameterListe.Liste["Basis"].Flatrate);
             Assert.True(Connector.Daten.ParameterListe.Liste["Zwei"].Flatrate);
             Assert.Equal(new[] { "Basis", "Zwei", "Zwei" }, gezeigt);
-            Assert.Equal(new[] { "0", "MP", "False" }, leereTabelle);
+            Assert.Equal(new[] { "0", "MP", "False", "False" }, leereTabelle);
+            Assert.Equal(0, Connector.Daten.ParameterListe.Liste["Zwei"].Port);
         }
 
         [Fact]

@@ -68,6 +68,7 @@ namespace Tests.ReceiverGNSS
             Assert.Equal(545.4, clGGA.Response.Altitude, 6);
             Assert.Equal(obmeno.Receiver.GNSS.Parser.e_GPPPM_POSITION_TYPE.RTK_Fixed, clGGA.Response.PositionType);
             Assert.Equal(12, clGGA.Response.SatelliteCount);
+            Assert.Equal(0.8, clGGA.Response.HDOP, 6);
             Assert.Equal("0001", clGGA.Response.BaseStationId);
             Assert.Equal(0.020, clGST.Response.sdev_altitude, 6);
             Assert.Equal(1.6, clGSA.Response.PDOP, 6);

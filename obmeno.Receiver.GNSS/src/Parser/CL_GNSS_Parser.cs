@@ -137,6 +137,15 @@ namespace obmeno.Receiver.GNSS.Parser
                     }
                     try
                     {
+                        // Message item [8], HDOP. Horizontal dilution of precision
+                        resp.HDOP = Double.Parse(sItems[8], cultInfo);
+                    }
+                    catch
+                    {
+                        resp.HDOP = double.NaN;
+                    }
+                    try
+                    {
                         // Message [9], Altitude, mean sea level (geoid)
                         resp.Altitude = Double.Parse(sItems[9], cultInfo);
                     }
